@@ -1,0 +1,15 @@
+using MordheimLedgerApp.Components.Dialogs;
+
+namespace MordheimLedgerApp.Features.Library.HiredSwords.CreateEdit
+{
+    public partial class HiredSwordEditDialog : DialogContent<bool>
+    {
+        public HiredSwordEditDialog(HiredSwordEditDialogViewModel viewModel)
+        {
+            InitializeComponent();
+            // Set after InitializeComponent so every element the XAML builds inherits this view
+            // model.
+            BindingContext = viewModel;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using MordheimLedgerApp.Components.Dialogs;
+using MordheimLedgerApp.Resources;
+
+namespace MordheimLedgerApp.Features.Library.Races.CreateEdit;
+
+public partial class RaceEditDialog : DialogContent<bool>
+{
+    public RaceEditDialog(RaceEditDialogViewModel viewModel)
+    {
+        InitializeComponent();
+        // Compiled XAML bindings (x:DataType) expect this view model type here.
+        BindingContext = viewModel;
+    }
+}

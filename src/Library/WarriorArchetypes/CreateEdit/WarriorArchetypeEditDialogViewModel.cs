@@ -1,0 +1,20 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using MordheimLedgerApp.Core.Models;
+using MordheimLedgerApp.Core.Models.Library;
+using MordheimLedgerApp.Features.Library.Armours;
+using MordheimLedgerApp.Features.Library.WeaponItems.Create;
+using MordheimLedgerApp.Core.Interfaces;
+using ArcheryLeadership = MordheimLedgerApp.Core.Models.Library.ArcheryLeadership;
+using Armour = MordheimLedgerApp.Core.Models.Library.ArmourItem;
+using WarriorArchetype = MordheimLedgerApp.Core.Models.Library.WarriorArchetype;
+using Injury = MordheimLedgerApp.Core.Models.Library.Injury;
+using MagicSchool = MordheimLedgerApp.Core.Models.Library.MagicSchool;
+using Movement = MordheimLedgerApp.Core.Models.Library.Movement;
+using ProfessionalLeadership = MordheimLedgerApp.Core.Models.Library.ProfessionalLeadership;
+using RollResult = MordheimLedgerApp.Core.Models.Library.RollResult;
+using SkillCategory = MordheimLedgerApp.Core.Models.Library.SkillCategory;
+using Spell = MordheimLedgerApp.Core.Models.Library.Spell;
+using MordheimLedgerApp.Features.Library.Skills;
+
+namespace MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;

@@ -1,0 +1,22 @@
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
+using MordheimLedgerApp.Components;
+using MordheimLedgerApp.Core.Extensions;
+using Microsoft.Maui.Controls;
+using MordheimLedgerApp.Extensions;
+using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
+
+namespace MordheimLedgerApp.Features.Library.WarriorArchetypes;
+
+public partial class WarriorArchetypeSelectorView : ContentView
+{
+    /// <summary>
+    /// Binding context is inherited or set by the host; tile taps and buttons resolve commands
+    /// through it, so it must expose SelectCommand.
+    /// </summary>
+    public WarriorArchetypeSelectorView()
+    {
+        // Loads the XAML tree; named elements like ItemsCollection stay null until this runs.
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,17 @@
+using MordheimLedgerApp.Core.Interfaces;
+using MordheimLedgerApp.Features.Library.WeaponItems.Create;
+
+namespace MordheimLedgerApp.Features.Library.WeaponItems.Library;
+
+public partial class WeaponItemLibraryPage : ContentPage
+
+{
+	/// <summary>
+	/// Unlike the other pages this one sets no BindingContext here, so it must come from the XAML
+	/// or the caller.
+	/// </summary>
+	public WeaponItemLibraryPage()
+	{
+		InitializeComponent();
+	}
+}

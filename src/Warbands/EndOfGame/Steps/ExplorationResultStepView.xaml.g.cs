@@ -1,0 +1,322 @@
+namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
+using global::Microsoft.UI.Xaml;
+using global::Microsoft.UI.Xaml.Automation.Peers;
+using global::Microsoft.UI.Xaml.Controls;
+using global::Microsoft.UI.Xaml.Controls.Primitives;
+using global::Microsoft.UI.Xaml.Data;
+using global::Microsoft.UI.Xaml.Input;
+using global::Microsoft.UI.Xaml.Markup;
+using global::Microsoft.UI.Xaml.Media;
+using global::Microsoft.UI.Xaml.Media.Animation;
+using global::Microsoft.UI.Xaml.Shapes;
+using global::System.Windows.Input;
+using global::Microsoft.Maui.Controls.Internals;
+using global::Microsoft.Maui.Controls.Xaml.Diagnostics;
+
+/// <summary>
+/// ExplorationResultStepView
+/// </summary>
+public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls.ContentView {
+    internal static global::Microsoft.Maui.Controls.BindingBase EntryArtefactRollErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.String>(
+            getter: static source => (source.ArtefactRollError, true),
+            setter: static (source, value) => source.ArtefactRollError = value,
+            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ArtefactRollError"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase EntryResolvedArtefactItemConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment>(
+            getter: static source => (source.ResolvedArtefactItem, true),
+            setter: null,
+            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase EntryResolvedArtefactItemBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment>(
+            getter: static source => (source.ResolvedArtefactItem, true),
+            setter: null,
+            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase EntryResolvedArtefactCategoryBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.Library.EquipmentCategory> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.Library.EquipmentCategory>(
+            getter: static source => source.ResolvedArtefactItem?.Item is { } item ? (item.Category, true) : (default, false),
+            setter: static (source, value) =>
+            {
+                if (source.ResolvedArtefactItem is { } equipment)
+                {
+                    equipment.Item.Category = value;
+                }
+            },
+            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source.ResolvedArtefactItem), "Item"),
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source.ResolvedArtefactItem?.Item), "Category"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase EntryShowResolvedArtefactDetailCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.Windows.Input.ICommand>(
+            getter: static source => ((global::System.Windows.Input.ICommand) source.ShowResolvedArtefactDetailCommand, true),
+            setter: null,
+            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
+                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ShowResolvedArtefactDetailCommand"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ResolvedExplorationOutcomeBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::MordheimLedgerApp.Core.Models.Library.ExplorationOutcome> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::MordheimLedgerApp.Core.Models.Library.ExplorationOutcome>(
+            getter: static source => (source.ResolvedExplorationOutcome, true),
+            setter: static (source, value) => source.ResolvedExplorationOutcome = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ResolvedExplorationOutcome"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase IsExplorationGoldBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+            getter: static source => (source.IsExplorationGold, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "IsExplorationGold"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ExplorationGoldAmountBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.ExplorationGoldAmount, true),
+            setter: static (source, value) => source.ExplorationGoldAmount = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+            getter: static source => (source.ShowExplorationGoldRoll, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ExplorationGoldAmountBinding2(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.ExplorationGoldAmount, true),
+            setter: static (source, value) => source.ExplorationGoldAmount = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+            getter: static source => (source.ShowExplorationGoldRoll, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase AutoRollExplorationGoldCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
+            getter: static source => ((global::System.Windows.Input.ICommand) source.AutoRollExplorationGoldCommand, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollExplorationGoldCommand"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollBinding2(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+            getter: static source => (source.ShowExplorationGoldRoll, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ShowArtefactRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+            getter: static source => (source.ShowArtefactRoll, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowArtefactRoll"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ArtefactRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.ArtefactRoll, true),
+            setter: static (source, value) => source.ArtefactRoll = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRoll"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase AutoRollArtefactCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
+            getter: static source => ((global::System.Windows.Input.ICommand) source.AutoRollArtefactCommand, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollArtefactCommand"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ArtefactRollErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.ArtefactRollError, true),
+            setter: static (source, value) => source.ArtefactRollError = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRollError"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase ArtefactRollErrorConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.ArtefactRollError, true),
+            setter: static (source, value) => source.ArtefactRollError = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRollError"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase HasDistributedHeroExperienceGrantBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+            getter: static source => (source.HasDistributedHeroExperienceGrant, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "HasDistributedHeroExperienceGrant"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceTotalBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.DistributedExperienceTotal, true),
+            setter: static (source, value) => source.DistributedExperienceTotal = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceTotal"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase AutoRollDistributedExperienceCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
+            getter: static source => ((global::System.Windows.Input.ICommand) source.AutoRollDistributedExperienceCommand, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollDistributedExperienceCommand"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceRemainingConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>>(
+            getter: static source => (source.DistributedExperienceRemaining, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceRemaining"),
+            }
+        );
+        binding.Converter = extension.Converter;
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceRemainingBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>>(
+            getter: static source => (source.DistributedExperienceRemaining, true),
+            setter: null,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceRemaining"),
+            }
+        );
+        return binding;
+    }
+    #nullable  disable
+    internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
+    {
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+            getter: static source => (source.DistributedExperienceError, true),
+            setter: static (source, value) => source.DistributedExperienceError = value,
+            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
+                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceError"),
+            }
+        );
+        return binding;
+    }
+}

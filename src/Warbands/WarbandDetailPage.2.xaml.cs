@@ -1,0 +1,725 @@
+using System.Collections.ObjectModel;
+using CommunityToolkit.Maui.Views;
+using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
+using MordheimLedgerApp.Features.Warriors.Create;
+using MordheimLedgerApp.Features.Warriors.Edit;
+
+namespace MordheimLedgerApp.Features.Warbands;
+
+public partial class WarbandDetailPage
+{
+    // Default popup size (phone portrait)
+    private static readonly Size DefaultDialogSize = new(320, 560);
+
+    /// <summary>
+    /// Handlers are attached in the constructor and never removed, so they live as long as the view
+    /// model.
+    /// </summary>
+    public WarbandDetailPage(WarbandDetailViewModel viewModel)
+    {
+        InitializeComponent();
+        BindingContext = viewModel;
+        viewModel.DismissPopupRequested += OnDismissPopupRequested;
+        viewModel.OpenDialogRequested += OnOpenDialogRequestedAsync;
+    }
+
+    /// <summary>
+    /// Edits a copy of the stored hero archetype. Nothing touches the stored instance until
+    /// SaveRequested fires. First throws if no archetype has the requested id.
+    /// </summary>
+    private async Task OnOpenDialogRequestedAsync(DialogRequest r)
+    {
+        // 1) Find the official hero (untouched)
+        var official = DataStore.HeroArchetypes.First(a => a.Id == r.Id);
+
+        // 2) Clone it so the dialog can safely edit
+        var clone = new WarriorArchetype
+        {
+            Id = official.Id,
+            Name = official.Name,
+            Category = official.Category,
+            Limitation = official.Limitation,
+            WarbandName = official.WarbandName,
+            Stats = new WarriorStats
+            {
+                M = official.Stats.M,
+                WS = official.Stats.WS,
+                BS = official.Stats.BS,
+                S = official.Stats.S,
+                T = official.Stats.T,
+                W = official.Stats.W,
+                I = official.Stats.I,
+                A = official.Stats.A,
+                Ld = official.Stats.Ld,
+                Save = official.Stats.Save,
+                Upkeep = official.Stats.Upkeep,
+            },
+        };
+
+        // 3) Create dialog VM around the clone
+        var vm = new WarriorArchetypeEditDialogViewModel(clone);
+
+        // 4) Clean up the free-text fields
+        FreeTextSanitizer.StripToLetter37AndSave(vm, "(speak in riddles)", " Cult of the Possessed>");
+
+        // 5) Subscribe to save, then open dialog
+        vm.SaveRequested += updated =>
+        {
+            // Apply edits to official (only update THIS hero)
+            var target = DataStore.HeroArchetypes.First(h => h.Id == updated.Id);
+            // Copies field by field onto the stored object, so any page already bound to that
+            // instance keeps the same reference and sees the edits. Replacing the object would not
+            // do that.
+            target.Name = updated.Name;
+            target.Category = updated.Category;
+            target.Limitation = updated.Limitation;
+            target.WarbandName = updated.WarbandName;
+
+            // Stats are copied value by value into the existing WarriorStats. The clone was given
+            // its own WarriorStats, so edits in the dialog never reached the stored hero before
+            // Save.
+            target.Stats.M = updated.Stats.M;
+            target.Stats.WS = updated.Stats.WS;
+            target.Stats.BS = updated.Stats.BS;
+            target.Stats.S = updated.Stats.S;
+            target.Stats.T = updated.Stats.T;
+            target.Stats.W = updated.Stats.W;
+            target.Stats.I = updated.Stats.I;
+            target.Stats.A = updated.Stats.A;
+            target.Stats.Ld = updated.Stats.Ld;
+            target.Stats.Save = updated.Stats.Save;
+            target.Stats.Upkeep = updated.Stats.Upkeep;
+
+            // Archetypes are written to their own file before the roster is saved. Both writes run
+            // before the reloads, so the reloaded rows read the saved values.
+            DataStore.SaveArchetypesToFile();
+
+            // Persist to roster JSON silently
+            StorageService.Save();
+
+            // Refresh UI rows and history
+            (BindingContext as WarbandDetailViewModel)?.ReloadArchetypesInPlace();
+            (BindingContext as WarbandDetailViewModel)?.ReloadHiredSwordsInPlace();
+            (BindingContext as WarbandDetailViewModel)?.RefreshHistory(true);
+        };
+
+        // Close dialog when requested
+        vm.DismissRequested += _ => vm.IsOpen = false;
+
+        // Open it
+        vm.IsOpen = true;
+    }
+
+    private void OnDismissPopupRequested()
+    {
+        // CurrentPage is cast to object first, so the pattern test against Popup compiles even
+        // though the declared type is Page.
+        if ((object?)Shell.Current.CurrentPage is Popup popup)
+        {
+            // Check if the popup implements dialog close behavior, then close it without navigation
+            if (popup.BindingContext is WarriorArchetypeEditDialogViewModel vm)
+            {
+                // Closes the edit dialog through its view model flag before Shell navigates back.
+                vm.IsOpen = false;
+            }
+
+            // Navigation is posted to the main thread. Any exception is dropped, so a failed pop
+            // leaves the page as it was without an error.
+            MainThread.BeginInvokeOnMainThread(async () =>
+            {
+                try
+                {
+                    await Shell.Current.GoToAsync("..");
+                }
+                catch { /* ignore */ }
+            });
+        }
+    }
+
+    private void OnToolbarTapped(object? sender, EventArgs e)
+    {
+        if (BindingContext is WarbandDetailViewModel vm)
+            vm.ToggleOverlay();
+    }
+
+    private void OnOverlayTapped(object? sender, EventArgs e)
+    {
+        if (BindingContext is WarbandDetailViewModel vm)
+            vm.CollapseOverlay();
+    }
+
+    protected override async void OnAppearing()
+    {
+        base.OnAppearing();
+        // OnAppearing runs each time the page becomes visible, and every pass adds another set of
+        // subscriptions. A row that survives a reload in place can therefore raise its handler
+        // more than once.
+        if (BindingContext is not WarbandDetailViewModel vm)
+            return;
+
+        // The lists are reloaded before the rows are wired, so the loops below see the current
+        // rows.
+        vm.ReloadHeroesInPlace();
+        vm.ReloadHenchmenInPlace();
+        vm.ReloadHiredSwordsInPlace();
+
+        // Snapshot of the hero ids present now. The CollectionChanged handler below uses it to
+        // tell newly added rows from rows it has already wired.
+        var previousIds = vm.Heroes
+            .OfType<WarriorRow>()
+            .Select(w => w.Id)
+            .ToHashSet();
+
+        // Runs on every change to Heroes. Rows whose id was not in the last snapshot get the
+        // create-warband handler. The snapshot is then rebuilt, so a row is wired once per id for
+        // as long as this subscription lives.
+        vm.Heroes.CollectionChanged += (_, __) =>
+        {
+            foreach (var row in vm.Heroes.OfType<WarriorRow>())
+            {
+                if (!previousIds.Contains(row.Id))
+                {
+                    row.CreateNewWarband += OnCreateNewWarbandRequested;
+                }
+            }
+
+            previousIds = vm.Heroes
+                .OfType<WarriorRow>()
+                .Select(w => w.Id)
+                .ToHashSet();
+        };
+
+        // The loops below attach row handlers only to rows that pass the matching CanRename,
+        // CanHire, CanDismiss or CanEdit check. A row that fails a check never raises that request
+        // to this page.
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>()
+                     .Where(h => h.CanRename))
+        {
+            row.CreateNewWarband += OnCreateNewWarbandRequested;
+        }
+
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>()
+                     .Where(h => h.CanHire))
+        {
+            row.HireRequested += OnHireRequested;
+        }
+
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>()
+                     .Where(h => h.CanHire))
+        {
+            row.HireCauraisRequested += OnHireCauraisRequested;
+        }
+
+        // Henchmen hiring is attached to every row, with no capability check.
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>())
+        {
+            row.HireHenchmenRequested += OnHireHenchmenRequested;
+        }
+
+        foreach (var row in vm.Heroes
+                .OfType<WarriorRow>()
+                .Where(h => h.CanDismiss))
+        {
+            row.DismissRequested += OnDismissRequested;
+        }
+
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>()
+                     .Where(h => h.CanDismiss))
+        {
+            row.DismissCauraisRequested += OnDismissCauraisRequested;
+        }
+
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>()
+                     .Where(h => h.CanDismiss))
+        {
+            row.DismissHenchmenRequested += OnDismissHenchmenRequested;
+        }
+
+        foreach (var row in vm.Heroes
+                     .OfType<WarriorRow>()
+                     .Where(h => h.CanEdit))
+        {
+            row.EditRequested += OnEditRequested;
+        }
+
+        foreach (var row in vm.Heroes.OfType<WarriorRow>()
+                     .Where(h => h.CanHire))
+        {
+            row.HireSwordRequested += OnHireSwordRequested;
+        }
+    }
+
+    private void OnMoreActionsTapped(object? sender, EventArgs e)
+    {
+        if (BindingContext is not WarbandDetailViewModel vm)
+            return;
+
+        vm.ToggleOverlay();
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Hire this hero
+    // ---------------------------------------------------------
+    private async void OnHireRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new HeroHireViewModel(row.Id!, row.WarbandGuid);
+        var popup = new HeroHirePage(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        vm.HireCompleted += () =>
+        {
+            parent.ReloadHeroesInPlace();
+            parent.ReloadHenchmenInPlace();
+            parent.ReloadHiredSwordsInPlace();
+
+            parent.RefreshHistory(true);
+        };
+
+        // Each hire popup opens at DefaultDialogSize, 320 by 560. Its completion handler reloads
+        // all three lists and forces a history refresh.
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    private async void OnHireHenchmenRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new HenchmenHiringViewModel(row.Id!, row.WarbandGuid);
+        var popup = new HenchmenHiringPage(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        vm.HireCompleted += () =>
+        {
+            parent.ReloadHeroesInPlace();
+            parent.ReloadHenchmenInPlace();
+            parent.ReloadHiredSwordsInPlace();
+
+            parent.RefreshHistory(true);
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // hire from hero cauri
+    private async void OnHireCauraisRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row ||
+            BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var sourceVm = new HeroHirePreFillFreeBugfixFreeVm(row.Id!, row.WarbandGuid);
+        var popup = new HeroHirePage(sourceVm);
+
+        async Task OnCauaraisSelectorRequested(WarbandStoragePopupViewModel cauaraisVm)
+        {
+            cauaraisVm.WarbandId = row.WarbandGuid;
+            cauaraisVm.ViewMode = WarriorPopupViewMode.HireHenchmen;
+
+            // Archetype ids already present in Abc are excluded from the selector. If Abc is null
+            // the set is empty and nothing is excluded.
+            var abcIds = DataStore.Current.Abc
+                ?.Select(h => h.ArchetypeId)
+                .ToHashSet() ?? new HashSet<string>();
+
+            // Only these three categories are offered. Dramatis personae sort last, because false
+            // orders before true. Each group is then ordered by StartingGroup, and a missing
+            // EffectiveCost shows as 0.
+            var cauaraisHeroes = DataStore.HeroArchetypes
+                .Where(a =>
+                    (a.Category == "Captains" ||
+                     a.Category == "Heroes" ||
+                     a.Category == "Hired Swords") &&
+                    !abcIds.Contains(a.Id))
+                .OrderBy(h => h.IsDramatisPersonae)
+                .ThenBy(h => h.StartingGroup)
+                .Select(h => new WarriorVariantRow
+                {
+                    Archetype = h,
+                    DisplayName = h.Name,
+                    BaseCost = h.EffectiveCost ?? 0
+                })
+                .ToList();
+
+            cauaraisVm.CurrentList = new ObservableCollection<WarriorVariantRow>(cauaraisHeroes);
+
+            // This close pops the hero hire popup itself, not the selector. That is why it runs
+            // after the lists are reloaded, on the main thread.
+            cauaraisVm.HireCompleted += () =>
+            {
+                MainThread.BeginInvokeOnMainThread(async () =>
+                {
+                    parent.ReloadHeroesInPlace();
+                    parent.ReloadHenchmenInPlace();
+                    parent.RefreshHistory(true);
+
+                    // IMPORTANT — we ARE the hero dialog, not the selector
+                    await Shell.Current.GoToAsync("..");
+                });
+            };
+        }
+
+        sourceVm.CauaraisHeroSelectorRequested += OnCauaraisSelectorRequested;
+        sourceVm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        sourceVm.HireCompleted += () =>
+        {
+            parent.ReloadHeroesInPlace();
+            parent.ReloadHenchmenInPlace();
+            parent.ReloadHiredSwordsInPlace();
+
+            parent.RefreshHistory(true);
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Hire a hired sword into this warband
+    // ---------------------------------------------------------
+    private async void OnHireSwordRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new HireHiredSwordViewModel(row.Id!, row.WarbandGuid)
+        {
+            ViewMode = WarriorPopupViewMode.HiredSwords
+        };
+
+        var popup = new HireHiredSwordPopup(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        vm.HireCompleted += () =>
+        {
+            parent.ReloadHeroesInPlace();
+            parent.ReloadHenchmenInPlace();
+            parent.ReloadHiredSwordsInPlace();
+
+            parent.RefreshHistory(true);
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize); // HIRE
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Dismiss hero
+    // ---------------------------------------------------------
+    private async void OnDismissRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new DismissWarriorViewModel(row.Id!, row.WarbandGuid);
+        var popup = new DismissHeroPopup(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        vm.DismissCompleted += () =>
+        {
+            // Hero dismissed → reload lists and history
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                parent.ReloadHeroesInPlace();
+
+                // MUST reload both archetypes AND hired swords
+                parent.ReloadArchetypesInPlace();
+                parent.ReloadHiredSwordsInPlace();
+
+                parent.RefreshHistory(true);
+            });
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Dismiss henchman
+    // ---------------------------------------------------------
+    private async void OnDismissHenchmenRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new DismissWarriorViewModel(row.Id!, row.WarbandGuid);
+        var popup = new DismissHeroPopup(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        vm.DismissCompleted += () =>
+        {
+            parent.ReloadHeroesInPlace();
+            parent.ReloadHenchmenInPlace();
+            parent.ReloadHiredSwordsInPlace();
+
+            parent.RefreshHistory(true);
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    /// <summary>
+    /// Returns early when the row's Choices is already DismissHiredSword. Otherwise it builds a
+    /// view model with that choice set.
+    /// </summary>
+    private async void OnDismissHiredSwordRequested(object? sender, EventArgs e)
+    {
+        // Only works on WarriorRow using a DismissWarriorViewModel
+        if (sender is not WarriorRow row || row.Choices == WarriorOp.DismissHiredSword || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        // Build the dismiss view model for the hired sword
+        var dismissVm = new DismissWarriorViewModel(row.Id!, row.WarbandGuid)
+        {
+            Choices = WarriorOp.DismissHiredSword
+        };
+
+        // Popup uses a standard dialog page
+        var popup = new DismissHeroPopup(dismissVm);
+
+        dismissVm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        // When dismissal finishes → reload the hired swords list
+        dismissVm.DismissCompleted += () =>
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                parent.ReloadHeroesInPlace();
+                parent.ReloadHenchmenInPlace();
+                parent.ReloadHiredSwordsInPlace();
+                parent.RefreshHistory(true);
+            });
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    private async void OnDismissCauraisRequested(object? sender, EventArgs e)
+    {
+        // Only rows marked DismissCauraisHero open this popup. Any other row does nothing.
+        if (sender is not WarriorRow row ||
+            row.Choices != WarriorOp.DismissCauraisHero ||
+            BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new DismissCauraisHeroViewModel(row.Id!, row.WarbandGuid);
+        var popup = new DismissCauraisHeroPopup(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        vm.DismissCompleted += () =>
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                parent.ReloadHeroesInPlace();
+                parent.ReloadHenchmenInPlace();
+                parent.ReloadHiredSwordsInPlace();
+                parent.RefreshHistory(true);
+            });
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Rename warband
+    // ---------------------------------------------------------
+    private async void OnRenameWarbandRequested(object? sender, EventArgs e)
+    {
+        if (BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new RenameWarbandViewModel(parent.WarbandId);
+
+        var popup = new RenameWarbandPopup(vm);
+
+        vm.RenameCompleted += (_, __) =>
+        {
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                parent.ReloadHeroesInPlace();
+                parent.ReloadHenchmenInPlace();
+                parent.ReloadHiredSwordsInPlace();
+                parent.RefreshHistory(true);
+            });
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Delete warband (navigates away)
+    // ---------------------------------------------------------
+    private async void OnDeleteWarbandRequested(object? sender, EventArgs e)
+    {
+        if (BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new DeleteWarbandViewModel(parent.WarbandId);
+        var popup = new DeleteWarbandPopup(vm);
+
+        vm.DeleteCompleted += () =>
+        {
+            // One pop is enough here. The comment treats the popup and this page as leaving
+            // together, and the user returns to the screen before this one.
+            MainThread.BeginInvokeOnMainThread(async () =>
+            {
+                // Pop popup & this page
+                await Shell.Current.GoToAsync("..");
+            });
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Create new warband
+    // ---------------------------------------------------------
+    private async void OnCreateNewWarbandRequested(object? sender, EventArgs e)
+    {
+        if (BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new CreateNewWarbandViewModel();
+        var popup = new CreateNewWarbandPopup(vm);
+
+        // Leaves the detail page once the new warband exists. This handler does not refresh the
+        // lists.
+        vm.CreateCompleted += async (_, __) =>
+        {
+            // Leave this page after successful creation
+            await Shell.Current.GoToAsync("..");
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Edit hero preselect (inline row edit)
+    // ---------------------------------------------------------
+    private async void OnEditRequested(object? sender, EventArgs e)
+    {
+        WarriorRow? row = sender as WarriorRow;
+
+        if (BindingContext is not WarbandDetailViewModel parent || row == null)
+            return;
+
+        // Cauarais hero and henchmen rows open their own edit popup and skip the generic editor.
+        if (row.Choices is WarriorOp.EditCauraisHero or WarriorOp.EditCauraisHenchmen)
+        {
+            await PushCauaraisHeroEditPopup(
+                parent,
+                row.WarbandGuid,
+                row.Id!,
+                row.Name);
+            return;
+        }
+
+        // Rows whose Choices is exactly Edit return without opening anything.
+        if (row.Choices == WarriorOp.Edit)
+            return;
+
+        var vm = new EditWarbandPageViewModel(row);
+        var popup = new EditWarbandPage(vm);
+
+        vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
+
+        // Only the hero and henchmen lists are refreshed after a save. Hired swords and history
+        // stay as they were.
+        vm.SaveCompleted += () => MainThread.BeginInvokeOnMainThread(() =>
+        {
+            parent.ReloadHeroesInPlace();
+            parent.ReloadHenchmenInPlace();
+        });
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+
+    private async Task PushCauaraisHeroEditPopup(
+        WarbandDetailViewModel parent,
+        Guid warbandId,
+        string heroId,
+        string heroName)
+    {
+        var vm = new CauaraisHeroEditPopupViewModel(
+            warbandId,
+            heroId,
+            heroName);
+
+        var popup = new CauaraisHeroEditPopup(vm);
+
+        vm.DismissCompleted += () =>
+        {
+            // Two pops in order: the edit popup first, then the selector under it. The lists are
+            // reloaded only after both pops finish.
+            MainThread.BeginInvokeOnMainThread(async () =>
+            {
+                // Close edit popup
+                await Shell.Current.GoToAsync("..");
+
+                // Now close archetype selector
+                await Shell.Current.GoToAsync("..");
+
+                // Refresh UI state
+                parent.ReloadHeroesInPlace();
+                parent.ReloadHenchmenInPlace();
+                parent.RefreshHistory(true);
+            });
+        };
+
+        // Opens at the popup's own size, not DefaultDialogSize.
+        await Shell.Current.ShowPopupAsync(popup);
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Added Hero (Captains, Heroes, Hired Swords only)
+    // ---------------------------------------------------------
+    private async void OnAddHeroRequested(object? sender, EventArgs e)
+    {
+        if (BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        // Empty id and name put the shared edit popup in add mode for this warband.
+        var vm = new CauaraisHeroEditPopupViewModel(parent.WarbandId, "", "");
+        var popup = new CauaraisHeroEditPopup(vm);
+
+        await Shell.Current.ShowPopupAsync(popup);
+    }
+
+    private async void OnOpenNewClicked(object? sender, EventArgs e)
+    {
+        if (BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var vm = new WarbandSelectorPopup();
+        var popup = new WarbandSelector(vm);
+
+        // An unknown id changes nothing. Otherwise the id and name are switched before the reload,
+        // so the reload reads the newly selected warband.
+        vm.WarbandSelected += (id) =>
+        {
+            var wb = DataStore.Warbands.FirstOrDefault(w => w.Id == id);
+            if (wb != null)
+            {
+                parent.WarbandId = wb.Id;
+                parent.WarbandName = wb.Name;
+                parent.ReloadHeroesInPlace();
+                parent.ReloadHenchmenInPlace();
+            }
+        };
+
+        await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
+    }
+}
