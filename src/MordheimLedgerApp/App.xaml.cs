@@ -1,0 +1,11 @@
+namespace MordheimLedgerApp;
+
+public partial class App : Application
+{
+    public App()
+    {
+        InitializeComponent();
+    }
+
+    protected override Window CreateWindow(IActivationState? activationState) => new(new AppShell());
+}

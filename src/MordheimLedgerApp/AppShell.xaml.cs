@@ -1,0 +1,9 @@
+namespace MordheimLedgerApp;
+
+public partial class AppShell : Shell
+{
+    public AppShell()
+    {
+        InitializeComponent();
+    }
+}
