@@ -1,11 +1,27 @@
+using System.Globalization;
+using MordheimLedgerApp.Components.PalettePicker;
+using MordheimLedgerApp.Features.Onboarding;
+using MordheimLedgerApp.Localization;
+
 namespace MordheimLedgerApp;
 
 public partial class App : Application
 {
-    public App()
+    private readonly IServiceProvider _services;
+
+    public App(IServiceProvider services)
     {
         InitializeComponent();
+        _services = services;
     }
 
-    protected override Window CreateWindow(IActivationState? activationState) => new(new AppShell());
+    /// <summary>No stored settings: onboarding first; else the stored palette and language, and the Shell.</summary>
+    protected override Window CreateWindow(IActivationState? activationState)
+    {
+        if (StorageService.LoadSettings() is not { } settings)
+            return new Window(_services.GetRequiredService<OnboardingPage>());
+        Palette.Find(settings.Palette).Apply();
+        Strings.SetCulture(CultureInfo.GetCultureInfo(settings.Language));
+        return new Window(new AppShell());
+    }
 }

@@ -1,3 +1,5 @@
+using MordheimLedgerApp.Features.Onboarding;
+
 namespace MordheimLedgerApp;
 
 public static class MauiProgram
@@ -5,7 +7,19 @@ public static class MauiProgram
     public static MauiApp CreateMauiApp()
     {
         var builder = MauiApp.CreateBuilder();
-        builder.UseMauiApp<App>();
+        builder.UseMauiApp<App>()
+            .ConfigureFonts(fonts =>
+            {
+                fonts.AddFont("fa-solid-900.otf", "FontAwesome");
+                fonts.AddFont("fa-solid-900.otf", "FontSolid");
+                fonts.AddFont("rpgawesome-webfont.ttf", "RpgAwesome");
+                fonts.AddFont("MordheimFont.ttf", "MordheimFont");
+                fonts.AddFont("NeueHaasDisplay.ttf", "NeueHaasDisplay");
+                fonts.AddFont("UnifrakturMaguntia.ttf", "UnifrakturMaguntia");
+            });
+
+        builder.Services.AddTransient<OnboardingPage>().AddTransient<OnboardingViewModel>();
+
         return builder.Build();
     }
 }

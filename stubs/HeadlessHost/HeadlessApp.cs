@@ -13,6 +13,7 @@ public sealed class HeadlessApp
 {
     private readonly ConditionalWeakTable<object, View> _realised = new();
     private readonly List<Element> _items = [];
+    private readonly List<string> _lines = [];
     public HostDispatcher Dispatcher { get; } = new();
     public Window Window { get; private set; } = null!;
 
@@ -40,6 +41,7 @@ public sealed class HeadlessApp
     public string Show()
     {
         _items.Clear();
+        _lines.Clear();
         var sb = new StringBuilder();
         if (Window.Page is Shell shell)
         {
@@ -60,6 +62,7 @@ public sealed class HeadlessApp
     private void Line(StringBuilder sb, int depth, Element element, string text)
     {
         _items.Add(element);
+        _lines.Add(text);
         sb.Append(new string(' ', depth * 2)).Append(_items.Count).Append(". ").AppendLine(text);
     }
 
@@ -75,7 +78,8 @@ public sealed class HeadlessApp
                     Line(sb, depth, label, Tappable(label) ? $"<{text}>" : text);
                 return;
             case Button button:
-                Line(sb, depth, button, $"[{button.Text}]" + (button.IsEnabled ? "" : " (disabled)"));
+                var tip = ToolTipProperties.GetText(button) ?? (button.Parent is { } holder ? ToolTipProperties.GetText(holder) : null);
+                Line(sb, depth, button, $"[{button.Text}]" + (tip is null ? "" : $" ({tip})") + (button.IsEnabled ? "" : " (disabled)"));
                 return;
             case ImageButton image:
                 Line(sb, depth, image, "[image]");
@@ -167,9 +171,10 @@ public sealed class HeadlessApp
     {
         if (int.TryParse(which, out var n) && n >= 1 && n <= _items.Count)
             return _items[n - 1];
-        return _items.FirstOrDefault(e => e is Button b && b.Text == which)
-            ?? _items.FirstOrDefault(e => e is Label l && l.Text == which)
-            ?? throw new ArgumentException($"nothing shown as {which}");
+        var index = _lines.FindIndex(l => l == $"[{which}]" || l == which || l == $"<{which}>");
+        if (index < 0)
+            index = _lines.FindIndex(l => l.Contains(which));
+        return index >= 0 ? _items[index] : throw new ArgumentException($"nothing shown as {which}");
     }
 
     public void Tap(string which)

@@ -1,5 +1,3 @@
-using MordheimLedgerApp.Core.Interfaces;
-using CommunityToolkit.Maui.Core;
 
 namespace MordheimLedgerApp.Components.Dialogs;
 

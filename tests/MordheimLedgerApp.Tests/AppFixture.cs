@@ -1,0 +1,22 @@
+using HeadlessHost;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace MordheimLedgerApp.Tests;
+
+/// <summary>Starts the app the way the host does, on a data folder of the test's own.</summary>
+public abstract class AppTest : IDisposable
+{
+    private readonly string _data = Directory.CreateTempSubdirectory("ledger").FullName;
+
+    protected AppTest() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _data);
+
+    protected static HeadlessApp Start()
+    {
+        var app = new HeadlessApp();
+        app.Start();
+        return app;
+    }
+
+    public void Dispose() => Directory.Delete(_data, true);
+}
