@@ -18,7 +18,7 @@ public static partial class StorageService
 
     /// <summary>The folder every JSON file of the store lives in.</summary>
     public static string DataFolder =>
-        Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MordheimLedger");
+        Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "MordheimLedger");
 
     public static AppSettings? LoadSettings()
     {
@@ -26,9 +26,5 @@ public static partial class StorageService
         return File.Exists(path) ? JsonSerializer.Deserialize<AppSettings>(File.ReadAllText(path)) : null;
     }
 
-    public static void SaveSettings(AppSettings settings)
-    {
-        Directory.CreateDirectory(DataFolder);
-        File.WriteAllText(Path.Combine(DataFolder, SettingsFile), JsonSerializer.Serialize(settings));
-    }
+    public static void SaveSettings(AppSettings settings) => Write(SettingsFile, settings);
 }

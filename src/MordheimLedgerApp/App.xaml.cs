@@ -1,6 +1,7 @@
 using System.Globalization;
 using MordheimLedgerApp.Components.PalettePicker;
 using MordheimLedgerApp.Features.Onboarding;
+using MordheimLedgerApp.Features.Settings.ContentConflicts;
 using MordheimLedgerApp.Localization;
 
 namespace MordheimLedgerApp;
@@ -13,6 +14,7 @@ public partial class App : Application
     {
         InitializeComponent();
         _services = services;
+        DataStore.Load();
     }
 
     /// <summary>No stored settings: onboarding first; else the stored palette and language, and the Shell.</summary>
@@ -22,6 +24,8 @@ public partial class App : Application
             return new Window(_services.GetRequiredService<OnboardingPage>());
         Palette.Find(settings.Palette).Apply();
         Strings.SetCulture(CultureInfo.GetCultureInfo(settings.Language));
+        if (DataStore.Conflicts.Count > 0)
+            Dispatcher.Dispatch(() => _ = new ContentConflictsDialog(new()).ShowAsync());
         return new Window(new AppShell());
     }
 }

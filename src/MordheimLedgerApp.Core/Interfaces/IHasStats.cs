@@ -1,0 +1,9 @@
+using MordheimLedgerApp.Core.Models.Library;
+
+namespace MordheimLedgerApp.Core.Interfaces;
+
+/// <summary>Anything with a stat line: warriors, archetypes, hired swords, personae, animals, racial profiles.</summary>
+public interface IHasStats
+{
+    WarriorStats Stats { get; }
+}
