@@ -110,12 +110,24 @@ public static class DataStore
     /// <summary>Settles a conflict with the shipped version: its values replace the user's in place.</summary>
     public static void TakeOfficial(ContentConflict conflict)
     {
-        var copy = Node(conflict.Official).Deserialize(conflict.Official.GetType(), Json)!;
-        Link(copy);
-        foreach (var p in copy.GetType().GetProperties().Where(p => p.CanWrite && !p.IsDefined(typeof(JsonIgnoreAttribute))))
-            p.SetValue(conflict.Mine, p.GetValue(copy));
+        Apply(Copy(conflict.Official), conflict.Mine);
         kept.Remove(conflict.Mine.Key);
         Settle(conflict);
+    }
+
+    /// <summary>A detached copy of a library entry for an edit dialog; the stored one is untouched until Apply.</summary>
+    public static T Copy<T>(T item) where T : LibraryItem
+    {
+        var copy = (T)Node(item).Deserialize(item.GetType(), Json)!;
+        Link(copy);
+        return copy;
+    }
+
+    /// <summary>Writes the values of an edited copy onto the stored entry, so whatever refers to it sees them.</summary>
+    public static void Apply(LibraryItem copy, LibraryItem stored)
+    {
+        foreach (var p in copy.GetType().GetProperties().Where(p => p.CanWrite && !p.IsDefined(typeof(JsonIgnoreAttribute))))
+            p.SetValue(stored, p.GetValue(copy));
     }
 
     /// <summary>Settles a conflict with the user's version; it comes back only if the shipped one changes.</summary>

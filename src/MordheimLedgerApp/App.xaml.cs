@@ -10,10 +10,13 @@ public partial class App : Application
 {
     private readonly IServiceProvider _services;
 
+    /// <summary>The app's services, for the pages and view models that the Shell creates.</summary>
+    public static IServiceProvider Services { get; private set; } = null!;
+
     public App(IServiceProvider services)
     {
         InitializeComponent();
-        _services = services;
+        _services = Services = services;
         DataStore.Load();
     }
 

@@ -19,6 +19,14 @@ public static class MauiProgram
             });
 
         builder.Services.AddTransient<OnboardingPage>().AddTransient<OnboardingViewModel>();
+        // Library part A
+
+        // Library part B
+
+        // Warbands
+
+        // End of game
+
 
         return builder.Build();
     }
