@@ -123,6 +123,14 @@ public static class DataStore
         return copy;
     }
 
+    /// <summary>A detached copy of a roster warrior for its edit dialog; the stored one is untouched until replaced.</summary>
+    public static Warrior Copy(Warrior warrior)
+    {
+        var copy = JsonSerializer.SerializeToNode(warrior, Json).Deserialize<Warrior>(Json)!;
+        Link(copy);
+        return copy;
+    }
+
     /// <summary>Writes the values of an edited copy onto the stored entry, so whatever refers to it sees them.</summary>
     public static void Apply(LibraryItem copy, LibraryItem stored)
     {

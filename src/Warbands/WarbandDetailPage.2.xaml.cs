@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using CommunityToolkit.Maui.Views;
+using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
 using MordheimLedgerApp.Features.Warriors.Create;
 using MordheimLedgerApp.Features.Warriors.Edit;
@@ -10,18 +11,6 @@ public partial class WarbandDetailPage
 {
     // Default popup size (phone portrait)
     private static readonly Size DefaultDialogSize = new(320, 560);
-
-    /// <summary>
-    /// Handlers are attached in the constructor and never removed, so they live as long as the view
-    /// model.
-    /// </summary>
-    public WarbandDetailPage(WarbandDetailViewModel viewModel)
-    {
-        InitializeComponent();
-        BindingContext = viewModel;
-        viewModel.DismissPopupRequested += OnDismissPopupRequested;
-        viewModel.OpenDialogRequested += OnOpenDialogRequestedAsync;
-    }
 
     /// <summary>
     /// Edits a copy of the stored hero archetype. Nothing touches the stored instance until
@@ -152,8 +141,7 @@ public partial class WarbandDetailPage
     {
         base.OnAppearing();
         // OnAppearing runs each time the page becomes visible, and every pass adds another set of
-        // subscriptions. A row that survives a reload in place can therefore raise its handler
-        // more than once.
+        // subscriptions. A row that survives a reload in place raises each distinct handler once.
         if (BindingContext is not WarbandDetailViewModel vm)
             return;
 
@@ -227,6 +215,11 @@ public partial class WarbandDetailPage
             row.DismissRequested += OnDismissRequested;
         }
 
+        foreach (var row in vm.HiredSwords.Where(h => h.CanDismiss))
+        {
+            row.DismissRequested += OnDismissHiredSwordRequested;
+        }
+
         foreach (var row in vm.Heroes
                      .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
@@ -234,7 +227,7 @@ public partial class WarbandDetailPage
             row.DismissCauraisRequested += OnDismissCauraisRequested;
         }
 
-        foreach (var row in vm.Heroes
+        foreach (var row in vm.Henchmen
                      .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
@@ -471,13 +464,13 @@ public partial class WarbandDetailPage
     }
 
     /// <summary>
-    /// Returns early when the row's Choices is already DismissHiredSword. Otherwise it builds a
-    /// view model with that choice set.
+    /// Returns early unless the row's Choices is DismissHiredSword. Otherwise it builds a view
+    /// model with that choice set.
     /// </summary>
     private async void OnDismissHiredSwordRequested(object? sender, EventArgs e)
     {
         // Only works on WarriorRow using a DismissWarriorViewModel
-        if (sender is not WarriorRow row || row.Choices == WarriorOp.DismissHiredSword || BindingContext is not WarbandDetailViewModel parent)
+        if (sender is not WarriorRow row || row.Choices != WarriorOp.DismissHiredSword || BindingContext is not WarbandDetailViewModel parent)
             return;
 
         // Build the dismiss view model for the hired sword
@@ -627,8 +620,8 @@ public partial class WarbandDetailPage
             return;
         }
 
-        // Rows whose Choices is exactly Edit return without opening anything.
-        if (row.Choices == WarriorOp.Edit)
+        // Rows whose Choices is not Edit return without opening anything.
+        if (row.Choices != WarriorOp.Edit)
             return;
 
         var vm = new EditWarbandPageViewModel(row);

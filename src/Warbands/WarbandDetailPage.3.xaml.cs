@@ -5,11 +5,7 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
 using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.Maui;
-using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Converters;
-using CommunityToolkit.Maui.Core;
-using GlassCard = MordheimLedgerApp.Helpers.GlassCard;
 using MordheimLedgerApp.Core.Models;
 
 namespace MordheimLedgerApp.Features.Warbands;
@@ -25,11 +21,6 @@ public partial class WarbandDetailPage : ContentPage
         TrueObject = "▾",
         FalseObject = "▸"
     };
-
-    public WarbandDetailPage()
-    {
-        InitializeComponent();
-    }
 
     /// <summary>
     /// The sections are stacked in this order: active roster, dead, retired, history. The page's
@@ -149,7 +140,8 @@ public partial class WarbandDetailPage : ContentPage
 
     private static View BuildHistorySection()
     {
-        var addNote = new Button { Text = "Add note", HorizontalOptions = LayoutOptions.Start };
+        var addNote = new Button { HorizontalOptions = LayoutOptions.Start };
+        addNote.SetBinding(Button.TextProperty, new WarbandLocExtension { Key = "HistoryAddNote" }.ProvideValue(null!));
         addNote.SetBinding(Button.CommandProperty, static (WarbandDetailViewModel vm) => vm.AddNoteCommand);
 
         var list = new VerticalStackLayout { Spacing = 8 };

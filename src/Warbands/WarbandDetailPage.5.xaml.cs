@@ -1,11 +1,9 @@
 using System.Globalization;
 using System.Runtime.CompilerServices;
-using CommunityToolkit.Maui.Core.Extensions;
 using CommunityToolkit.Maui.Views;
 using MordheimLedgerApp.Components.Popups;
 using MordheimLedgerApp.Core.Locale;
 using MordheimLedgerApp.Extensions;
-using MordheimLedgerApp.Features.Warbands.Library.CreateEdit;
 
 namespace MordheimLedgerApp.Features.Warbands;
 

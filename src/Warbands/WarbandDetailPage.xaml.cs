@@ -1,7 +1,5 @@
-using MordheimLedgerApp.Features.Library.Armours;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.Detail;
-using MordheimLedgerApp.Features.Library.WeaponItems.Create;
 
 namespace MordheimLedgerApp.Features.Warbands;
 
@@ -17,6 +15,22 @@ public partial class WarbandDetailPage : ContentPage
 		// Set after InitializeComponent so the bindings built from the XAML are live when the
 		// context arrives and resolve against this view model.
 		BindingContext = viewModel;
+		viewModel.DismissPopupRequested += OnDismissPopupRequested;
+		viewModel.OpenDialogRequested += OnOpenDialogRequestedAsync;
+		Header.Insert(0, CreateLoadingIndicator());
+		// The history goes under the History switch, outside the roster it hides; its entries use the history card.
+		var sections = (Layout)BuildRosterAndHistorySections((DataTemplate)Resources["WarriorCardTemplate"]);
+		var history = (Layout)sections[3];
+		sections.Remove(history);
+		BindableLayout.SetItemTemplate((BindableObject)history[1], new DataTemplate(new fd(this).eoe));
+		RosterSections.Content = sections;
+		HistorySection.Content = history;
+	}
+
+	/// <summary>The history card reads the styles of the page it serves.</summary>
+	private sealed partial class fd(WarbandDetailPage page)
+	{
+		private readonly WarbandDetailPage eoc = page;
 	}
 
 	// Roster row bindings (source: WarriorRow)

@@ -152,7 +152,7 @@ public sealed class HeadlessApp
     private View Realise(ItemsView items, object item, DataTemplate? template, string kind)
     {
         var key = kind == "item" ? item : (object)(kind, item);
-        if (kind != "item" || !_realised.TryGetValue(item, out var view))
+        if (kind != "item" || !_realised.TryGetValue(item, out var view) || view.Parent != items)
         {
             if (template is DataTemplateSelector selector)
                 template = selector.SelectTemplate(item, items);
@@ -171,6 +171,7 @@ public sealed class HeadlessApp
     {
         if (int.TryParse(which, out var n) && n >= 1 && n <= _items.Count)
             return _items[n - 1];
+        Show(); // a text names what is on screen now
         var index = _lines.FindIndex(l => l == $"[{which}]" || l == which || l == $"<{which}>");
         if (index < 0)
             index = _lines.FindIndex(l => l.Contains(which));
@@ -193,7 +194,10 @@ public sealed class HeadlessApp
                 return;
             default:
                 var view = (View)element;
-                if (view.Parent is SelectableItemsView list && view.BindingContext is { } item)
+                // A tap on a tile's or a header's text taps the tile or header.
+                while (!Tappable(view) && view.Parent is View parent and not ItemsView)
+                    view = parent;
+                if (view.Parent is SelectableItemsView { SelectionMode: not SelectionMode.None } list && view.BindingContext is { } item)
                 {
                     Select(list, item);
                     break;
@@ -255,8 +259,11 @@ public sealed class HeadlessApp
 
     public void Back()
     {
-        var modal = Window.Navigation.ModalStack.Count > 0;
-        if (modal) _ = Window.Navigation.PopModalAsync();
+        var modals = Window.Navigation.ModalStack;
+        if (modals.Count > 0)
+        {
+            if (!modals[^1].SendBackButtonPressed()) _ = Window.Navigation.PopModalAsync();
+        }
         else if (!CurrentPage.SendBackButtonPressed()) _ = Shell.Current.GoToAsync("..");
         Dispatcher.Pump();
     }

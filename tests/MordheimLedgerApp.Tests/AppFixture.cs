@@ -9,7 +9,12 @@ public abstract class AppTest : IDisposable
 {
     private readonly string _data = Directory.CreateTempSubdirectory("ledger").FullName;
 
-    protected AppTest() => Environment.SetEnvironmentVariable("XDG_DATA_HOME", _data);
+    protected AppTest()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", _data);
+        // The language is the process's: a test that chose another must not pass it on.
+        Localization.Strings.SetCulture(Localization.Strings.Cultures[0]);
+    }
 
     protected static HeadlessApp Start()
     {

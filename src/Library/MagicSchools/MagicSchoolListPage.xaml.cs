@@ -28,7 +28,7 @@ public partial class MagicSchoolListPage : ContentPage
     }
 }
 
-public partial class MagicSchoolRow : ObservableObject
+public partial class MagicSchoolRow : ObservableObject, ILibraryRow<MordheimLedgerApp.Core.Models.Library.MagicSchool>
 {
     public MordheimLedgerApp.Core.Models.Library.MagicSchool Item { get; }
 

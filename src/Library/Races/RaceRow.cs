@@ -3,7 +3,7 @@ using MordheimLedgerApp.Core.Models.Library;
 
 namespace MordheimLedgerApp.Features.Library.Races;
 
-public partial class RaceRow(Race item) : ObservableObject
+public partial class RaceRow(Race item) : ObservableObject, ILibraryRow<Race>
 {
     public Race Item { get; } = item;
 

@@ -11,7 +11,7 @@ namespace MordheimLedgerApp.Features.Library.WarbandArchetypes;
 /// <summary>
 /// Lightweight row wrapper with IsSelected support for selector mode.
 /// </summary>
-public partial class WarbandArchetypeRow : ObservableObject
+public partial class WarbandArchetypeRow : ObservableObject, ILibraryRow<WarbandArchetype>
 {
     public WarbandArchetype Item { get; }
 

@@ -37,6 +37,8 @@ public partial class Warrior : ObservableObject, IHasStats
     public List<WarriorMutation> Mutations { get; set; } = [];
     /// <summary>Whom the warrior hates (a warband archetype's name or free text).</summary>
     public List<string> Hatreds { get; set; } = [];
+    /// <summary>The skill lists a promoted henchman chose.</summary>
+    public List<SkillCategory> SkillCategories { get; set; } = [];
 
     [JsonIgnore] public bool IsHero { get => Kind == WarriorKind.Hero; set => Kind = value ? WarriorKind.Hero : WarriorKind.Henchman; }
     public string MovementDisplay => $"{Stats.M}\"";
@@ -56,6 +58,8 @@ public partial class Warrior : ObservableObject, IHasStats
 public abstract class WarriorItem<T> where T : LibraryItem, new()
 {
     public T Item { get; set; } = new();
+    /// <summary>The entry's name, which a chip of the item shows.</summary>
+    public string Name => Item.Name;
     public override string ToString() => Item.Name;
 }
 

@@ -132,7 +132,9 @@ public abstract partial class LibraryListViewModel<TItem, TRow> : ObservableObje
     private async Task Leave(List<TItem>? selection)
     {
         _selection.TrySetResult(selection);
-        await Shell.Current.Navigation.PopAsync();
+        // A selector asked for from a dialog is shown over it (LibraryEntries.PickAsync).
+        var navigation = Shell.Current.Navigation;
+        await (navigation.ModalStack.Count > 0 ? navigation.PopModalAsync() : navigation.PopAsync());
     }
 }
 

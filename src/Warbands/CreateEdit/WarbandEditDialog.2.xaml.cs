@@ -1,10 +1,8 @@
 namespace MordheimLedgerApp.Features.Warbands.CreateEdit;
 
-using CommunityToolkit.Maui.Alerts;
 using Components.Dialogs;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Services.Library;
-using Popups;
 
 public partial class WarbandEditDialog : DialogContent<bool>
 {
@@ -13,6 +11,11 @@ public partial class WarbandEditDialog : DialogContent<bool>
     public WarbandEditDialog()
     {
         InitializeComponent();
+        // The steps, recap and footer built in code go where the XAML leaves room for them.
+        RecruitmentStep.Content = new VerticalStackLayout { Spacing = 8, Children = { BuildRecruitmentLayout(), ErrorLabel(NamesErrorBinding(), NamesErrorBinding(new CommunityToolkit.Maui.Converters.IsStringNotNullOrEmptyConverter())) } };
+        HiredSwordNamesStep.Content = BuildHiredSwordNamesStep();
+        RecapStep.Content = new VerticalStackLayout { Spacing = 8, Children = { BuildRecapSection(), BuildRecapRoster() } };
+        Footer.Content = BuildFooter();
     }
 
     protected override void OnBindingContextChanged()

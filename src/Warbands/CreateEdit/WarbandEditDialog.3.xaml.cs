@@ -1,7 +1,6 @@
 using CommunityToolkit.Maui.Converters;
 using MordheimLedgerApp.Components.Dialogs;
 using MordheimLedgerApp.Core.Warriors;
-using MordheimLedgerApp.Features.Warriors.Common;
 using Microsoft.Maui.Controls;
 
 namespace MordheimLedgerApp.Features.Warbands.CreateEdit;
@@ -109,7 +108,7 @@ public partial class WarbandEditDialog : DialogContent<bool>
 
     /// <summary>
     /// Builds one henchman group entry. The split and remove buttons pass the group itself as their
-    /// command parameter, so a handler can tell which group was clicked. No command is bound here.
+    /// command parameter, so a handler can tell which group was clicked.
     /// </summary>
     private object CreateHenchmanGroupView()
     {
@@ -139,6 +138,7 @@ public partial class WarbandEditDialog : DialogContent<bool>
         splitButton.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(HenchmanGroupDraft.CanSplit)));
         // Binding "." hands the HenchmanGroupDraft itself to the command, not a field of it.
         splitButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
+        splitButton.SetBinding(Button.CommandProperty, DialogCommand(nameof(WarbandEditDialogViewModel.SplitHenchmanGroupDraftCommand)));
 
         var removeButton = new Button
         {
@@ -147,6 +147,7 @@ public partial class WarbandEditDialog : DialogContent<bool>
             FontFamily = "UnifrakturMaguntia"
         };
         removeButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
+        removeButton.SetBinding(Button.CommandProperty, DialogCommand(nameof(WarbandEditDialogViewModel.RemoveHenchmanGroupDraftCommand)));
 
         var tabsView = new VerticalStackLayout { Spacing = 4 };
         tabsView.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(HenchmanGroupDraft.ShowTabsView)));
@@ -193,6 +194,7 @@ public partial class WarbandEditDialog : DialogContent<bool>
         };
         // Passes the WarriorNameSlot itself so the handler knows which slot was chosen.
         slotButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
+        slotButton.SetBinding(Button.CommandProperty, DialogCommand(nameof(WarbandEditDialogViewModel.ToggleSlotTabsCommand)));
 
         var tabsView = new VerticalStackLayout { Spacing = 4 };
         // The tabs area is empty and appears only when the slot's ShowTabsView is true.
@@ -209,6 +211,10 @@ public partial class WarbandEditDialog : DialogContent<bool>
             }
         };
     }
+
+    /// <summary>A command of the dialog's view model, for a button inside a row.</summary>
+    private static Binding DialogCommand(string path) =>
+        new(path, source: new RelativeBindingSource(RelativeBindingSourceMode.FindAncestorBindingContext, typeof(WarbandEditDialogViewModel)));
 
     /// <summary>
     /// A names-tab row lists name slots only for heroes. Henchman rows render as an empty, hidden

@@ -1,8 +1,6 @@
-using WinRT;
 using CommunityToolkit.Mvvm.ComponentModel;
 using Microsoft.Maui.Controls;
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.Picker;
 
 namespace MordheimLedgerApp.Features.Warbands.CreateEdit;
 

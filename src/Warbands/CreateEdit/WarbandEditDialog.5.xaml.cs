@@ -38,21 +38,9 @@ public partial class WarbandEditDialog : DialogContent<bool>
 
         var recapLinesView = new CollectionView
         {
-            ItemTemplate = new DataTemplate(() =>
-            {
-                // Inside the template, bindings resolve against each WarbandRecapLine item, not
-                // against the dialog's view model.
-                var lineTitle = new Label();
-                lineTitle.SetBinding(Label.TextProperty, nameof(WarbandRecapLine.Title));
-
-                var lineDetails = new Label();
-                lineDetails.SetBinding(Label.TextProperty, nameof(WarbandRecapLine.Details));
-                // Hiding the label when there are no details keeps an empty row from leaving a gap
-                // under the title.
-                lineDetails.SetBinding(IsVisibleProperty, nameof(WarbandRecapLine.HasDetails));
-
-                return new VerticalStackLayout { Children = { lineTitle, lineDetails } };
-            })
+            // Inside the template, bindings resolve against each WarbandRecapLine item, not
+            // against the dialog's view model.
+            ItemTemplate = new DataTemplate(CreateRecapLine)
         };
         recapLinesView.SetBinding(ItemsView.ItemsSourceProperty, nameof(WarbandEditDialogViewModel.RecapLines));
 

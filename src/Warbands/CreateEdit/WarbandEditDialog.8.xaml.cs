@@ -1,7 +1,6 @@
 using MordheimLedgerApp.Components.Dialogs;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
 using MordheimLedgerApp.Features.Warbands;
-using MordheimLedgerApp.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 

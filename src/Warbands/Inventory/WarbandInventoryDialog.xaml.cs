@@ -1,11 +1,7 @@
 using MordheimLedgerApp.Components;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Features.Library.Skills;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.Create;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.List;
-using MordheimLedgerApp.Features.Warbands.Create;
-using MordheimLedgerApp.Features.Warbands.Detail;
 
 namespace MordheimLedgerApp.Features.Warbands.Inventory;
 

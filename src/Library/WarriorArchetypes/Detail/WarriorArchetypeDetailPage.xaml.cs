@@ -2,12 +2,10 @@ using MordheimLedgerApp.Core.Interfaces;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
-using MordheimLedgerApp.Features.Library.Armours;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.Detail;
 using WarriorArchetype = MordheimLedgerApp.Core.Models.Library.WarriorArchetype;
 using MordheimLedgerApp.Features.Library.Skills;
-using MordheimLedgerApp.Features.Library.WeaponItems.Create;
 
 namespace MordheimLedgerApp.Features.Library.WarriorArchetypes.Detail;
 

@@ -1,5 +1,4 @@
 using MordheimLedgerApp.Core.Interfaces;
-using MordheimLedgerApp.Features.Library.WeaponItems.Create;
 
 namespace MordheimLedgerApp.Features.Library.WeaponItems.Library;
 

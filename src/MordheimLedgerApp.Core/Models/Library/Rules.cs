@@ -59,10 +59,3 @@ public partial class Spell : LibraryItem
     [ObservableProperty] public partial int? Difficulty { get; set; }
     [Ref] public MagicSchool? MagicSchool { get; set; }
 }
-
-/// <summary>Names that using aliases of the first commit point to; nothing else uses them.</summary>
-public class ArmourItem;
-public class ArcheryLeadership;
-public class ProfessionalLeadership;
-public class Movement;
-public class RollResult;

@@ -15,7 +15,7 @@ public class DialogService(DialogServiceOptions options)
     public async Task<T?> ShowAsync<T>(DialogContent<T> content)
     {
         var viewModel = (DialogViewModel<T>)content.BindingContext;
-        var page = new ContentPage
+        var page = new DialogPage(viewModel.CancelCommand)
         {
             BackgroundColor = options.Background,
             Content = options.Scrollable ? new ScrollView { Content = content } : content,
@@ -34,6 +34,16 @@ public class DialogService(DialogServiceOptions options)
             DialogStack.Instance.IsClosingReadOnlyDialog = false;
         }
         return result;
+    }
+}
+
+/// <summary>The modal page a dialog lies on: the platform's back button cancels the dialog.</summary>
+internal class DialogPage(System.Windows.Input.ICommand cancel) : ContentPage
+{
+    protected override bool OnBackButtonPressed()
+    {
+        cancel.Execute(null);
+        return true;
     }
 }
 

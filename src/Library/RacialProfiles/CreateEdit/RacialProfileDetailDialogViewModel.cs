@@ -1,0 +1,5 @@
+using MordheimLedgerApp.Core.Models.Library;
+
+namespace MordheimLedgerApp.Features.Library.RacialProfiles.CreateEdit;
+
+public class RacialProfileDetailDialogViewModel(RacialProfile item) : LibraryDetailDialogViewModel<RacialProfile>(item);
