@@ -39,11 +39,15 @@ public class EndOfGameTests : AppTest
     private static string Line(HeadlessApp app, string text, string after = "==", int n = 0) =>
         Regex.Matches(app.Show().Split(after, 2)[1], @"(\d+)\. (.*)").Where(m => m.Groups[2].Value.Contains(text)).ElementAt(n).Groups[1].Value;
 
+    /// <summary>Taps Next; the steps of the wizard's other parts, left empty by these games, are passed over.</summary>
     private static void Next(HeadlessApp app, int times = 1)
     {
         for (var i = 0; i < times; i++)
-            Tap(app, "Next");
+            do Tap(app, "Next"); while (OtherParts.Any(app.Show().Contains));
     }
+
+    private static readonly string[] OtherParts = ["Enter the exploration dice.", "[Auto Roll]", "Choose how many shards to sell.", "Roll to find rare items.",
+        "Hire a hired sword", "Choose the warriors who leave the warband.", "Move equipment between warriors and the stash.", "Net total", "New figures join the group"];
 
     // The host acts on the lines it showed last: each act shows the page first.
     private static void Tap(HeadlessApp app, string which) { app.Show(); app.Tap(which); }

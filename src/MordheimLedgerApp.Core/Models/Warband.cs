@@ -15,6 +15,8 @@ public partial class Warband : ObservableObject
     [ObservableProperty] public partial int Rating { get; set; }
     [ObservableProperty] public partial string? NextGameNote { get; set; }
     [ObservableProperty] public partial bool GameInProgress { get; set; }
+    /// <summary>The next exploration may reroll one die.</summary>
+    public bool ExplorationReroll { get; set; }
     public List<Warrior> Warriors { get; set; } = [];
     public List<WarbandEquipment> Inventory { get; set; } = [];
     public List<HistoryEntry> History { get; set; } = [];

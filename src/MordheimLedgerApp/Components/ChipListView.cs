@@ -6,7 +6,7 @@ namespace MordheimLedgerApp.Components;
 
 /// <summary>
 /// A titled section of chips, one per item of ItemsSource; hidden when empty unless AlwaysShowSection.
-/// AddCommand shows a + button; RemoveCommand an × on each chip.
+/// AddCommand shows a + button; RemoveCommand an × on each chip; MoveCommand a ⇄ after each chip.
 /// </summary>
 public class ChipListView : ContentView
 {
@@ -53,7 +53,11 @@ public class ChipListView : ContentView
         else header.SetDynamicResource(Label.TextColorProperty, "AppTextMuted");
         var chips = new FlexLayout { Wrap = Microsoft.Maui.Layouts.FlexWrap.Wrap };
         foreach (var item in items)
+        {
             chips.Add(new ChipView { Item = item, IconGlyph = IconGlyph, IconFontFamily = IconFontFamily, Command = Command, RemoveCommand = RemoveCommand });
+            if (MoveCommand is { } move)
+                chips.Add(new Button { Text = "⇄", Command = move, CommandParameter = item, BackgroundColor = Colors.Transparent });
+        }
         if (AddCommand is { } add)
             chips.Add(new Button { Text = "+", Command = add, BackgroundColor = Colors.Transparent });
         Content = new VerticalStackLayout { Spacing = 4, Children = { header, chips } };

@@ -205,7 +205,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
         Close(true);
     }
 
-    private static Warrior Recruit(RecruitSlot slot) => new()
+    internal static Warrior Recruit(RecruitSlot slot) => new()
     {
         ArchetypeId = slot.Archetype.Id,
         Kind = slot is WarriorNameSlot ? WarriorKind.Hero : WarriorKind.Henchman,
@@ -216,7 +216,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
         CanUseEquipment = slot.Archetype.CanUseEquipment,
     };
 
-    private static Warrior Hire(HiredSwordRecruitRow row)
+    internal static Warrior Hire(HiredSwordRecruitRow row)
     {
         var warrior = row.Source ?? new Warrior
         {

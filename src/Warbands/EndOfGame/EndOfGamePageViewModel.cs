@@ -125,6 +125,7 @@ public partial class EndOfGamePageViewModel : ObservableObject
         Loading.IsLoading = true;
         var warband = _warband;
         warband.Rating = ProjectedRating;
+        UpkeepFinish(warband);
         warband.Treasury += Number(ScenarioGoldText);
         warband.WyrdstoneShards += Number(ScenarioWyrdstoneText);
         foreach (var pick in ScenarioRewardItems)
@@ -134,7 +135,6 @@ public partial class EndOfGamePageViewModel : ObservableObject
         if (string.Join(". ", new[] { SelectedResult is null ? null : $"{Strings.Get("EndOfGameResultPh")}: {SelectedResult}", HasCapturedEnemies ? SummaryCapturedEnemiesText : null }.OfType<string>()) is { Length: > 0 } note)
             warband.History.Add(new() { Text = note });
         ExplorationFinish(warband);
-        UpkeepFinish(warband);
         warband.GameInProgress = false;
         StorageService.Save();
         _kept = null;

@@ -72,8 +72,8 @@ public partial class WarriorOutcomeRow : InjuryRoll
     public bool ShowsInExperienceStep => Warrior.GainsExperience && !IsDead;
     private int? Gained => string.IsNullOrWhiteSpace(ExperienceGainedText) ? 0 : int.TryParse(ExperienceGainedText, out var n) && n >= 0 ? n : null;
     public string? ValidationError => Gained is null ? Strings.Get("EndOfGameNumberError") : null;
-    /// <summary>Experience won besides the typed one: a won pit fight.</summary>
-    private int Bonus => AllRolls.Count(r => r.ShowSoldToThePits && r.PitFight.WonPitFight) * T.PitFightExperience;
+    /// <summary>Experience won besides the typed one: a won pit fight, a share of the exploration's.</summary>
+    private int Bonus => AllRolls.Count(r => r.ShowSoldToThePits && r.PitFight.WonPitFight) * T.PitFightExperience + DistributedExplorationExperience;
     private int ExperienceGain => ShowsInExperienceStep ? (Gained ?? 0) + Bonus : 0;
     public ObservableCollection<AdvanceRollEntry> Advances { get; } = [];
 

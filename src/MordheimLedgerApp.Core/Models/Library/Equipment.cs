@@ -11,6 +11,8 @@ public partial class EquipmentItem : ProfileItem
     [ObservableProperty] public partial int Cost { get; set; }
     [ObservableProperty] public partial int? Rarity { get; set; }
     [ObservableProperty] public partial int? CostRandomMax { get; set; }
+    /// <summary>Paid in wyrdstone shards instead of gold.</summary>
+    [ObservableProperty] public partial int? ShardCost { get; set; }
     [JsonIgnore] public int Movement { get => Stats.M; set => Stats.M = value; }
     [Ref] public List<SpecialRule> SpecialRules { get; set; } = [];
     [Ref] public List<WarbandArchetype> RestrictedWarbands { get; set; } = [];

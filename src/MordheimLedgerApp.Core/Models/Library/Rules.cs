@@ -45,6 +45,34 @@ public partial class ExplorationOutcome : LibraryItem
 {
     /// <summary>The matching dice that give it, e.g. "11" for a double one, "666" for a triple six.</summary>
     [ObservableProperty] public partial string Roll { get; set; } = "";
+    /// <summary>The finds (Shards, Gold, Item) need the leader to roll a D6 of at most this stat ("T"), and a double on two more dice (Double).</summary>
+    public string? Test { get; set; }
+    public bool Double { get; set; }
+    public int Shards { get; set; }
+    /// <summary>Gold, Quantity of Item and Experience (shared out among the heroes): a number or dice ("D6*10", "D3").</summary>
+    public string? Gold { get; set; }
+    [Ref] public EquipmentItem? Item { get; set; }
+    public string? Quantity { get; set; }
+    public string? Experience { get; set; }
+    /// <summary>One found on a D6: the n-th (the last for higher rolls).</summary>
+    [Ref] public List<EquipmentItem> Artefacts { get; set; } = [];
+    /// <summary>Finds checked one by one.</summary>
+    public List<ExplorationCheck> Checks { get; set; } = [];
+    /// <summary>The warband's cheapest henchman joins for free; a figure may join a henchman group, its equipment paid; hired swords join for free; a weapon is blessed; the next exploration may reroll a die.</summary>
+    public bool Henchman { get; set; }
+    public bool EquippedHenchman { get; set; }
+    public int HiredSwords { get; set; }
+    public bool Blessing { get; set; }
+    public bool Reroll { get; set; }
+}
+
+/// <summary>A find of an exploration outcome: found on a D6 of Threshold or more (0: always); an item of Category (blessed ones if Blessed) is chosen.</summary>
+public class ExplorationCheck
+{
+    public string Name { get; set; } = "";
+    public int Threshold { get; set; }
+    public EquipmentCategory? Category { get; set; }
+    public bool Blessed { get; set; }
 }
 
 public partial class MagicSchool : LibraryItem

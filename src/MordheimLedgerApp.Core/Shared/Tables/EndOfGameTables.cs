@@ -50,6 +50,9 @@ public static class EndOfGameTables
     /// <summary>The warband rating counts each warrior and each point of experience.</summary>
     public const int RatingPerWarrior = 5;
 
+    /// <summary>A figure added to a henchman group pays this much per experience point of the group.</summary>
+    public const int TopUpSurchargePerExperience = 2;
+
     public static readonly Advance[] HeroAdvances =
     [
         new("2-5", ["Skill"]), new("6", ["S", "A"]), new("7", ["WS", "BS"], true), new("8", ["I", "Ld"]), new("9", ["W", "T"]), new("10-12", ["Skill"]),

@@ -10,7 +10,7 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
 		bonusStatTestRollEntry.SetBinding(Entry.TextProperty, static (EndOfGamePageViewModel vm) => vm.BonusStatTestRoll);
 		bonusStatTestRollEntry.SetBinding(Entry.PlaceholderProperty, static (EndOfGamePageViewModel vm) => vm.BonusStatTestRollPlaceholder);
 
-		var autoRollBonusStatTestButton = new Button();
+		var autoRollBonusStatTestButton = new Button { Text = "Roll" };
 		autoRollBonusStatTestButton.SetBinding(Button.CommandProperty, static (EndOfGamePageViewModel vm) => vm.AutoRollBonusStatTestCommand);
 
 		var leaderNameSpan = new Span();
@@ -40,12 +40,12 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
 
 		var doubleDie1Entry = new Entry();
 		doubleDie1Entry.SetBinding(Entry.TextProperty, static (EndOfGamePageViewModel vm) => vm.ExplorationDoubleDie1);
-		var autoRollDoubleDie1Button = new Button();
+		var autoRollDoubleDie1Button = new Button { Text = "Roll" };
 		autoRollDoubleDie1Button.SetBinding(Button.CommandProperty, static (EndOfGamePageViewModel vm) => vm.AutoRollExplorationDoubleDie1Command);
 
 		var doubleDie2Entry = new Entry();
 		doubleDie2Entry.SetBinding(Entry.TextProperty, static (EndOfGamePageViewModel vm) => vm.ExplorationDoubleDie2);
-		var autoRollDoubleDie2Button = new Button();
+		var autoRollDoubleDie2Button = new Button { Text = "Roll" };
 		autoRollDoubleDie2Button.SetBinding(Button.CommandProperty, static (EndOfGamePageViewModel vm) => vm.AutoRollExplorationDoubleDie2Command);
 
 		var doubleRollErrorLabel = new Label();
@@ -105,7 +105,7 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
 		var checkRollEntry = new Entry();
 		checkRollEntry.SetBinding(Entry.TextProperty, static (IndependentOutcomeEntry entry) => entry.CheckRoll);
 
-		var autoRollCheckButton = new Button();
+		var autoRollCheckButton = new Button { Text = "Roll" };
 		autoRollCheckButton.SetBinding(Button.CommandProperty, static (IndependentOutcomeEntry entry) => entry.AutoRollCheckCommand);
 
 		var checkRollErrorLabel = new Label();

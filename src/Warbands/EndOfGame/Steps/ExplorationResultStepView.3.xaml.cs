@@ -5,11 +5,6 @@ namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
 
 public partial class ExplorationResultStepView : ContentView
 {
-    public ExplorationResultStepView()
-    {
-        InitializeComponent();
-    }
-
     private View BuildExperienceAndGrantsSection()
     {
         // Item templates run with each row as their binding context, so bindings to page-level

@@ -4,7 +4,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ExplorationResultStepView : ContentView
 {
     /// <summary>
@@ -76,7 +75,7 @@ public partial class ExplorationResultStepView : ContentView
 
     private static Border BuildEquipmentCard(string itemPath, IValueConverter? categoryConverter)
     {
-        var categoryLabel = new Label { VerticalOptions = LayoutOptions.Center };
+        var categoryLabel = new Label { VerticalOptions = LayoutOptions.Center, FontFamily = "RpgAwesome" };
         // The path is the item property plus ".Item.Category". With no converter, the raw category
         // value is shown.
         categoryLabel.SetBinding(Label.TextProperty,
@@ -100,7 +99,7 @@ public partial class ExplorationResultStepView : ContentView
     /// </summary>
     private static IValueConverter? FindCategoryConverter()
     {
-        if (Application.Current?.Resources.TryGetValue("EquipmentCategoryConverter", out var converter) == true)
+        if (Application.Current?.Resources.TryGetValue("EquipmentCategoryIconConverter", out var converter) == true)
         {
             return converter as IValueConverter;
         }

@@ -1,14 +1,4 @@
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
-using global::Microsoft.UI.Xaml;
-using global::Microsoft.UI.Xaml.Automation.Peers;
-using global::Microsoft.UI.Xaml.Controls;
-using global::Microsoft.UI.Xaml.Controls.Primitives;
-using global::Microsoft.UI.Xaml.Data;
-using global::Microsoft.UI.Xaml.Input;
-using global::Microsoft.UI.Xaml.Markup;
-using global::Microsoft.UI.Xaml.Media;
-using global::Microsoft.UI.Xaml.Media.Animation;
-using global::Microsoft.UI.Xaml.Shapes;
 using global::System.Windows.Input;
 using global::Microsoft.Maui.Controls.Internals;
 using global::Microsoft.Maui.Controls.Xaml.Diagnostics;
@@ -19,11 +9,11 @@ using global::Microsoft.Maui.Controls.Xaml.Diagnostics;
 public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls.ContentView {
     internal static global::Microsoft.Maui.Controls.BindingBase EntryArtefactRollErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::System.String>(
             getter: static source => (source.ArtefactRollError, true),
             setter: static (source, value) => source.ArtefactRollError = value,
-            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ArtefactRollError"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source), "ArtefactRollError"),
             }
         );
         binding.Converter = extension.Converter;
@@ -32,11 +22,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase EntryResolvedArtefactItemConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment>(
             getter: static source => (source.ResolvedArtefactItem, true),
             setter: null,
-            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
             }
         );
         binding.Converter = extension.Converter;
@@ -45,11 +35,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase EntryResolvedArtefactItemBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.WarbandEquipment>(
             getter: static source => (source.ResolvedArtefactItem, true),
             setter: null,
-            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
             }
         );
         return binding;
@@ -57,7 +47,7 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase EntryResolvedArtefactCategoryBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.Library.EquipmentCategory> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.Library.EquipmentCategory>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.Library.EquipmentCategory> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::MordheimLedgerApp.Core.Models.Library.EquipmentCategory>(
             getter: static source => source.ResolvedArtefactItem?.Item is { } item ? (item.Category, true) : (default, false),
             setter: static (source, value) =>
             {
@@ -66,10 +56,10 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
                     equipment.Item.Category = value;
                 }
             },
-            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source.ResolvedArtefactItem), "Item"),
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source.ResolvedArtefactItem?.Item), "Category"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source), "ResolvedArtefactItem"),
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source.ResolvedArtefactItem), "Item"),
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source.ResolvedArtefactItem?.Item), "Category"),
             }
         );
         binding.Converter = extension.Converter;
@@ -78,11 +68,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase EntryShowResolvedArtefactDetailCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::IndependentOutcomeEntry, global::System.Windows.Input.ICommand>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::System.Windows.Input.ICommand>(
             getter: static source => ((global::System.Windows.Input.ICommand) source.ShowResolvedArtefactDetailCommand, true),
             setter: null,
-            handlers: new (global::System.Func<global::IndependentOutcomeEntry, object?> handler, string? name)[] {
-                ((global::System.Func<global::IndependentOutcomeEntry, object?>)((source) => (object?)source), "ShowResolvedArtefactDetailCommand"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, object?>)((source) => (object?)source), "ShowResolvedArtefactDetailCommand"),
             }
         );
         return binding;
@@ -90,11 +80,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ResolvedExplorationOutcomeBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::MordheimLedgerApp.Core.Models.Library.ExplorationOutcome> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::MordheimLedgerApp.Core.Models.Library.ExplorationOutcome>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::MordheimLedgerApp.Core.Models.Library.ExplorationOutcome> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::MordheimLedgerApp.Core.Models.Library.ExplorationOutcome>(
             getter: static source => (source.ResolvedExplorationOutcome, true),
             setter: static (source, value) => source.ResolvedExplorationOutcome = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ResolvedExplorationOutcome"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ResolvedExplorationOutcome"),
             }
         );
         binding.Converter = extension.Converter;
@@ -103,11 +93,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase IsExplorationGoldBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
             getter: static source => (source.IsExplorationGold, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "IsExplorationGold"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "IsExplorationGold"),
             }
         );
         return binding;
@@ -115,11 +105,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ExplorationGoldAmountBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.ExplorationGoldAmount, true),
             setter: static (source, value) => source.ExplorationGoldAmount = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
             }
         );
         return binding;
@@ -127,11 +117,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
             getter: static source => (source.ShowExplorationGoldRoll, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
             }
         );
         binding.Converter = extension.Converter;
@@ -140,11 +130,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ExplorationGoldAmountBinding2(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.ExplorationGoldAmount, true),
             setter: static (source, value) => source.ExplorationGoldAmount = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
             }
         );
         return binding;
@@ -152,11 +142,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
             getter: static source => (source.ShowExplorationGoldRoll, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
             }
         );
         return binding;
@@ -164,11 +154,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase AutoRollExplorationGoldCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
             getter: static source => ((global::System.Windows.Input.ICommand) source.AutoRollExplorationGoldCommand, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollExplorationGoldCommand"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollExplorationGoldCommand"),
             }
         );
         return binding;
@@ -176,11 +166,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollBinding2(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
             getter: static source => (source.ShowExplorationGoldRoll, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
             }
         );
         return binding;
@@ -188,11 +178,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ShowArtefactRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
             getter: static source => (source.ShowArtefactRoll, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowArtefactRoll"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowArtefactRoll"),
             }
         );
         return binding;
@@ -200,11 +190,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ArtefactRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.ArtefactRoll, true),
             setter: static (source, value) => source.ArtefactRoll = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRoll"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRoll"),
             }
         );
         return binding;
@@ -212,11 +202,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase AutoRollArtefactCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
             getter: static source => ((global::System.Windows.Input.ICommand) source.AutoRollArtefactCommand, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollArtefactCommand"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollArtefactCommand"),
             }
         );
         return binding;
@@ -224,11 +214,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ArtefactRollErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.ArtefactRollError, true),
             setter: static (source, value) => source.ArtefactRollError = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRollError"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRollError"),
             }
         );
         return binding;
@@ -236,11 +226,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ArtefactRollErrorConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.ArtefactRollError, true),
             setter: static (source, value) => source.ArtefactRollError = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRollError"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ArtefactRollError"),
             }
         );
         binding.Converter = extension.Converter;
@@ -249,11 +239,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase HasDistributedHeroExperienceGrantBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Boolean>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
             getter: static source => (source.HasDistributedHeroExperienceGrant, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "HasDistributedHeroExperienceGrant"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "HasDistributedHeroExperienceGrant"),
             }
         );
         return binding;
@@ -261,11 +251,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceTotalBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.DistributedExperienceTotal, true),
             setter: static (source, value) => source.DistributedExperienceTotal = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceTotal"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceTotal"),
             }
         );
         return binding;
@@ -273,11 +263,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase AutoRollDistributedExperienceCommandBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Windows.Input.ICommand> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Windows.Input.ICommand>(
             getter: static source => ((global::System.Windows.Input.ICommand) source.AutoRollDistributedExperienceCommand, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollDistributedExperienceCommand"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollDistributedExperienceCommand"),
             }
         );
         return binding;
@@ -285,11 +275,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceRemainingConvertedBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>>(
             getter: static source => (source.DistributedExperienceRemaining, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceRemaining"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceRemaining"),
             }
         );
         binding.Converter = extension.Converter;
@@ -298,11 +288,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceRemainingBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Nullable<global::System.Int32>>(
             getter: static source => (source.DistributedExperienceRemaining, true),
             setter: null,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceRemaining"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceRemaining"),
             }
         );
         return binding;
@@ -310,11 +300,11 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
     #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase DistributedExperienceErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::EndOfGamePageViewModel, global::System.String>(
+        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
             getter: static source => (source.DistributedExperienceError, true),
             setter: static (source, value) => source.DistributedExperienceError = value,
-            handlers: new (global::System.Func<global::EndOfGamePageViewModel, object?> handler, string? name)[] {
-                ((global::System.Func<global::EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceError"),
+            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
+                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "DistributedExperienceError"),
             }
         );
         return binding;
