@@ -1,4 +1,14 @@
 using MordheimLedgerApp.Features.Library;
+using MordheimLedgerApp.Features.Library.DramatisPersonae;
+using MordheimLedgerApp.Features.Library.EquipmentItems;
+using MordheimLedgerApp.Features.Library.HiredSwords;
+using MordheimLedgerApp.Features.Library.Injuries;
+using MordheimLedgerApp.Features.Library.MagicSchools;
+using MordheimLedgerApp.Features.Library.Mutations;
+using MordheimLedgerApp.Features.Library.Skills;
+using MordheimLedgerApp.Features.Library.SpecialRules;
+using MordheimLedgerApp.Features.Library.WarbandArchetypes;
+using MordheimLedgerApp.Features.Warbands;
 using MordheimLedgerApp.Localization;
 
 namespace MordheimLedgerApp;
@@ -8,21 +18,17 @@ public partial class AppShell : Shell
     public AppShell()
     {
         InitializeComponent();
-        // Warbands
-        WarbandContent.ContentTemplate = new DataTemplate(() => App.Services.GetRequiredService<Features.Warbands.WarbandDetailPage>());
-        // Library part A tabs
-        AddLibraryTab<Features.Library.DramatisPersonae.DramatisPersonaView, Features.Library.DramatisPersonae.DramatisPersonaViewModel>("LibTabDramatisPersonae", "dramatis-personae");
-        AddLibraryTab<Features.Library.EquipmentItems.EquipmentItemView, Features.Library.EquipmentItems.EquipmentItemViewModel>("TabEquipment", "equipment");
-        AddLibraryTab<Features.Library.HiredSwords.HiredSwordView, Features.Library.HiredSwords.HiredSwordViewModel>("LibTabHiredSwords", "hired-swords");
-        AddLibraryTab<Features.Library.Injuries.InjuryView, Features.Library.Injuries.InjuryViewModel>("TabInjuries", "injuries");
-        AddLibraryTab<Features.Library.Mutations.MutationView, Features.Library.Mutations.MutationViewModel>("TabMutations", "mutations");
-        LibrarySection.Items.Add(new ShellContent { Title = Strings.Get("LibTabMagicSchools"), Route = "magic-schools", ContentTemplate = new DataTemplate(App.Services.GetRequiredService<Features.Library.MagicSchools.MagicSchoolListPage>) });
-
-        // Library part B tabs
-        AddLibraryTab<Features.Library.WarbandArchetypes.WarbandArchetypeView, Features.Library.WarbandArchetypes.WarbandArchetypeViewModel>("LibTabWarbandArchetypes", "warband-archetypes");
-        AddLibraryTab<Features.Library.Skills.SkillView, Features.Library.Skills.SkillViewModel>("TabSkills", "skills");
-        AddLibraryTab<Features.Library.SpecialRules.SpecialRuleView, Features.Library.SpecialRules.SpecialRuleViewModel>("LibSpecialRulesPh", "special-rules");
-
+        // The current warband, then one tab per library view.
+        WarbandContent.ContentTemplate = new DataTemplate(() => App.Services.GetRequiredService<WarbandDetailPage>());
+        AddLibraryTab<DramatisPersonaView, DramatisPersonaViewModel>("LibTabDramatisPersonae", "dramatis-personae");
+        AddLibraryTab<EquipmentItemView, EquipmentItemViewModel>("TabEquipment", "equipment");
+        AddLibraryTab<HiredSwordView, HiredSwordViewModel>("LibTabHiredSwords", "hired-swords");
+        AddLibraryTab<InjuryView, InjuryViewModel>("TabInjuries", "injuries");
+        AddLibraryTab<MutationView, MutationViewModel>("TabMutations", "mutations");
+        LibrarySection.Items.Add(new ShellContent { Title = Strings.Get("LibTabMagicSchools"), Route = "magic-schools", ContentTemplate = new DataTemplate(App.Services.GetRequiredService<MagicSchoolListPage>) });
+        AddLibraryTab<WarbandArchetypeView, WarbandArchetypeViewModel>("LibTabWarbandArchetypes", "warband-archetypes");
+        AddLibraryTab<SkillView, SkillViewModel>("TabSkills", "skills");
+        AddLibraryTab<SpecialRuleView, SpecialRuleViewModel>("LibSpecialRulesPh", "special-rules");
     }
 
     /// <summary>Adds a tab to the library section: the view over its list view model from the app's services.</summary>

@@ -1,3 +1,27 @@
+using MordheimLedgerApp.Core.Models.Library;
+using MordheimLedgerApp.Extensions;
+using MordheimLedgerApp.Features.Library;
+using MordheimLedgerApp.Features.Library.DramatisPersonae;
+using MordheimLedgerApp.Features.Library.EquipmentItems;
+using MordheimLedgerApp.Features.Library.EquipmentItems.CreateEdit;
+using MordheimLedgerApp.Features.Library.HiredSwords;
+using MordheimLedgerApp.Features.Library.HiredSwords.CreateEdit;
+using MordheimLedgerApp.Features.Library.Injuries;
+using MordheimLedgerApp.Features.Library.Injuries.CreateEdit;
+using MordheimLedgerApp.Features.Library.MagicSchools;
+using MordheimLedgerApp.Features.Library.Mutations;
+using MordheimLedgerApp.Features.Library.Mutations.CreateEdit;
+using MordheimLedgerApp.Features.Library.RacialProfiles.CreateEdit;
+using MordheimLedgerApp.Features.Library.Skills;
+using MordheimLedgerApp.Features.Library.Skills.CreateEdit;
+using MordheimLedgerApp.Features.Library.SpecialRules;
+using MordheimLedgerApp.Features.Library.SpecialRules.CreateEdit;
+using MordheimLedgerApp.Features.Library.Spells.CreateEdit;
+using MordheimLedgerApp.Features.Library.WarbandArchetypes;
+using MordheimLedgerApp.Features.Library.WarbandArchetypes.CreateEdit;
+using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
+using MordheimLedgerApp.Features.Warbands;
+using MordheimLedgerApp.Features.Warbands.EndOfGame;
 using MordheimLedgerApp.Features.Onboarding;
 
 namespace MordheimLedgerApp;
@@ -19,35 +43,32 @@ public static class MauiProgram
             });
 
         builder.Services.AddTransient<OnboardingPage>().AddTransient<OnboardingViewModel>();
-        // Library part A
-        builder.Services.AddTransient<Features.Library.DramatisPersonae.DramatisPersonaViewModel>().AddTransient<Features.Library.DramatisPersonae.DramatisPersonaSelectorPage>()
-            .AddTransient<Features.Library.EquipmentItems.EquipmentItemViewModel>().AddTransient<Features.Library.HiredSwords.HiredSwordViewModel>()
-            .AddTransient<Features.Library.Injuries.InjuryViewModel>().AddTransient<Features.Library.Mutations.MutationViewModel>()
-            .AddTransient<Features.Library.MagicSchools.MagicSchoolViewModel>().AddTransient<Features.Library.MagicSchools.MagicSchoolListPage>();
-        Features.Library.LibraryDetails.Register<Core.Models.Library.DramatisPersona>(Features.Library.DramatisPersonae.DramatisPersonaViewModel.Details);
-        Features.Library.LibraryDetails.Register<Core.Models.Library.EquipmentItem>(i => new Features.Library.EquipmentItems.CreateEdit.EquipmentItemDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.HiredSword>(i => new Features.Library.HiredSwords.CreateEdit.HiredSwordDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.Injury>(i => new Features.Library.Injuries.CreateEdit.InjuryDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.Mutation>(i => new Features.Library.Mutations.CreateEdit.MutationDetailDialog(new(i)));
-
-        // Library part B
-        builder.Services.AddTransient<Features.Library.Skills.SkillViewModel>().AddTransient<Features.Library.SpecialRules.SpecialRuleViewModel>()
-            .AddTransient<Features.Library.WarbandArchetypes.WarbandArchetypeViewModel>();
-        Features.Library.LibraryDetails.Register<Core.Models.Library.Skill>(i => new Features.Library.Skills.CreateEdit.SkillDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.SpecialRule>(i => new Features.Library.SpecialRules.CreateEdit.SpecialRuleDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.Spell>(i => new Features.Library.Spells.CreateEdit.SpellDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.RacialProfile>(i => new Features.Library.RacialProfiles.CreateEdit.RacialProfileDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.WarbandArchetype>(i => new Features.Library.WarbandArchetypes.CreateEdit.WarbandArchetypeDetailDialog(new(i)));
-        Features.Library.LibraryDetails.Register<Core.Models.Library.WarriorArchetype>(i => new Features.Library.WarriorArchetypes.CreateEdit.WarriorArchetypeDetailDialog(new(i)));
+        // Library: a tab, a list view model and a detail dialog per kind of entry
+        builder.Services.AddTransient<DramatisPersonaViewModel>().AddTransient<DramatisPersonaSelectorPage>()
+            .AddTransient<EquipmentItemViewModel>().AddTransient<HiredSwordViewModel>()
+            .AddTransient<InjuryViewModel>().AddTransient<MutationViewModel>()
+            .AddTransient<MagicSchoolViewModel>().AddTransient<MagicSchoolListPage>();
+        LibraryDetails.Register<DramatisPersona>(DramatisPersonaViewModel.Details);
+        LibraryDetails.Register<EquipmentItem>(i => new EquipmentItemDetailDialog(new(i)));
+        LibraryDetails.Register<HiredSword>(i => new HiredSwordDetailDialog(new(i)));
+        LibraryDetails.Register<Injury>(i => new InjuryDetailDialog(new(i)));
+        LibraryDetails.Register<Mutation>(i => new MutationDetailDialog(new(i)));
+        builder.Services.AddTransient<SkillViewModel>().AddTransient<SpecialRuleViewModel>()
+            .AddTransient<WarbandArchetypeViewModel>();
+        LibraryDetails.Register<Skill>(i => new SkillDetailDialog(new(i)));
+        LibraryDetails.Register<SpecialRule>(i => new SpecialRuleDetailDialog(new(i)));
+        LibraryDetails.Register<Spell>(i => new SpellDetailDialog(new(i)));
+        LibraryDetails.Register<RacialProfile>(i => new RacialProfileDetailDialog(new(i)));
+        LibraryDetails.Register<WarbandArchetype>(i => new WarbandArchetypeDetailDialog(new(i)));
+        LibraryDetails.Register<WarriorArchetype>(i => new WarriorArchetypeDetailDialog(new(i)));
 
         // Warbands
-        builder.Services.AddTransient<Features.Warbands.WarbandDetailPage>().AddTransient<Features.Warbands.WarbandDetailViewModel>();
+        builder.Services.AddTransient<WarbandDetailPage>().AddTransient<WarbandDetailViewModel>();
 
         // End of game
-        builder.Services.AddTransient<Features.Warbands.EndOfGame.EndOfGamePage>()
-            .AddTransient(_ => Features.Warbands.EndOfGame.EndOfGamePageViewModel.ForCurrent());
-        Extensions.ServiceRoute<Features.Warbands.EndOfGame.EndOfGamePage>.Register("endofgame");
-
+        builder.Services.AddTransient<EndOfGamePage>()
+            .AddTransient(_ => EndOfGamePageViewModel.ForCurrent());
+        ServiceRoute<EndOfGamePage>.Register("endofgame");
 
         return builder.Build();
     }

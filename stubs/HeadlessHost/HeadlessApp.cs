@@ -46,7 +46,7 @@ public sealed class HeadlessApp
         if (Window.Page is Shell shell)
         {
             sb.AppendLine("tabs: " + string.Join(" | ", shell.Items.SelectMany(i => i.Items).SelectMany(s => s.Items)
-                .Select(c => (c == shell.CurrentItem?.CurrentItem?.CurrentItem ? "*" : "") + c.Title + " (go " + c.Route + ")")));
+                .Select(c => (c == shell.CurrentItem?.CurrentItem?.CurrentItem ? "*" : "") + c.Title + $" (go //{((ShellSection)c.Parent).Route}/{c.Route})")));
         }
         var page = CurrentPage;
         sb.AppendLine("== " + (page.Title is { Length: > 0 } t ? t : page.GetType().Name));
