@@ -23,5 +23,15 @@ public abstract class AppTest : IDisposable
         return app;
     }
 
+    /// <summary>Starts the app past onboarding (settings stored) on a tab of the library.</summary>
+    protected static HeadlessApp OpenLibrary(string tab)
+    {
+        if (StorageService.LoadSettings() is null)
+            StorageService.SaveSettings(new AppSettings { Palette = "Mordheim", Language = "en" });
+        var app = Start();
+        app.Go("//library/" + tab);
+        return app;
+    }
+
     public void Dispose() => Directory.Delete(_data, true);
 }

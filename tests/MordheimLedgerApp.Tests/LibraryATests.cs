@@ -8,19 +8,6 @@ namespace MordheimLedgerApp.Tests;
 /// <summary>Library part A: dramatis personae, equipment, equipment lists, hired swords, injuries, schools of magic, mutations.</summary>
 public class LibraryATests : AppTest
 {
-    /// <summary>Starts the app (past onboarding on a new data folder) on a library tab.</summary>
-    private static HeadlessApp Open(string route)
-    {
-        var app = Start();
-        if (app.Show().Contains("OnboardingPage"))
-        {
-            app.Tap("Crimson");
-            app.Tap("Start");
-        }
-        app.Go("//library/" + route);
-        return app;
-    }
-
     private static string[] Lines(HeadlessApp app) => app.Show().Split('\n');
 
     private static string Number(string line) => line.TrimStart().Split('.')[0];
@@ -40,7 +27,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Injury_is_added_grouped_edited_deleted_and_kept()
     {
-        var app = Open("injuries");
+        var app = OpenLibrary("injuries");
         app.Tap("(Add)");
         app.Type("entry", "Broken jaw");
         app.Pick("picker", "Henchmen");
@@ -58,7 +45,7 @@ public class LibraryATests : AppTest
         Select(app, "Survives");
         app.Tap("(Delete)");
 
-        Assert.Contains("Broken jaw", Open("injuries").Show());
+        Assert.Contains("Broken jaw", OpenLibrary("injuries").Show());
         Assert.Equal((InjuryCategory.Henchman, "7-8"), DataStore.Injuries.Where(i => i.Name == "Broken jaw").Select(i => (i.Category, i.RollRange)).Single());
         Assert.DoesNotContain(DataStore.Injuries, i => i.Name == "Survives");
     }
@@ -66,7 +53,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Empty_name_shows_the_error_and_saves_nothing()
     {
-        var app = Open("mutations");
+        var app = OpenLibrary("mutations");
         app.Tap("(Add)");
         app.Type(Near(app, "Cost"), "30");
         app.Tap("[Save]");
@@ -74,14 +61,14 @@ public class LibraryATests : AppTest
         app.Tap("[Cancel]");
         Assert.DoesNotContain("== dialog", app.Show());
 
-        Open("mutations");
+        OpenLibrary("mutations");
         Assert.Equal(6, DataStore.Mutations.Count);
     }
 
     [Fact]
     public void Mutation_is_added_with_a_warband_filtered_edited_deleted_and_kept()
     {
-        var app = Open("mutations");
+        var app = OpenLibrary("mutations");
         app.Tap("(Add)");
         app.Type("entry", "Third eye");
         app.Type(Near(app, "Cost"), "25");
@@ -104,7 +91,7 @@ public class LibraryATests : AppTest
         Select(app, "Tentacle");
         app.Tap("(Delete)");
 
-        Open("mutations");
+        OpenLibrary("mutations");
         var saved = DataStore.Mutations.Single(m => m.Name == "Third eye");
         Assert.Equal((25, "Sees all.", "Cult of the Possessed"), (saved.Cost, saved.Description, saved.RestrictedWarbands.Single().Name));
         Assert.DoesNotContain(DataStore.Mutations, m => m.Name == "Tentacle");
@@ -113,7 +100,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Equipment_item_is_added_as_an_animal_edited_deleted_and_kept()
     {
-        var app = Open("equipment");
+        var app = OpenLibrary("equipment");
         app.Tap("(Add)");
         app.Type("entry", "Warhound");
         app.Pick("picker", "Animals");
@@ -135,7 +122,7 @@ public class LibraryATests : AppTest
         Select(app, "Dagger");
         app.Tap("(Delete)");
 
-        Open("equipment");
+        OpenLibrary("equipment");
         var saved = DataStore.EquipmentItems.Single(i => i.Name == "Warhound");
         Assert.Equal((EquipmentCategory.Animal, 15, 4, "Animal"), (saved.Category, saved.Cost, saved.Stats.WS, saved.SpecialRules.Single().Name));
         Assert.DoesNotContain(DataStore.EquipmentItems, i => i.Name == "Dagger");
@@ -144,7 +131,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Hired_sword_is_added_edited_deleted_and_kept()
     {
-        var app = Open("hired-swords");
+        var app = OpenLibrary("hired-swords");
         app.Tap("(Add)");
         app.Type("Hired sword name", "Norse Shaman");
         app.Type(Near(app, "Hire Cost (crowns)"), "40");
@@ -165,7 +152,7 @@ public class LibraryATests : AppTest
         Select(app, "Halfling Scout");
         app.Tap("(Delete)");
 
-        Open("hired-swords");
+        OpenLibrary("hired-swords");
         var saved = DataStore.HiredSwords.Single(h => h.Name == "Norse Shaman");
         Assert.Equal((40, 5, SkillCategory.Combat, "Sword"), (saved.HireCost, saved.Stats.M, saved.SkillCategories.Single(), saved.StartingEquipment.Single().Name));
         Assert.DoesNotContain(DataStore.HiredSwords, h => h.Name == "Halfling Scout");
@@ -174,7 +161,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Dramatis_persona_is_added_edited_deleted_and_kept_and_a_pair_opens_its_profiles()
     {
-        var app = Open("dramatis-personae");
+        var app = OpenLibrary("dramatis-personae");
         app.Tap("(Add)");
         app.Type(Near(app, "Name", 2), "Bertha");
         app.Type(Near(app, "Hire (Fee)", 2), "50");
@@ -197,7 +184,7 @@ public class LibraryATests : AppTest
         Select(app, "Johann the Knife");
         app.Tap("(Delete)");
 
-        Open("dramatis-personae");
+        OpenLibrary("dramatis-personae");
         var saved = DataStore.DramatisPersonae.Single(p => p.Name == "Bertha");
         Assert.Equal((FeeKind.HireOnly, 50, "Dodge", 0), (saved.FeeKind, saved.HireCost, saved.Skills.Single().Name, saved.SpecialRules.Count));
         Assert.DoesNotContain(DataStore.DramatisPersonae, p => p.Name == "Johann the Knife");
@@ -206,7 +193,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Magic_school_is_saved_with_its_spells()
     {
-        var app = Open("magic-schools");
+        var app = OpenLibrary("magic-schools");
         app.Tap("(Add)");
         app.Type("entry", "Lesser Magic");
         app.Tap("[Spells]");
@@ -225,7 +212,7 @@ public class LibraryATests : AppTest
         Select(app, "Chaos Rituals");
         app.Tap("(Delete)");
 
-        Assert.DoesNotContain("Chaos Rituals", Open("magic-schools").Show());
+        Assert.DoesNotContain("Chaos Rituals", OpenLibrary("magic-schools").Show());
         var spell = DataStore.MagicSchools.Single().Spells.Single();
         Assert.Equal(("Lesser Magic", "Fires of Uzhul", 8), (DataStore.MagicSchools.Single().Name, spell.Name, spell.Difficulty));
     }
@@ -233,7 +220,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Equipment_list_dialog_names_the_list_and_picks_its_items()
     {
-        var app = Open("equipment");
+        var app = OpenLibrary("equipment");
         var list = new EquipmentList();
         var saved = new EquipmentListEditDialog(new(list, true)).ShowAsync();
         app.Tap("[Save]");
@@ -250,7 +237,7 @@ public class LibraryATests : AppTest
     [Fact]
     public void Dramatis_persona_selector_hands_back_the_chosen_persona()
     {
-        var app = Open("dramatis-personae");
+        var app = OpenLibrary("dramatis-personae");
         var page = App.Services.GetRequiredService<DramatisPersonaSelectorPage>();
         _ = Shell.Current.Navigation.PushAsync(page);
         app.Dispatcher.Pump();

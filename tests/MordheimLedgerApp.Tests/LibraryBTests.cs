@@ -9,19 +9,6 @@ namespace MordheimLedgerApp.Tests;
 /// <summary>Library part B: races, racial profiles, skills, special rules, warband and warrior archetypes, selectors.</summary>
 public class LibraryBTests : AppTest
 {
-    /// <summary>Starts the app (past onboarding on a new data folder) on a library tab.</summary>
-    private static HeadlessApp Open(string route)
-    {
-        var app = Start();
-        if (app.Show().Contains("OnboardingPage"))
-        {
-            app.Tap("Crimson");
-            app.Tap("Start");
-        }
-        app.Go("//library/" + route);
-        return app;
-    }
-
     /// <summary>The number of the line <paramref name="offset"/> lines after the last one showing exactly <paramref name="text"/>.</summary>
     private static string Near(HeadlessApp app, string text, int offset = 1)
     {
@@ -34,7 +21,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Warband_archetypes_filter_by_grade_and_details_open_nested_details()
     {
-        var app = Open("warband-archetypes");
+        var app = OpenLibrary("warband-archetypes");
         app.Tap("[All]");
         app.Tap("[Official]");
         Assert.DoesNotContain(". Official", app.Show());
@@ -47,7 +34,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Races_and_racial_profiles_are_managed_from_the_warband_archetypes()
     {
-        var app = Open("warband-archetypes");
+        var app = OpenLibrary("warband-archetypes");
         app.Tap("(Races)");
         app.Tap("(Add)");
         app.Type("entry", "Skaven");
@@ -68,7 +55,7 @@ public class LibraryBTests : AppTest
         app.Tap(Near(app, "Skaven"));
         Assert.Contains("5", Dialog(app));
 
-        Open("warband-archetypes");
+        OpenLibrary("warband-archetypes");
         Assert.Contains(DataStore.Races, r => r.Name == "Clan Eshin");
         Assert.DoesNotContain(DataStore.Races, r => r.Name is "Skaven" or "Ogre");
         Assert.Equal((5, 6), DataStore.RacialProfiles.Where(p => p.Name == "Skaven").Select(p => (p.Stats.M, p.Stats.WS)).Single());
@@ -77,7 +64,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Skill_is_added_grouped_by_category_edited_deleted_and_kept()
     {
-        var app = Open("skills");
+        var app = OpenLibrary("skills");
         app.Tap("(Add)");
         app.Tap("[Save]");
         Assert.Contains("A name is required.", Dialog(app));
@@ -96,7 +83,7 @@ public class LibraryBTests : AppTest
         app.Tap(Near(app, "Haggle", -1));
         app.Tap("(Delete)");
 
-        Open("skills");
+        OpenLibrary("skills");
         Assert.Equal((SkillCategory.Speed, "Hides well."), DataStore.Skills.Where(s => s.Name == "Ambush").Select(s => (s.Category, s.Description)).Single());
         Assert.DoesNotContain(DataStore.Skills, s => s.Name == "Haggle");
     }
@@ -104,7 +91,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Special_rule_is_added_edited_deleted_and_kept()
     {
-        var app = Open("special-rules");
+        var app = OpenLibrary("special-rules");
         app.Tap("(Add)");
         app.Type("entry", "Ambusher");
         app.Tap("[Save]");
@@ -115,14 +102,14 @@ public class LibraryBTests : AppTest
         app.Tap(Near(app, "Leader", -1));
         app.Tap("(Delete)");
 
-        Assert.Contains("Ambushers", Open("special-rules").Show());
+        Assert.Contains("Ambushers", OpenLibrary("special-rules").Show());
         Assert.DoesNotContain(DataStore.SpecialRules, r => r.Name is "Ambusher" or "Leader");
     }
 
     [Fact]
     public void Warband_archetype_is_created_step_by_step_and_edited_in_tabs()
     {
-        var app = Open("warband-archetypes");
+        var app = OpenLibrary("warband-archetypes");
         app.Tap("(Add)");
         app.Pick(Near(app, "Grade"), "Grade 1a");
         app.Pick(Near(app, "Race"), "Elf");
@@ -148,7 +135,7 @@ public class LibraryBTests : AppTest
         app.Tap("[×]");
         app.Tap("[Save]");
 
-        Open("warband-archetypes");
+        OpenLibrary("warband-archetypes");
         var made = DataStore.WarbandArchetypes.Single(a => a.Name == "Shadow Warriors");
         Assert.Equal(("Elf", 0), (made.Race?.Name, made.SpecialRules.Count));
     }
@@ -156,7 +143,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Warrior_archetype_is_added_and_edited_in_the_warband_archetype_editor()
     {
-        var app = Open("warband-archetypes");
+        var app = OpenLibrary("warband-archetypes");
         app.Tap(Near(app, "Reikland Mercenaries", -1));
         app.Tap("(Rename)");
         app.Tap("[Warriors]");
@@ -172,7 +159,7 @@ public class LibraryBTests : AppTest
         Assert.Contains("[Ogre Bodyguard]", Dialog(app));
         app.Tap("[Save]");
 
-        Open("warband-archetypes");
+        OpenLibrary("warband-archetypes");
         var reikland = DataStore.WarbandArchetypes.Single(a => a.Id == "reikland");
         Assert.Equal((80, 6, "Reikland Mercenaries"), reikland.Warriors.Where(w => w.Name == "Ogre Bodyguard").Select(w => (w.Cost, w.Stats.M, w.WarbandName)).Single());
         Assert.Equal(40, DataStore.WarriorArchetypes.Single(w => w.Id == "merc-champion").Cost);
@@ -181,7 +168,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Selectors_hand_the_picked_entries_back_to_the_form_that_asked()
     {
-        var app = Open("skills");
+        var app = OpenLibrary("skills");
         app.Tap("(Add)");
         app.Tap("[+]");
         app.Tap("[Reikland Mercenaries]");
@@ -209,7 +196,7 @@ public class LibraryBTests : AppTest
     [Fact]
     public void Hero_archetype_dialog_opened_by_its_flag_raises_save_and_dismiss_with_the_edited_copy()
     {
-        var app = Open("skills");
+        var app = OpenLibrary("skills");
         var vm = new WarriorArchetypeEditDialogViewModel(new WarriorArchetype { Name = "Champion", Category = WarriorArchetype.Heroes });
         WarriorArchetype? saved = null;
         var dismissed = new List<bool>();
