@@ -165,6 +165,9 @@ public sealed class HeadlessApp
         return view;
     }
 
+    private static bool InputTransparent(Element? element) =>
+        element is not null && (element is VisualElement { InputTransparent: true } || InputTransparent(element.Parent));
+
     private static bool Tappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
     private Element Item(string which)
@@ -184,7 +187,7 @@ public sealed class HeadlessApp
         switch (element)
         {
             case Button button:
-                if (button.IsEnabled) button.SendClicked();
+                if (button.IsEnabled && !InputTransparent(button)) button.SendClicked();
                 break;
             case ImageButton image:
                 image.SendClicked();

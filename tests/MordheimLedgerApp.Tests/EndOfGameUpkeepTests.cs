@@ -133,7 +133,10 @@ public class EndOfGameUpkeepTests : AppTest
         Assert.Contains("[Sword]", app.Show().Split("Hans")[1]);
         app.Tap("Next");
         app.Tap(Line(app, "[+]"));
-        app.Tap(Line(app, "[Helmet]", "== dialog"));
+        Assert.Contains("2. 100 gc", app.Show());
+        app.Tap(Line(app, "[+]", "Helmet"));
+        Assert.Contains("2. 90 gc", app.Show());
+        app.Tap("Confirm");
         app.Tap(Line(app, "[+]", n: 1));
         app.Tap(Line(app, "[+]", "Shield"));
         app.Tap(Line(app, "[+]", "Shield"));
@@ -214,10 +217,9 @@ public class EndOfGameUpkeepTests : AppTest
 
         To(app, "1. Trading");
         app.Tap(Line(app, "[+]"));
-        app.Tap(Line(app, "[Heavy armour]", "== dialog"));
-        app.Tap("Next");
-        Assert.Contains("Not enough gold in the treasury.", app.Show());
-        app.Tap(Line(app, "[×]", "Heavy armour"));
+        app.Tap(Line(app, "[+]", "Heavy armour"));
+        Assert.Matches(@"Heavy armour\n\s*\d+\. 50 gc\n\s*\d+\. \[–\]\n\s*\d+\. 0\n", app.Show()); // dearer than the gold left
+        app.Tap("Cancel");
         app.Tap("Next");
         app.Tap(Line(app, "[+]", "Mercenary Captain"));
         Assert.Matches(@"Captain \(60 gc\)\n\d+\. \[−\]\n\d+\. 0", app.Show());

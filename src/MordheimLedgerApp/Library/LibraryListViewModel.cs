@@ -118,7 +118,10 @@ public abstract partial class LibraryListViewModel<TItem, TRow> : ObservableObje
     }
 
     [RelayCommand]
-    private Task ConfirmSelection() => Leave([.. Rows.Where(r => r.IsSelected).Select(r => r.Item)]);
+    private Task ConfirmSelection() => Leave([.. Picked()]);
+
+    /// <summary>The entries a confirmed selector hands back.</summary>
+    protected virtual IEnumerable<TItem> Picked() => Rows.Where(r => r.IsSelected).Select(r => r.Item);
 
     [RelayCommand]
     private Task Cancel() => Leave(null);

@@ -6,6 +6,8 @@ using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Library;
+using MordheimLedgerApp.Features.Library.EquipmentItems;
+using MordheimLedgerApp.Features.Library.WeaponItems.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
 using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
@@ -68,7 +70,9 @@ public partial class EndOfGamePageViewModel
     [RelayCommand]
     private async Task AddReserveEquipment()
     {
-        if (await Pick("AddItemButtonPh", DataStore.EquipmentItems) is { } item)
+        var buying = new EquipmentItemViewModel { IsSelectorMode = true, ShowQuantityStepper = true, Budget = Gold };
+        await buying.InitializeAsync();
+        foreach (var item in await LibraryEntries.PickAsync(new WeaponItemLibraryPage { BindingContext = buying }, buying.Selection))
             PurchasedReserveItems.Add(new(item));
         Refresh();
     }
