@@ -77,6 +77,7 @@ public class WarbandEditTests : AppTest
         Start();
         Assert.Equal(["Karl", "Otto", "Ratcatcher", "Hans"], DataStore.Current!.Warriors.Select(w => w.Name));
         Assert.Equal(65, DataStore.Current.Treasury);
+        Assert.Equal(40 + 5 + 8, DataStore.Current.Rating);
     }
 
     [Fact]
@@ -103,6 +104,13 @@ public class WarbandEditTests : AppTest
         var spell = vm.RecruitedRows[0].NameSlots[0].Spells.Single().Name;
         Assert.Contains(spell, DataStore.MagicSchools.Single(s => s.Id == "chaos-rituals").Spells.Select(s => s.Name));
         Assert.Contains($"[{spell}]", app.Show());
+        for (var i = 0; i < 2; i++)
+        {
+            Tap(app, "[" + Strings.Get("WarbandsRollSpell") + "]");
+            Type(app, "editor", "3");
+            Tap(app, "[Mentés]");
+        }
+        Assert.Single(vm.RecruitedRows[0].NameSlots[0].Spells, s => s.Name == "Dark Blood");
     }
 
     [Fact]
@@ -157,7 +165,7 @@ public class WarbandEditTests : AppTest
     {
         var warband = new Warband
         {
-            Name = "Reiklanders", ArchetypeId = "reikland", Treasury = 100,
+            Name = "Reiklanders", ArchetypeId = "reikland", Treasury = 100, Rating = 40,
             Warriors = [new() { Name = "Karl", ArchetypeId = "merc-captain", Kind = WarriorKind.Hero, Stats = new() { WS = 4 } },
                 new() { Name = "Ratcatcher", ArchetypeId = "merc-warrior", Kind = WarriorKind.Henchman, Count = 5 },
                 new() { Name = "Hans", ArchetypeId = "merc-champion", Kind = WarriorKind.Hero, Status = WarriorStatus.Dead }],

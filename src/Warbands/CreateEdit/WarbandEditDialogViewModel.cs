@@ -25,7 +25,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
     private readonly Warband? _warband;
     private readonly List<Warrior> _loaded = [];
     private Step _step;
-    private int _budget, _costAtOpen;
+    private int _budget, _costAtOpen, _ratingAtOpen;
 
     public WarbandEditDialogViewModel()
     {
@@ -56,6 +56,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
         }
         _budget = warband.Treasury;
         _costAtOpen = Cost;
+        _ratingAtOpen = Rating;
         Refresh();
     }
 
@@ -189,7 +190,8 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
     {
         if (!Validate())
             return;
-        var warband = _warband ?? new Warband { ArchetypeId = Archetype!.Id, Rating = Rating };
+        var warband = _warband ?? new Warband { ArchetypeId = Archetype!.Id };
+        warband.Rating += Rating - _ratingAtOpen;
         warband.Warriors =
         [
             .. AllSlots.Select(s => s.Apply(s.Source ?? Recruit(s))),
@@ -291,7 +293,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
     [RelayCommand(CanExecute = nameof(CanAddSpell))]
     private async Task ShowSpellRollDialog(RecruitSlot slot)
     {
-        if (await new SpellRollDialog(new SpellRollDialogViewModel(Schools)).ShowAsync() is { } spell)
+        if (await new SpellRollDialog(new SpellRollDialogViewModel(Schools)).ShowAsync() is { } spell && slot.Spells.All(x => x.Item.Id != spell.Id))
             slot.Spells.Add(new() { Item = DataStore.Copy(spell) });
         Refresh();
     }
