@@ -1,6 +1,10 @@
 using System.Collections.ObjectModel;
 using CommunityToolkit.Maui.Views;
+using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
+using MordheimLedgerApp.Core.Warriors;
+using MordheimLedgerApp.Features.Library;
+using MordheimLedgerApp.Features.Library.DramatisPersonae;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
 using MordheimLedgerApp.Features.Warriors.Create;
 using MordheimLedgerApp.Features.Warriors.Edit;
@@ -245,6 +249,7 @@ public partial class WarbandDetailPage
                      .Where(h => h.CanHire))
         {
             row.HireSwordRequested += OnHireSwordRequested;
+            row.HirePersonaRequested += OnHirePersonaRequested;
         }
     }
 
@@ -405,6 +410,28 @@ public partial class WarbandDetailPage
         };
 
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize); // HIRE
+    }
+
+    // ---------------------------------------------------------
+    // HANDLER: Hire a dramatis persona (a pair is one entry) into this warband
+    // ---------------------------------------------------------
+    private async void OnHirePersonaRequested(object? sender, EventArgs e)
+    {
+        if (sender is not WarriorRow row || BindingContext is not WarbandDetailViewModel parent)
+            return;
+
+        var page = App.Services.GetRequiredService<DramatisPersonaSelectorPage>();
+
+        foreach (var persona in await LibraryEntries.PickAsync(page, ((DramatisPersonaViewModel)page.BindingContext).Selection))
+        {
+            var warrior = Recruit.From(persona, WarriorKind.DramatisPersona);
+            warrior.Equipment = [.. persona.StartingEquipment.Select(i => new WarriorEquipment { Item = DataStore.Copy(i) })];
+            warrior.Skills = [.. persona.Skills.Select(s => new WarriorSkill { Item = DataStore.Copy(s) })];
+            Recruit.Add(Roster.Find(row.WarbandGuid), warrior, persona.HireCost);
+        }
+
+        parent.ReloadHiredSwordsInPlace();
+        parent.RefreshHistory(true);
     }
 
     // ---------------------------------------------------------

@@ -15,7 +15,7 @@ namespace MordheimLedgerApp.Features.Warbands;
 public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : ObservableObject
 {
     public event EventHandler? CreateNewWarband, HireRequested, HireCauraisRequested, HireHenchmenRequested, DismissRequested,
-        DismissCauraisRequested, DismissHenchmenRequested, EditRequested, HireSwordRequested;
+        DismissCauraisRequested, DismissHenchmenRequested, EditRequested, HireSwordRequested, HirePersonaRequested;
 
     public Warrior Warrior { get; private set; } = warrior;
     public string? Id => Warrior.Id.ToString();
@@ -102,6 +102,7 @@ public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : 
             yield return ("WarriorActionHireAnyHero", default, () => Raise(HireCauraisRequested));
             yield return ("WarriorActionHireHenchmen", default, () => Raise(HireHenchmenRequested));
             yield return ("WarriorActionHireHiredSword", default, () => Raise(HireSwordRequested));
+            yield return ("WarriorActionHireDramatisPersona", default, () => Raise(HirePersonaRequested));
             if (DataStore.HeroArchetypes.Any(a => a.Id == Warrior.ArchetypeId))
                 yield return ("WarriorActionEditArchetype", default, () => page.EditArchetype(this));
         }

@@ -35,7 +35,7 @@ public class EndOfGameUpkeepTests : AppTest
     }
 
     /// <summary>Taps Next until <paramref name="text"/> shows; a step that refuses gets its empty entries numbered and its pickers' first choice.</summary>
-    private static void To(HeadlessApp app, string text)
+    internal static void To(HeadlessApp app, string text)
     {
         for (var i = 0; i < 40 && !app.Show().Contains(text); i++)
         {

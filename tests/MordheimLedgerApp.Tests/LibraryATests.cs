@@ -73,7 +73,8 @@ public class LibraryATests : AppTest
         app.Type("entry", "Third eye");
         app.Type(Near(app, "Cost"), "25");
         app.Tap("[+]");
-        app.Tap("[Cult of the Possessed]");
+        Select(app, "Cult of the Possessed");
+        app.Tap("(Confirm)");
         app.Tap("[Save]");
         Select(app, "Third eye");
         app.Tap("(Rename)");

@@ -170,8 +170,15 @@ public class LibraryBTests : AppTest
     {
         var app = OpenLibrary("skills");
         app.Tap("(Add)");
+        app.Type("entry", "Ambush");
         app.Tap("[+]");
-        app.Tap("[Reikland Mercenaries]");
+        app.Tap(Near(app, "Reikland Mercenaries", -1));
+        app.Tap("(Cancel)");
+        Assert.DoesNotContain("[Reikland Mercenaries]", Dialog(app));
+        app.Tap("[+]");
+        app.Tap(Near(app, "Reikland Mercenaries", -1));
+        app.Tap(Near(app, "Cult of the Possessed", -1));
+        app.Tap("(Confirm)");
         app.Tap(Near(app, "Only for"));
         app.Tap(Near(app, "Champion", -1));
         app.Tap(Near(app, "Youngblood", -1));
@@ -191,6 +198,11 @@ public class LibraryBTests : AppTest
         app.Tap(Near(app, "Dodge", -1));
         app.Tap("(Cancel)");
         Assert.Empty(picked.Result);
+
+        app.Tap("[Save]");
+        app = OpenLibrary("skills");
+        app.Tap(Near(app, "Ambush"));
+        Assert.True(Dialog(app).Contains("[Reikland Mercenaries]") && Dialog(app).Contains("[Cult of the Possessed]"));
     }
 
     [Fact]

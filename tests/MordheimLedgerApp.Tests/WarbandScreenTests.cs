@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using HeadlessHost;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Warriors;
@@ -143,6 +144,28 @@ public class WarbandScreenTests : AppTest
     }
 
     [Fact]
+    public void A_hired_dramatis_persona_turns_hostile_joins_the_game_and_is_offered_upkeep()
+    {
+        var app = Seeded();
+        Action(app, "Karl", "WarriorActionHireDramatisPersona");
+        app.Tap("Johann the Knife");
+        app.Tap(Strings.Get("LibConfirm"));
+        Assert.Contains("Johann the Knife", app.Show().Split("Dramatis Personae (")[1]);
+        // His card follows the seeded Johann's (whose role also reads Johann the Knife).
+        app.Tap(Regex.Matches(app.Show(), @"(\d+)\. " + Strings.Get("WarriorNotHostile")).Last().Groups[1].Value);
+        Tap(app, "[" + Strings.Get("StartGameTitle") + "]");
+        Assert.Contains("Johann the Knife · " + Strings.Get("WarriorHostile"), app.Show());
+        Tap(app, "[" + Strings.Get("StartGameConfirm") + "]");
+        Tap(app, "[" + Strings.Get("WarbandEndOfGame") + "]");
+        EndOfGameUpkeepTests.To(app, "1. Dramatis personae");
+        Assert.Matches(@"\d+\. Johann the Knife\n\d+\. 20 gc", app.Show());
+
+        Start();
+        Assert.Equal(60, DataStore.Current!.Treasury);
+        Assert.Equal(string.Format(Strings.Get("HistoryHired"), "Johann the Knife"), DataStore.Current.History.Single().Text);
+    }
+
+    [Fact]
     public void A_hero_henchmen_and_a_hired_sword_are_dismissed()
     {
         var app = Seeded();
@@ -215,9 +238,11 @@ public class WarbandScreenTests : AppTest
         Tap(app, "[" + Strings.Get("ActionCancel") + "]", below: "== dialog");
         Action(app, "Karl", "WarriorActionDismiss");
         Tap(app, "[" + Strings.Get("ActionCancel") + "]", below: "== dialog");
+        Action(app, "Karl", "WarriorActionHireDramatisPersona");
+        app.Tap("(Cancel)");
         Action(app, "Karl", "WarriorActionDismiss");
         Assert.Single(app.Show().Split("== dialog").Skip(1));
-        Assert.Equal(5, DataStore.Current!.Warriors.Count);
+        Assert.Equal((5, 100), (DataStore.Current!.Warriors.Count, DataStore.Current.Treasury));
     }
 
     [Fact]

@@ -1,5 +1,7 @@
+using CommunityToolkit.Mvvm.Input;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Features.Library;
+using MordheimLedgerApp.Features.Library.WarbandArchetypes;
 using MordheimLedgerApp.Localization;
 
 namespace MordheimLedgerApp.Components;
@@ -9,8 +11,16 @@ public class WarbandRestrictionEditorView : ContentView
 {
     public static readonly BindableProperty EditorProperty = BindableProperty.Create(nameof(Editor), typeof(EntryList<WarbandArchetype>), typeof(WarbandRestrictionEditorView),
         propertyChanged: (b, _, v) => ((ContentView)b).Content = v is EntryList<WarbandArchetype> list
-            ? new ChipListView { HeaderText = Strings.Get("LibRestrictedToWarbandsPh"), ItemsSource = list, IconGlyph = "\uf0c0", Command = list.OpenCommand, AddCommand = list.PickCommand, RemoveCommand = list.DropCommand }
+            ? new ChipListView { HeaderText = Strings.Get("LibRestrictedToWarbandsPh"), ItemsSource = list, IconGlyph = "\uf0c0", Command = list.OpenCommand, AddCommand = new AsyncRelayCommand(() => PickAsync(list)), RemoveCommand = list.DropCommand }
             : null);
 
     public EntryList<WarbandArchetype>? Editor { get => (EntryList<WarbandArchetype>?)GetValue(EditorProperty); set => SetValue(EditorProperty, value); }
+
+    /// <summary>Picks warband types on the selector page and adds those not yet listed.</summary>
+    private static async Task PickAsync(EntryList<WarbandArchetype> list)
+    {
+        var selector = new WarbandArchetypeViewModel();
+        foreach (var warband in (await LibraryEntries.PickAsync(new WarbandArchetypeSelectorPage(selector) { SelectionMode = SelectionMode.Multiple }, selector.Selection)).Except(list))
+            list.Add(warband);
+    }
 }
