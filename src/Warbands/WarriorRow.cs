@@ -36,7 +36,7 @@ public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : 
 
     public string HeadCountDisplay => Warrior.Count > 1 ? $"× {Warrior.Count}" : "";
     public bool IsSick => Warrior.IsSick;
-    public string SickChipText => Strings.Get("WarriorSick");
+    public string SickChipText => Warrior.GamesToMiss > 1 ? string.Format(Strings.Get("WarriorSickGames"), Warrior.GamesToMiss) : Strings.Get("WarriorSick");
     public string RoleName => Archetype?.Name ?? "";
     public bool IsEditable => Active;
     public bool CanToggleHostile => Warrior.Kind == WarriorKind.DramatisPersona;

@@ -109,7 +109,10 @@ public class EndOfGameTests : AppTest
         Tap(app, "Roll");
         var roll = int.Parse(Regex.Match(app.Show(), "entry D66: \"(\\d+)\"").Groups[1].Value);
         Assert.Contains(DataStore.Injuries.First(i => i.Category == Core.Models.Library.InjuryCategory.Hero && Dice.InRange(i.RollRange, roll)).Name, app.Show());
-        Type(app, "entry D66", "11");
+        Type(app, "entry D66", "16");
+        Type(app, Line(app, "entry", "Multiple injuries"), "1");
+        Type(app, Line(app, "entry", "Injury 1"), "11");
+        Assert.Contains("Dead", app.Show().Split("entry D66")[0]);
         Next(app);
 
         Assert.Contains("Warriors (3/3)", app.Show());
@@ -121,7 +124,7 @@ public class EndOfGameTests : AppTest
 
         var recap = app.Show();
         Assert.Contains("Gunther: +2 XP, Leg wound", recap);
-        Assert.Contains("Hans: Dead", recap);
+        Assert.Contains("Hans: Multiple injuries, Dead", recap);
         Assert.Contains("Warriors: +1 XP, Dead", recap);
         Assert.Contains("Warband rating: 60 → 46", recap);
         Tap(app, "Finish");
@@ -150,7 +153,9 @@ public class EndOfGameTests : AppTest
         Next(app);
         Assert.Contains("Enter a D66 roll from the table.", app.Show());
         Toggle(app, Line(app, "[ ]"));
-        Next(app, 3);
+        do Tap(app, "Next"); while (!app.Show().Contains("Roll to find rare items."));
+        Assert.Contains("Treasury: 150 gc", app.Show());
+        Next(app, 2);
         Tap(app, "Finish");
 
         Assert.Equal(150, DataStore.Current!.Treasury);
@@ -222,9 +227,10 @@ public class EndOfGameTests : AppTest
         var hero = warband.Warriors[0];
         var row = new WarriorOutcomeRow(hero, warband) { IsOutOfAction = true, ManualRoll = "16" };
         Assert.False(row.Validate());
-        row.MultipleInjuryCountRoll = "4";
-        Assert.Equal(4, row.MultipleInjuryRolls.Count);
+        row.MultipleInjuryCountRoll = "6";
+        Assert.Equal(6, row.MultipleInjuryRolls.Count);
         var (deep, madness, hatred, captured) = (row.MultipleInjuryRolls[0], row.MultipleInjuryRolls[1], row.MultipleInjuryRolls[2], row.MultipleInjuryRolls[3]);
+        (row.MultipleInjuryRolls[4].ManualRoll, row.MultipleInjuryRolls[5].ManualRoll, row.ExperienceGainedText) = ("36", "66", "2");
         (deep.ManualRoll, deep.DeepWoundSubRoll) = ("35", "5");
         Assert.NotNull(deep.DeepWoundRollError);
         deep.DeepWoundSubRoll = "2";
@@ -247,7 +253,9 @@ public class EndOfGameTests : AppTest
 
         row.Finish(warband);
         Assert.Equal(["Madness", "Frenzy", "Bitter enmity"], hero.Injuries.Select(i => i.Item.Name));
-        Assert.Equal((true, "Black Wolf", 70), (hero.IsSick, Assert.Single(hero.Hatreds), warband.Treasury));
-        Assert.Equal(WarriorStatus.Active, hero.Status);
+        Assert.Equal((2, "Black Wolf", 70, 23), (hero.GamesToMiss, Assert.Single(hero.Hatreds), warband.Treasury, hero.Experience));
+        Assert.Equal((WarriorStatus.Active, 0), (hero.Status, hero.Equipment.Count));
+        new WarriorOutcomeRow(hero, warband).Finish(warband);
+        Assert.Equal(1, hero.GamesToMiss);
     }
 }

@@ -100,7 +100,7 @@ public class WarbandScreenTests : AppTest
         var app = Seeded();
         Tap(app, "[" + Strings.Get("StartGameTitle") + "]");
         var shown = app.Show();
-        Assert.Contains("Ratcatchers · " + Strings.Get("WarriorSick"), shown);
+        Assert.Contains("Ratcatchers · " + string.Format(Strings.Get("WarriorSickGames"), 2), shown);
         Assert.Contains("Johann · " + Strings.Get("WarriorNotHostile"), shown);
         Tap(app, "[" + Strings.Get("StartGameConfirm") + "]");
         Assert.Contains("[" + Strings.Get("WarbandEndOfGame") + "]", app.Show());
@@ -247,7 +247,7 @@ public class WarbandScreenTests : AppTest
                 Of("Otto", "merc-warrior", WarriorKind.Henchman)],
             Inventory = [new() { Item = DataStore.Copy(DataStore.EquipmentItems.Single(e => e.Id == "sword")), Quantity = 2 }],
         };
-        (warband.Warriors[0].Experience, warband.Warriors[1].Count, warband.Warriors[1].IsSick, warband.Warriors[4].Status) = (20, 3, true, WarriorStatus.Dead);
+        (warband.Warriors[0].Experience, warband.Warriors[1].Count, warband.Warriors[1].GamesToMiss, warband.Warriors[4].Status) = (20, 3, 2, WarriorStatus.Dead);
         DataStore.Warbands.Add(DataStore.Current = warband);
         StorageService.Save();
         return Start();

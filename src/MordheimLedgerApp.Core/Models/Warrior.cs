@@ -25,8 +25,10 @@ public partial class Warrior : ObservableObject, IHasStats
     [ObservableProperty] public partial int Experience { get; set; }
     [ObservableProperty] public partial bool GainsExperience { get; set; } = true;
     [ObservableProperty] public partial bool CanUseEquipment { get; set; } = true;
-    /// <summary>Misses the next game.</summary>
-    [ObservableProperty] public partial bool IsSick { get; set; }
+    /// <summary>The next games the warrior misses (a deep wound); each finished game he missed counts one down.</summary>
+    [ObservableProperty] public partial int GamesToMiss { get; set; }
+    /// <summary>Misses the next game (a file that only says so: that one game).</summary>
+    public bool IsSick { get => GamesToMiss > 0; set => GamesToMiss = value ? Math.Max(GamesToMiss, 1) : 0; }
     [ObservableProperty] public partial bool IsHostileThisBattle { get; set; }
     [ObservableProperty] public partial EquipmentItem? Animal { get; set; }
     public WarriorStats Stats { get; set; } = new();

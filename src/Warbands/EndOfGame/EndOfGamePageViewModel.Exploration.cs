@@ -309,8 +309,8 @@ public partial class EndOfGamePageViewModel
     private IEnumerable<RareItemSearchEntry> Bought => RareItemsWithResults.Where(e => e.IsBought);
     /// <summary>The gold the exploration steps bring (found, sold) less what they spend (a henchman's equipment, rare items).</summary>
     private int ExplorationGoldChange => GoldFound + SaleValue - EquippedCost - Bought.Sum(e => e.GoldCost);
-    public string RareItemPurchaseRemainingTreasuryDisplay => TreasuryLeft(_warband.Treasury + ExplorationGoldChange);
-    public bool IsRareItemPurchaseBlocked => _warband.Treasury + ExplorationGoldChange < 0;
+    public string RareItemPurchaseRemainingTreasuryDisplay => TreasuryLeft(Baseline);
+    public bool IsRareItemPurchaseBlocked => Baseline < 0;
     private int ShardsLeft => _warband.WyrdstoneShards + FoundShards - ShardsToSell - Bought.Sum(e => e.ShardCost);
     public string RareItemPurchaseRemainingWyrdstoneShardsDisplay => string.Format(Strings.Get("EndOfGameShardsLeft"), ShardsLeft);
     public bool HasWyrdstoneCostEntries => RareItemsWithResults.Any(e => e.ShardCost > 0);

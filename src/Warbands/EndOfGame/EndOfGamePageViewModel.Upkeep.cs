@@ -182,7 +182,7 @@ public partial class EndOfGamePageViewModel
     {
         get
         {
-            var gold = _warband.Treasury + Number(ScenarioGoldText);
+            var gold = _warband.Treasury + Number(ScenarioGoldText) + WarriorRows.Sum(r => r.InjuryGold);
             ExplorationGold(ref gold);
             return gold;
         }

@@ -80,6 +80,11 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
     /// <summary>Dead, or captured and not ransomed: the warrior is lost.</summary>
     public bool IsDeath => Is(T.Dead) || Is(T.HenchmanDead) || (ShowCapturedChoice && !IsRansomed);
 
+    /// <summary>Gold the roll brings the treasury: a won pit fight's, less a ransom paid.</summary>
+    public int Gold => (ShowSoldToThePits && PitFight.WonPitFight ? T.PitFightGold : 0) - (ShowCapturedChoice && IsRansomed ? Ransom ?? 0 : 0);
+    /// <summary>Experience the roll brings: a won pit fight's, or surviving against the odds.</summary>
+    public int Experience => (ShowSoldToThePits && PitFight.WonPitFight ? T.PitFightExperience : 0) + (Is(T.SurvivesAgainstTheOdds) ? T.SurvivorExperience : 0);
+
     /// <summary>This roll and, after a lost pit fight, the roll that followed.</summary>
     public IEnumerable<InjuryRoll> WithPitReroll => ShowSoldToThePits && !PitFight.WonPitFight ? [this, PitFight.Reroll] : [this];
 
@@ -93,20 +98,17 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
         return Errors.All(e => e is null);
     }
 
-    /// <summary>Writes the roll's outcome on a hero: injuries kept, missed games, ransom paid, hatred, the pits.</summary>
+    /// <summary>Writes the roll's outcome on a hero: injuries kept, missed games, equipment robbed, ransom paid, hatred, the pits.</summary>
     public void Apply(Warrior warrior, Warband warband)
     {
         warrior.Injuries.AddRange(new[] { Result, Branch }.OfType<Injury>().Where(i => !T.NotKept.Contains(i.Id)).Select(i => new WarriorInjury { Item = DataStore.Copy(i) }));
-        warrior.IsSick |= ShowDeepWoundSubRoll;
-        if (ShowCapturedChoice && IsRansomed)
-            warband.Treasury -= Ransom ?? 0;
+        warrior.GamesToMiss += ShowDeepWoundSubRoll ? DeepWoundGames ?? 0 : 0;
+        if (Is(T.Robbed))
+            warrior.Equipment.Clear();
+        warband.Treasury += Gold;
         if (ShowHatredSection && HatredTargetName is { } hated)
             warrior.Hatreds.Add(hated);
-        if (!ShowSoldToThePits)
-            return;
-        if (PitFight.WonPitFight)
-            warband.Treasury += T.PitFightGold;
-        else
+        if (ShowSoldToThePits && !PitFight.WonPitFight)
             warrior.Equipment.RemoveAll(e => T.LostInThePits.Contains(e.Item.Category));
     }
 
@@ -128,6 +130,7 @@ public partial class InjurySubRollEntry : InjuryRoll
     {
         Row = row;
         Label = label;
+        PropertyChanged += (_, _) => row.SubRollChanged();
         if (afterPitFight)
             (MaxRoll, AllFollowUps) = (T.PitRerollMax, false);
     }

@@ -64,6 +64,10 @@ public partial class WarriorOutcomeRow : InjuryRoll
     /// <summary>Figures lost: a hero is one.</summary>
     public int Deaths => IsHero ? (AllRolls.Any(r => r.IsDeath) ? 1 : 0) : Rolls.Count(r => r.IsDeath);
     public bool IsDead => Deaths >= Warrior.Count;
+    /// <summary>A sub-roll may change the deaths (the Dead tag): the row's values refresh.</summary>
+    internal void SubRollChanged() => OnPropertyChanged(nameof(Deaths));
+    /// <summary>Gold the hero's rolls bring the treasury (ransom, pits), written at Finish.</summary>
+    public int InjuryGold => IsHero ? AllRolls.Sum(r => r.Gold) : 0;
     public DramatisPersona PitFighterProfile { get; } = T.PitFighter();
     public bool HasPitFighterEquipment => PitFighterEquipment.Count > 0;
     public List<EquipmentItem> PitFighterEquipment => PitFighterProfile.StartingEquipment;
@@ -72,8 +76,8 @@ public partial class WarriorOutcomeRow : InjuryRoll
     public bool ShowsInExperienceStep => Warrior.GainsExperience && !IsDead;
     private int? Gained => string.IsNullOrWhiteSpace(ExperienceGainedText) ? 0 : int.TryParse(ExperienceGainedText, out var n) && n >= 0 ? n : null;
     public string? ValidationError => Gained is null ? Strings.Get("EndOfGameNumberError") : null;
-    /// <summary>Experience won besides the typed one: a won pit fight, a share of the exploration's.</summary>
-    private int Bonus => AllRolls.Count(r => r.ShowSoldToThePits && r.PitFight.WonPitFight) * T.PitFightExperience + DistributedExplorationExperience;
+    /// <summary>Experience won besides the typed one: a won pit fight, surviving against the odds, a share of the exploration's.</summary>
+    private int Bonus => AllRolls.Sum(r => r.Experience) + DistributedExplorationExperience;
     private int ExperienceGain => ShowsInExperienceStep ? (Gained ?? 0) + Bonus : 0;
     public ObservableCollection<AdvanceRollEntry> Advances { get; } = [];
 
@@ -105,10 +109,11 @@ public partial class WarriorOutcomeRow : InjuryRoll
         }
     }
 
-    /// <summary>Writes the row's outcome into the warband: injuries and deaths, then experience and advances.</summary>
+    /// <summary>Writes the row's outcome into the warband: a game missed counted down, injuries and deaths, then experience and advances.</summary>
     public void Finish(Warband warband)
     {
         var (gain, deaths, shows) = (ExperienceGain, Deaths, ShowsInExperienceStep);
+        Warrior.GamesToMiss = Math.Max(Warrior.GamesToMiss - 1, 0);
         if (IsHero)
             foreach (var roll in AllRolls)
                 roll.Apply(Warrior, warband);

@@ -17,11 +17,11 @@ public static class EndOfGameTables
 
     // Injury results with a follow-up.
     public const string Dead = "dead", HenchmanDead = "henchman-dead", MultipleInjuries = "multiple-injuries", DeepWound = "deep-wound",
-        Captured = "captured", Hatred = "hatred", SoldToThePits = "sold-to-the-pits";
+        Captured = "captured", Hatred = "hatred", SoldToThePits = "sold-to-the-pits", Robbed = "robbed", SurvivesAgainstTheOdds = "survives-against-odds";
 
     /// <summary>Results that leave no lasting injury on the warrior's card.</summary>
     public static readonly string[] NotKept =
-        [Dead, HenchmanDead, MultipleInjuries, DeepWound, Captured, SoldToThePits, "robbed", "full-recovery", "survives-against-odds", "henchman-survives"];
+        [Dead, HenchmanDead, MultipleInjuries, DeepWound, Captured, SoldToThePits, Robbed, "full-recovery", SurvivesAgainstTheOdds, "henchman-survives"];
 
     /// <summary>The hatred target by D6: the text key of the free-text prompt, or null for a warband archetype.</summary>
     public static readonly (string Range, string? Prompt)[] HatredTargets =
@@ -29,6 +29,8 @@ public static class EndOfGameTables
 
     /// <summary>A win in the pits; a loss costs the warrior his weapons and armour.</summary>
     public const int PitFightGold = 50, PitFightExperience = 2;
+    /// <summary>Survives against the odds: experience won.</summary>
+    public const int SurvivorExperience = 1;
     /// <summary>After a lost pit fight the warrior rolls again for death or injury: only rolls up to this count.</summary>
     public const int PitRerollMax = 35;
     public static readonly EquipmentCategory[] LostInThePits = [EquipmentCategory.CloseCombat, EquipmentCategory.Missile, EquipmentCategory.Blackpowder, EquipmentCategory.Armour];
