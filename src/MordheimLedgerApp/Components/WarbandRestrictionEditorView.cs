@@ -19,7 +19,7 @@ public class WarbandRestrictionEditorView : ContentView
     /// <summary>Picks warband types on the selector page and adds those not yet listed.</summary>
     private static async Task PickAsync(EntryList<WarbandArchetype> list)
     {
-        var selector = new WarbandArchetypeViewModel();
+        var selector = App.Services.GetRequiredService<WarbandArchetypeViewModel>();
         foreach (var warband in (await LibraryEntries.PickAsync(new WarbandArchetypeSelectorPage(selector) { SelectionMode = SelectionMode.Multiple }, selector.Selection)).Except(list))
             list.Add(warband);
     }
