@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using CommunityToolkit.Maui.Views;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
@@ -141,11 +142,13 @@ public partial class WarbandDetailPage
             vm.CollapseOverlay();
     }
 
+    private NotifyCollectionChangedEventHandler? _heroesChanged, _henchmenChanged, _hiredSwordsChanged;
+
     protected override async void OnAppearing()
     {
         base.OnAppearing();
-        // OnAppearing runs each time the page becomes visible, and every pass adds another set of
-        // subscriptions. A row that survives a reload in place raises each distinct handler once.
+        // OnAppearing runs each time the page becomes visible. Each pass takes off the handlers the
+        // last one added before it adds its own, so a row raises each request once.
         if (BindingContext is not WarbandDetailViewModel vm)
             return;
 
@@ -155,30 +158,51 @@ public partial class WarbandDetailPage
         vm.ReloadHenchmenInPlace();
         vm.ReloadHiredSwordsInPlace();
 
-        // Snapshot of the hero ids present now. The CollectionChanged handler below uses it to
-        // tell newly added rows from rows it has already wired.
-        var previousIds = vm.Heroes
+        // Snapshot of the hero rows present now. The CollectionChanged handler below uses it to
+        // tell newly added rows, or rows put in place of others, from rows it has already wired.
+        var previousRows = vm.Heroes
             .OfType<WarriorRow>()
-            .Select(w => w.Id)
             .ToHashSet();
 
-        // Runs on every change to Heroes. Rows whose id was not in the last snapshot get the
-        // create-warband handler. The snapshot is then rebuilt, so a row is wired once per id for
+        // Runs on every change to Heroes. Rows that were not in the last snapshot get the handlers
+        // the loops below give a hero row. The snapshot is then rebuilt, so a row is wired once for
         // as long as this subscription lives.
-        vm.Heroes.CollectionChanged += (_, __) =>
+        vm.Heroes.CollectionChanged -= _heroesChanged;
+        vm.Heroes.CollectionChanged += _heroesChanged = (_, __) =>
         {
             foreach (var row in vm.Heroes.OfType<WarriorRow>())
             {
-                if (!previousIds.Contains(row.Id))
+                if (!previousRows.Contains(row))
                 {
                     row.CreateNewWarband += OnCreateNewWarbandRequested;
+                    row.HireRequested += OnHireRequested;
+                    row.HireCauraisRequested += OnHireCauraisRequested;
+                    row.HireHenchmenRequested += OnHireHenchmenRequested;
+                    row.DismissRequested += OnDismissRequested;
+                    row.DismissCauraisRequested += OnDismissCauraisRequested;
+                    row.EditRequested += OnEditRequested;
+                    row.HireSwordRequested += OnHireSwordRequested;
+                    row.HirePersonaRequested += OnHirePersonaRequested;
                 }
             }
 
-            previousIds = vm.Heroes
+            previousRows = vm.Heroes
                 .OfType<WarriorRow>()
-                .Select(w => w.Id)
                 .ToHashSet();
+        };
+
+        // Henchman and hired sword rows that a reload adds get their dismiss handler.
+        vm.Henchmen.CollectionChanged -= _henchmenChanged;
+        vm.Henchmen.CollectionChanged += _henchmenChanged = (_, e) =>
+        {
+            foreach (var row in e.NewItems?.OfType<WarriorRow>() ?? [])
+                row.DismissHenchmenRequested += OnDismissHenchmenRequested;
+        };
+        vm.HiredSwords.CollectionChanged -= _hiredSwordsChanged;
+        vm.HiredSwords.CollectionChanged += _hiredSwordsChanged = (_, e) =>
+        {
+            foreach (var row in e.NewItems?.OfType<WarriorRow>() ?? [])
+                row.DismissRequested += OnDismissHiredSwordRequested;
         };
 
         // The loops below attach row handlers only to rows that pass the matching CanRename,
@@ -188,6 +212,7 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanRename))
         {
+            row.CreateNewWarband -= OnCreateNewWarbandRequested;
             row.CreateNewWarband += OnCreateNewWarbandRequested;
         }
 
@@ -195,6 +220,7 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
+            row.HireRequested -= OnHireRequested;
             row.HireRequested += OnHireRequested;
         }
 
@@ -202,6 +228,7 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
+            row.HireCauraisRequested -= OnHireCauraisRequested;
             row.HireCauraisRequested += OnHireCauraisRequested;
         }
 
@@ -209,6 +236,7 @@ public partial class WarbandDetailPage
         foreach (var row in vm.Heroes
                      .OfType<WarriorRow>())
         {
+            row.HireHenchmenRequested -= OnHireHenchmenRequested;
             row.HireHenchmenRequested += OnHireHenchmenRequested;
         }
 
@@ -216,11 +244,13 @@ public partial class WarbandDetailPage
                 .OfType<WarriorRow>()
                 .Where(h => h.CanDismiss))
         {
+            row.DismissRequested -= OnDismissRequested;
             row.DismissRequested += OnDismissRequested;
         }
 
         foreach (var row in vm.HiredSwords.Where(h => h.CanDismiss))
         {
+            row.DismissRequested -= OnDismissHiredSwordRequested;
             row.DismissRequested += OnDismissHiredSwordRequested;
         }
 
@@ -228,6 +258,7 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
+            row.DismissCauraisRequested -= OnDismissCauraisRequested;
             row.DismissCauraisRequested += OnDismissCauraisRequested;
         }
 
@@ -235,6 +266,7 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
+            row.DismissHenchmenRequested -= OnDismissHenchmenRequested;
             row.DismissHenchmenRequested += OnDismissHenchmenRequested;
         }
 
@@ -242,13 +274,16 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanEdit))
         {
+            row.EditRequested -= OnEditRequested;
             row.EditRequested += OnEditRequested;
         }
 
         foreach (var row in vm.Heroes.OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
+            row.HireSwordRequested -= OnHireSwordRequested;
             row.HireSwordRequested += OnHireSwordRequested;
+            row.HirePersonaRequested -= OnHirePersonaRequested;
             row.HirePersonaRequested += OnHirePersonaRequested;
         }
     }
@@ -682,14 +717,11 @@ public partial class WarbandDetailPage
 
         vm.DismissCompleted += () =>
         {
-            // Two pops in order: the edit popup first, then the selector under it. The lists are
-            // reloaded only after both pops finish.
+            // One pop: the edit popup, opened from the row with no selector under it. The lists are
+            // reloaded after the pop finishes.
             MainThread.BeginInvokeOnMainThread(async () =>
             {
                 // Close edit popup
-                await Shell.Current.GoToAsync("..");
-
-                // Now close archetype selector
                 await Shell.Current.GoToAsync("..");
 
                 // Refresh UI state
@@ -737,6 +769,8 @@ public partial class WarbandDetailPage
                 parent.WarbandName = wb.Name;
                 parent.ReloadHeroesInPlace();
                 parent.ReloadHenchmenInPlace();
+                parent.ReloadHiredSwordsInPlace();
+                parent.RefreshHistory(true);
             }
         };
 

@@ -113,10 +113,5 @@ public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : 
                 () => Raise(Warrior.Kind == WarriorKind.Henchman ? DismissHenchmenRequested : DismissRequested));
     }
 
-    /// <summary>The page wires its handlers each time it appears: each distinct handler runs once.</summary>
-    private void Raise(EventHandler? handlers)
-    {
-        foreach (var handler in handlers?.GetInvocationList().Distinct() ?? [])
-            ((EventHandler)handler)(this, EventArgs.Empty);
-    }
+    private void Raise(EventHandler? handlers) => handlers?.Invoke(this, EventArgs.Empty);
 }

@@ -21,9 +21,12 @@ public class WarbandEditTests : AppTest
         Tap(app, "[+]", "Champion (35 gc)");
         for (var i = 0; i < 3; i++)
             Tap(app, "[+]", "Warrior (25 gc)");
-        Tap(app, "[Next]");
-        Tap(app, "[+]", "Mercenary Captain");
+        Tap(app, "[SPLIT]");
+        Tap(app, "[REMOVE]", "x1");
+        Tap(app, "[+]", "Warrior (25 gc)");
+        Tap(app, "[EQUIPMENT]", "Mercenary Captain");
         Tap(app, "[Sword (10 gc)]");
+        Tap(app, "[Next]");
         Tap(app, "[+]", "× 3");
         Tap(app, "[Handgun (35 gc)]");
         for (var i = 0; i < 2; i++)
@@ -38,6 +41,7 @@ public class WarbandEditTests : AppTest
         Tap(app, "[Next]");
         Tap(app, "[Next]");
         Assert.Contains(Strings.Get("WarbandsNamesRequired"), app.Show());
+        Assert.DoesNotContain("[EQUIPMENT]", app.Show());
         Type(app, "entry No Name: \"\"", "Karl");
         Type(app, "entry No Name: \"\"", "Otto");
         Tap(app, "[Next]");

@@ -61,9 +61,10 @@ public partial class WarbandEditDialog : DialogContent<bool>
                 namesTabRowsLayout
             }
         };
-        // Only the names tab is toggled by IsWarriorNamesTab. The recruited rows above stay
-        // visible whatever the tab flag says.
+        // The names tab is toggled by IsWarriorNamesTab, and the recruited rows above give way to it
+        // (in edit mode, where every tab shows, both stay).
         namesTab.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(WarbandEditDialogViewModel.IsWarriorNamesTab)));
+        recruitedRowsLayout.SetBinding(VisualElement.IsVisibleProperty, new Binding(nameof(WarbandEditDialogViewModel.IsRecruitedRowsTab)));
 
         return new VerticalStackLayout
         {
@@ -194,7 +195,7 @@ public partial class WarbandEditDialog : DialogContent<bool>
         };
         // Passes the WarriorNameSlot itself so the handler knows which slot was chosen.
         slotButton.SetBinding(Button.CommandParameterProperty, new Binding("."));
-        slotButton.SetBinding(Button.CommandProperty, DialogCommand(nameof(WarbandEditDialogViewModel.ToggleSlotTabsCommand)));
+        slotButton.SetBinding(Button.CommandProperty, DialogCommand(nameof(WarbandEditDialogViewModel.AddEquipmentCommand)));
 
         var tabsView = new VerticalStackLayout { Spacing = 4 };
         // The tabs area is empty and appears only when the slot's ShowTabsView is true.

@@ -94,6 +94,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
     public bool IsRecruitmentTab => On(Step.Recruits) || On(Step.Equipment) || On(Step.Names);
     public bool IsEquipmentTab => On(Step.Equipment);
     public bool IsWarriorNamesTab => On(Step.Names);
+    public bool IsRecruitedRowsTab => On(Step.Recruits) || On(Step.Equipment);
     public bool IsMercenariesTab => On(Step.Mercenaries);
     public bool IsHiredSwordNamesTab => On(Step.HiredSwordNames);
     public bool IsRecapTab => IsWizardMode && _step == Step.Recap;
@@ -279,10 +280,6 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
             row.HenchmanGroupDrafts.Remove(group);
         Refresh();
     }
-
-    /// <summary>Shows or hides the recruit's kit tabs.</summary>
-    [RelayCommand]
-    private void ToggleSlotTabs(RecruitSlot slot) => slot.ShowTabsView = !slot.ShowTabsView;
 
     [RelayCommand(CanExecute = nameof(CanAddEquipment))] private Task AddEquipment(RecruitSlot slot) => AddEquipmentTo(slot);
     [RelayCommand(CanExecute = nameof(CanAddSkill))] private Task AddSkill(RecruitSlot slot) => AddSkillTo(slot);
