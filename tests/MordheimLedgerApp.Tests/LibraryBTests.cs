@@ -49,7 +49,7 @@ public class LibraryBTests : AppTest
         app.Tap("(Racial profiles)");
         app.Tap("(Add)");
         app.Type("entry", "Skaven");
-        app.Type(Near(app, "M", 1), "5");
+        app.Type(Near(app, "M", 1), "5\"");
         app.Type(Near(app, "WS", 1), "6");
         app.Tap("[Save]");
         app.Tap(Near(app, "Skaven"));
@@ -155,6 +155,9 @@ public class LibraryBTests : AppTest
         app.Tap(Near(app, "[Save]", 0));
         app.Tap("[Champion]");
         app.Type(Near(app, "Cost"), "40");
+        app.Tap("[Profile]");
+        app.Toggle(Near(app, "Leader", -1));
+        app.Toggle(Near(app, "Hero", -1));
         app.Tap(Near(app, "[Save]", 0));
         Assert.Contains("[Ogre Bodyguard]", Dialog(app));
         app.Tap("[Save]");
@@ -162,7 +165,7 @@ public class LibraryBTests : AppTest
         OpenLibrary("warband-archetypes");
         var reikland = DataStore.WarbandArchetypes.Single(a => a.Id == "reikland");
         Assert.Equal((80, 6, "Reikland Mercenaries"), reikland.Warriors.Where(w => w.Name == "Ogre Bodyguard").Select(w => (w.Cost, w.Stats.M, w.WarbandName)).Single());
-        Assert.Equal(40, DataStore.WarriorArchetypes.Single(w => w.Id == "merc-champion").Cost);
+        Assert.Equal((40, WarriorArchetype.Henchmen), DataStore.WarriorArchetypes.Where(w => w.Id == "merc-champion").Select(w => (w.Cost, w.Category)).Single());
     }
 
     [Fact]

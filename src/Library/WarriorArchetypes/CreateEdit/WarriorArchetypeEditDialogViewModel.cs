@@ -72,7 +72,7 @@ public partial class WarriorArchetypeEditDialogViewModel(WarriorArchetype item, 
     public bool IsChief
     {
         get => Item.Category == WarriorArchetype.Captains;
-        set => Item.Category = value ? WarriorArchetype.Captains : WarriorArchetype.Heroes;
+        set { if (IsHero) Item.Category = value ? WarriorArchetype.Captains : WarriorArchetype.Heroes; }
     }
 
     public bool IsSpellcaster { get => Item.IsSpellcaster; set => Item.IsSpellcaster = value; }
