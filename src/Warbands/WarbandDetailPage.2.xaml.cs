@@ -27,28 +27,7 @@ public partial class WarbandDetailPage
         var official = DataStore.HeroArchetypes.First(a => a.Id == r.Id);
 
         // 2) Clone it so the dialog can safely edit
-        var clone = new WarriorArchetype
-        {
-            Id = official.Id,
-            Name = official.Name,
-            Category = official.Category,
-            Limitation = official.Limitation,
-            WarbandName = official.WarbandName,
-            Stats = new WarriorStats
-            {
-                M = official.Stats.M,
-                WS = official.Stats.WS,
-                BS = official.Stats.BS,
-                S = official.Stats.S,
-                T = official.Stats.T,
-                W = official.Stats.W,
-                I = official.Stats.I,
-                A = official.Stats.A,
-                Ld = official.Stats.Ld,
-                Save = official.Stats.Save,
-                Upkeep = official.Stats.Upkeep,
-            },
-        };
+        var clone = DataStore.Copy(official);
 
         // 3) Create dialog VM around the clone
         var vm = new WarriorArchetypeEditDialogViewModel(clone);
@@ -61,28 +40,10 @@ public partial class WarbandDetailPage
         {
             // Apply edits to official (only update THIS hero)
             var target = DataStore.HeroArchetypes.First(h => h.Id == updated.Id);
-            // Copies field by field onto the stored object, so any page already bound to that
+            // Copies the edited values onto the stored object, so any page already bound to that
             // instance keeps the same reference and sees the edits. Replacing the object would not
             // do that.
-            target.Name = updated.Name;
-            target.Category = updated.Category;
-            target.Limitation = updated.Limitation;
-            target.WarbandName = updated.WarbandName;
-
-            // Stats are copied value by value into the existing WarriorStats. The clone was given
-            // its own WarriorStats, so edits in the dialog never reached the stored hero before
-            // Save.
-            target.Stats.M = updated.Stats.M;
-            target.Stats.WS = updated.Stats.WS;
-            target.Stats.BS = updated.Stats.BS;
-            target.Stats.S = updated.Stats.S;
-            target.Stats.T = updated.Stats.T;
-            target.Stats.W = updated.Stats.W;
-            target.Stats.I = updated.Stats.I;
-            target.Stats.A = updated.Stats.A;
-            target.Stats.Ld = updated.Stats.Ld;
-            target.Stats.Save = updated.Stats.Save;
-            target.Stats.Upkeep = updated.Stats.Upkeep;
+            DataStore.Apply(updated, target);
 
             // Archetypes are written to their own file before the roster is saved. Both writes run
             // before the reloads, so the reloaded rows read the saved values.
@@ -593,7 +554,7 @@ public partial class WarbandDetailPage
     // ---------------------------------------------------------
     private async void OnRenameWarbandRequested(object? sender, EventArgs e)
     {
-        if (BindingContext is not WarbandDetailViewModel parent)
+        if (BindingContext is not WarbandDetailViewModel { Warband: not null } parent)
             return;
 
         var vm = new RenameWarbandViewModel(parent.WarbandId);
@@ -619,7 +580,7 @@ public partial class WarbandDetailPage
     // ---------------------------------------------------------
     private async void OnDeleteWarbandRequested(object? sender, EventArgs e)
     {
-        if (BindingContext is not WarbandDetailViewModel parent)
+        if (BindingContext is not WarbandDetailViewModel { Warband: not null } parent)
             return;
 
         var vm = new DeleteWarbandViewModel(parent.WarbandId);
@@ -740,7 +701,7 @@ public partial class WarbandDetailPage
     // ---------------------------------------------------------
     private async void OnAddHeroRequested(object? sender, EventArgs e)
     {
-        if (BindingContext is not WarbandDetailViewModel parent)
+        if (BindingContext is not WarbandDetailViewModel { Warband: not null } parent)
             return;
 
         // Empty id and name put the shared edit popup in add mode for this warband.

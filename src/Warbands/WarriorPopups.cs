@@ -113,7 +113,7 @@ namespace MordheimLedgerApp.Features.Warriors.Create
             Selection.Then(picked =>
             {
                 foreach (var sword in picked ?? [])
-                    Recruit.Add(Roster.Find(warbandGuid), Recruit.From(sword, WarriorKind.HiredSword), sword.HireCost);
+                    Recruit.Add(Roster.Find(warbandGuid), WarbandEditDialogViewModel.Hire(new(sword) { Name = sword.Name }), sword.HireCost);
                 if (picked is { Count: > 0 })
                     HireCompleted?.Invoke();
             });

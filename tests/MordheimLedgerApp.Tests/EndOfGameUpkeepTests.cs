@@ -169,6 +169,9 @@ public class EndOfGameUpkeepTests : AppTest
         app.Tap("Next");
         app.Tap(Line(app, "[+]"));
         app.Tap(Line(app, "[Bow]", "== dialog"));
+        app.Tap(Line(app, "Split group"));
+        app.Tap(Line(app, "[×]", "[Bow]", 1));
+        Assert.Contains("[Bow]", app.Show());
         app.Tap("Next");
         app.Type(Line(app, "entry"), "Shots");
         app.Tap("Next");
@@ -177,8 +180,8 @@ public class EndOfGameUpkeepTests : AppTest
 
         var warband = Finish(app);
         Assert.Equal((4, "Otto", "Dagger"), (warband.Warriors[2].Count, warband.Warriors[3].Name, warband.Warriors[3].Equipment[0].Name));
-        Assert.Equal(("Shots", 2, "Bow", WarriorKind.Henchman), (warband.Warriors[4].Name, warband.Warriors[4].Count, warband.Warriors[4].Equipment[0].Name, warband.Warriors[4].Kind));
-        Assert.Equal(300 - 17 - 2 * 35 - 31, warband.Treasury);
+        Assert.Equal(("Shots", 1, "Bow", WarriorKind.Henchman), (warband.Warriors[4].Name, warband.Warriors[4].Count, warband.Warriors[4].Equipment[0].Name, warband.Warriors[4].Kind));
+        Assert.Equal(300 - 17 - 35 - 25 - 31, warband.Treasury);
     }
 
     [Fact]

@@ -76,10 +76,12 @@ public class WarbandEditTests : AppTest
         var saved = new WarbandEditDialog(new WarbandEditDialogViewModel(warband)).ShowAsync();
         Tap(app, "[+]", "Champion (35 gc)");
         Type(app, "entry No Name: \"\"", "Otto");
+        Tap(app, "[SPLIT]");
         Tap(app, "[Save]");
         Assert.True(saved.Result);
         Start();
-        Assert.Equal(["Karl", "Otto", "Ratcatcher", "Hans"], DataStore.Current!.Warriors.Select(w => w.Name));
+        Assert.Equal(["Karl", "Otto", "Ratcatcher", "Ratcatcher", "Hans"], DataStore.Current!.Warriors.Select(w => w.Name));
+        Assert.Equal([(3, 4), (2, 4)], DataStore.Current.Warriors.Where(w => w.Name == "Ratcatcher").Select(w => (w.Count, w.Experience)));
         Assert.Equal(65, DataStore.Current.Treasury);
         Assert.Equal(40 + 5 + 8, DataStore.Current.Rating);
     }
@@ -150,7 +152,9 @@ public class WarbandEditTests : AppTest
         Assert.Equal(1, captain.Count);
         Assert.Equal([2, 1], warriors.HenchmanGroupDrafts.Select(g => g.Count));
         Assert.Equal("Sword", warriors.HenchmanGroupDrafts[1].EquipmentSummary);
-        Assert.Equal(500 - 60 - 3 * (25 + 10), vm.RemainingTreasury);
+        vm.RemoveEquipmentCommand.Execute(warriors.HenchmanGroupDrafts[1].Equipment[0]);
+        Assert.Equal(("Sword", ""), (warriors.HenchmanGroupDrafts[0].EquipmentSummary, warriors.HenchmanGroupDrafts[1].EquipmentSummary));
+        Assert.Equal(500 - 60 - 3 * 25 - 2 * 10, vm.RemainingTreasury);
         vm.IsExistingWarband = true;
         Assert.Equal(500, vm.RemainingTreasury);
     }
@@ -171,7 +175,7 @@ public class WarbandEditTests : AppTest
         {
             Name = "Reiklanders", ArchetypeId = "reikland", Treasury = 100, Rating = 40,
             Warriors = [new() { Name = "Karl", ArchetypeId = "merc-captain", Kind = WarriorKind.Hero, Stats = new() { WS = 4 } },
-                new() { Name = "Ratcatcher", ArchetypeId = "merc-warrior", Kind = WarriorKind.Henchman, Count = 5 },
+                new() { Name = "Ratcatcher", ArchetypeId = "merc-warrior", Kind = WarriorKind.Henchman, Count = 5, Experience = 4 },
                 new() { Name = "Hans", ArchetypeId = "merc-champion", Kind = WarriorKind.Hero, Status = WarriorStatus.Dead }],
         };
         DataStore.Warbands.Add(DataStore.Current = warband);

@@ -140,6 +140,7 @@ public class WarbandScreenTests : AppTest
         var warband = DataStore.Current!;
         Assert.Equal(["Champion", "Marksman", "Elf Ranger", "Greta"], warband.Warriors.Skip(5).Select(w => w.Name));
         Assert.Equal(100 - 35 - 25 - 40, warband.Treasury);
+        Assert.Equal(DataStore.HiredSwords.Single(h => h.Name == "Elf Ranger").StartingEquipment.Select(e => e.Name), warband.Warriors[7].Equipment.Select(e => e.Name));
         Assert.Contains(warband.History, h => h.Text == string.Format(Strings.Get("HistoryHired"), "Marksman"));
     }
 
@@ -222,11 +223,12 @@ public class WarbandScreenTests : AppTest
         var app = Seeded();
         Action(app, "Karl", "WarriorActionEditArchetype");
         Type(app, "entry", "Mercenary Chief", below: "== dialog");
+        Type(app, "entry : \"60\"", "70", below: "== dialog");
         Tap(app, "[" + Strings.Get("ActionSave") + "]", below: "== dialog");
         Assert.Contains("Mercenary Chief", app.Show());
 
         Start();
-        Assert.Equal("Mercenary Chief", DataStore.WarriorArchetypes.Single(a => a.Id == "merc-captain").Name);
+        Assert.Equal(("Mercenary Chief", 70), DataStore.WarriorArchetypes.Where(a => a.Id == "merc-captain").Select(a => (a.Name, a.Cost)).Single());
     }
 
     [Fact]
@@ -249,7 +251,10 @@ public class WarbandScreenTests : AppTest
     public void With_no_warband_the_page_offers_only_to_create_one()
     {
         StorageService.SaveSettings(new AppSettings { Palette = "Mordheim", Language = "en" });
-        var shown = Start().Show();
+        var app = Start();
+        Tap(app, "[⋯]");
+        Tap(app, "[" + Strings.Get("BtnRename") + "]");
+        var shown = app.Show();
         Assert.Contains("[" + Strings.Get("WarbandNew") + "]", shown);
         Assert.DoesNotContain(Strings.Get("AddGoldPh"), shown);
         Assert.DoesNotContain("Heroes (", shown);

@@ -262,12 +262,14 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
     [RelayCommand]
     private Task ShowWarriorDetail(WarriorRecruitRow row) => LibraryDetails.ShowAsync(row.Archetype);
 
-    /// <summary>Half of the group's figures form a new group with the same kit.</summary>
+    /// <summary>Half of the group's figures form a new group with a copy of its kit (and of a stored group's profile and experience).</summary>
     [RelayCommand]
     private void SplitHenchmanGroupDraft(HenchmanGroupDraft group)
     {
         var groups = RecruitedRows.First(r => r.HenchmanGroupDrafts.Contains(group)).HenchmanGroupDrafts;
-        var split = new HenchmanGroupDraft(group.Archetype, group.Apply(new Warrior())) { Count = group.Count / 2 };
+        var twin = DataStore.Copy(group.Apply(DataStore.Copy(group.Source ?? new Warrior())));
+        twin.Id = Guid.NewGuid();
+        var split = new HenchmanGroupDraft(group.Archetype, twin) { Count = group.Count / 2, Source = group.Source is null ? null : twin };
         group.Count -= split.Count;
         groups.Insert(groups.IndexOf(group) + 1, split);
         Refresh();

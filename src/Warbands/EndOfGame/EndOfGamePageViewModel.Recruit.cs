@@ -192,12 +192,12 @@ public partial class EndOfGamePageViewModel
     [RelayCommand]
     private Task ShowWarriorDetail(WarriorRecruitRow row) => LibraryDetails.ShowAsync(row.Archetype);
 
-    /// <summary>Half of the group's figures form a new group with the same kit.</summary>
+    /// <summary>Half of the group's figures form a new group with a copy of its kit.</summary>
     [RelayCommand]
     private void SplitHenchmanGroupDraft(HenchmanGroupDraft group)
     {
         var groups = HenchmanRecruitRows.First(r => r.HenchmanGroupDrafts.Contains(group)).HenchmanGroupDrafts;
-        var split = new HenchmanGroupDraft(group.Archetype, group.Apply(new Warrior())) { Count = group.Count / 2 };
+        var split = new HenchmanGroupDraft(group.Archetype, DataStore.Copy(group.Apply(new Warrior()))) { Count = group.Count / 2 };
         group.Count -= split.Count;
         groups.Insert(groups.IndexOf(group) + 1, split);
     }
