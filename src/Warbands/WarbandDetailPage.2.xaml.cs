@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using CommunityToolkit.Maui.Views;
 using MordheimLedgerApp.Core.Models;
-using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Library;
 using MordheimLedgerApp.Features.Library.DramatisPersonae;

@@ -117,6 +117,15 @@ public class EndOfGameUpkeepTests : AppTest
         app.Tap(Line(app, "[+]"));
         Assert.Contains("1/3", app.Show());
         Assert.Contains("[Dagger]", app.Show().Split("Recovered equipment")[1]);
+        // His dagger sold, then the dismissal taken back: the sale keeps to what the stash holds.
+        To(app, "Net total");
+        app.Tap(Line(app, "[+]", n: 1));
+        app.Tap(Line(app, "[+]", "Dagger"));
+        app.Tap("Confirm");
+        while (!app.Show().Contains("1. Dismiss warriors"))
+            app.Tap("Back");
+        app.Tap(Line(app, "[–]"));
+        app.Tap(Line(app, "[+]"));
 
         var warband = Finish(app);
         Assert.Equal(2, warband.Warriors[2].Count);
@@ -131,6 +140,11 @@ public class EndOfGameUpkeepTests : AppTest
         app.Tap(Line(app, "[⇄]", "Gunther"));
         app.Tap(Line(app, "[Hans]", "== dialog"));
         Assert.Contains("[Sword]", app.Show().Split("Hans")[1]);
+        // Gunther dismissed afterwards: his sword goes to the stash once, not also to Hans.
+        while (!app.Show().Contains("1. Dismiss warriors"))
+            app.Tap("Back");
+        app.Toggle(Line(app, "[ ]", "Gunther"));
+        To(app, "1. Share out equipment");
         app.Tap("Next");
         app.Tap(Line(app, "[+]"));
         Assert.Contains("2. 100 gc", app.Show());
@@ -147,8 +161,8 @@ public class EndOfGameUpkeepTests : AppTest
         Assert.Matches(@"Net total\n\d+\. -6", app.Show());
 
         var warband = Finish(app);
-        Assert.Equal((0, "Sword"), (warband.Warriors[0].Equipment.Count, warband.Warriors[1].Equipment[0].Name));
-        Assert.Equal(("Helmet", 2), (Assert.Single(warband.Inventory).Name, warband.Inventory[0].Quantity));
+        Assert.Equal(("Hans", 0), (warband.Warriors[0].Name, warband.Warriors[0].Equipment.Count));
+        Assert.Equal([("Helmet", 2), ("Sword", 1)], warband.Inventory.Select(l => (l.Name, l.Quantity)).OrderBy(l => l.Name));
         Assert.Equal(94, warband.Treasury);
     }
 

@@ -118,8 +118,12 @@ public partial class EndOfGamePageViewModel
         {
             var stash = ReallocationCarriers[^1].Items.Select(p => p.Item).ToList();
             foreach (var sale in PendingSales)
+            {
+                // A sale keeps to what the stash still holds once dismissals or moves change it.
+                sale.Count = Math.Min(sale.Count, stash.Count(s => s.Id == sale.Item.Id));
                 for (var i = 0; i < sale.Count; i++)
                     stash.Remove(stash.First(s => s.Id == sale.Item.Id));
+            }
             return stash;
         }
     }

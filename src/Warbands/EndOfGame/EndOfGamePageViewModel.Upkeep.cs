@@ -122,7 +122,9 @@ public partial class EndOfGamePageViewModel
                 row.Warrior.Count -= row.Dismissed;
         }
         warband.Warriors.RemoveAll(leaving.Contains);
-        foreach (var (id, from, to) in _moves)
+        // Only the moves the reallocation step still shows: those between warriors who stay, or the stash.
+        var carriers = ReallocationCarriers.Select(c => c.Warrior).ToHashSet();
+        foreach (var (id, from, to) in _moves.Where(m => carriers.Contains(m.From) && carriers.Contains(m.To)))
             if (Take(warband, from, id) is { } item)
                 Put(warband, to, item);
         foreach (var sale in PendingSales)
