@@ -46,8 +46,8 @@ public partial class RecruitSlot : ObservableObject
     [ObservableProperty]
     public partial string Name { get; set; }
 
-    [ObservableProperty]
-    public partial bool ShowTabsView { get; set; } = true;
+    /// <summary>The kit tabs show for every recruit.</summary>
+    public bool ShowTabsView => true;
 
     public ObservableCollection<WarriorEquipment> Equipment { get; }
     public ObservableCollection<WarriorSkill> Skills { get; }
