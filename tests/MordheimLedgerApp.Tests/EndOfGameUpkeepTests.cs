@@ -110,6 +110,29 @@ public class EndOfGameUpkeepTests : AppTest
     }
 
     [Fact]
+    public void A_robbed_hero_keeps_what_is_shared_out_to_him_and_a_dead_hired_sword_is_neither_paid_nor_let_go()
+    {
+        var app = Open(100, Persona("ogre-bodyguard", 30, WarriorKind.HiredSword));
+        To(app, "Mark the warriors taken out of action.");
+        app.Toggle(Line(app, "[ ]", "Gunther"));
+        app.Toggle(Line(app, "[ ]", "ogre-bodyguard"));
+        app.Tap("Next");
+        app.Type(Line(app, "entry D66"), "36");
+        app.Tap("Next");
+        app.Type(Line(app, "entry D66"), "11");
+        To(app, "1. Hired swords");
+        Assert.DoesNotContain("Pay the upkeep", app.Show());
+        To(app, "1. Share out equipment");
+        Assert.DoesNotContain("[Sword]", app.Show());
+        app.Tap(Line(app, "[⇄]", "Helmet"));
+        app.Tap(Line(app, "[Gunther]", "== dialog"));
+
+        var warband = Finish(app);
+        Assert.Equal(["Helmet"], warband.Warriors[0].Equipment.Select(e => e.Name));
+        Assert.Equal((100, 55), (warband.Treasury, warband.Rating));
+    }
+
+    [Fact]
     public void A_dismissed_henchman_leaves_its_kit_in_the_stash()
     {
         var app = Open(100);
@@ -196,6 +219,17 @@ public class EndOfGameUpkeepTests : AppTest
         Assert.Equal((4, "Otto", "Dagger"), (warband.Warriors[2].Count, warband.Warriors[3].Name, warband.Warriors[3].Equipment[0].Name));
         Assert.Equal(("Shots", 1, "Bow", WarriorKind.Henchman), (warband.Warriors[4].Name, warband.Warriors[4].Count, warband.Warriors[4].Equipment[0].Name, warband.Warriors[4].Kind));
         Assert.Equal(300 - 17 - 35 - 25 - 31, warband.Treasury);
+    }
+
+    [Fact]
+    public void A_type_limit_counts_a_new_group_and_the_figures_added_to_a_group_together()
+    {
+        var app = Open(300, new Warrior { Name = "Blades", ArchetypeId = "merc-swordsman", Kind = WarriorKind.Henchman, Count = 4 });
+        To(app, "1. New henchmen");
+        app.Tap(Line(app, "[+]", "Swordsman"));
+        To(app, "1. Add to existing groups");
+        app.Tap(Line(app, "[+]", "Blades"));
+        Assert.Contains("4 +0", app.Show());
     }
 
     [Fact]

@@ -90,7 +90,7 @@ public partial class EndOfGamePageViewModel
     }
 
     partial void ExplorationRating(ref int rating) =>
-        rating += T.RatingPerWarrior * ((ResolvedFreeHenchman is null ? 0 : 1) + (EquippedGroup is null ? 0 : 1)) + (EquippedGroup?.Warrior.Experience ?? 0) + FreeHiredSwordChipItems.Sum(s => s.BaseRating);
+        rating += T.RatingPerWarrior * ((ResolvedFreeHenchman is null ? 0 : 1) + (EquippedGroup is null ? 0 : 1)) + (EquippedGroup?.ExperienceAfterGame ?? 0) + FreeHiredSwordChipItems.Sum(s => s.BaseRating);
 
     partial void ExplorationGold(ref int gold) => gold += ExplorationGoldChange;
 

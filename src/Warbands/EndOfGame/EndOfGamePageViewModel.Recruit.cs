@@ -33,7 +33,7 @@ public partial class EndOfGamePageViewModel
             var stash = _warband.Inventory.SelectMany(l => Enumerable.Repeat(l.Item, l.Quantity)).Concat(RecoveredDismissedEquipmentChips.Select(e => e.Item)).ToList();
             SeizedEquipmentItems.ForEach(l => stash.Remove(l.Item));
             var carriers = WarriorRows.Where(r => r.Warrior.Kind == WarriorKind.Hero && r.Warrior.CanUseEquipment && r.Figures > r.Dismissed)
-                .Select(r => new ReallocationCarrier(r.Name, r.Warrior, [.. r.Warrior.Equipment.Select(e => new EquipmentPick(e.Item))]))
+                .Select(r => new ReallocationCarrier(r.Name, r.Warrior, [.. r.KeptKit.Select(e => new EquipmentPick(e.Item))]))
                 .Append(new(Strings.Get("WarbandInventory"), null, [.. stash.Select(i => new EquipmentPick(i))])).ToList();
             foreach (var (id, from, to) in _moves)
                 if (carriers.Find(c => c.Warrior == from)?.Items is { } source && source.Find(p => p.Item.Id == id) is { } pick && carriers.Find(c => c.Warrior == to) is { } target)
@@ -146,10 +146,11 @@ public partial class EndOfGamePageViewModel
     public string RecruitmentRosterCountDisplay => string.Format(Strings.Get("WarbandsRosterCount"), RosterCount, _archetype?.MaxWarriors);
     public string RecruitHenchmenExistingHintDisplay => string.Format(Strings.Get("EndOfGameTopUpHint"), T.TopUpSurchargePerExperience);
 
-    /// <summary>A figure more of this type fits the roster and the type's limit.</summary>
-    private bool CanRecruit(string archetypeId, int max, int drafted) =>
+    /// <summary>A figure more of this type fits the roster and the type's limit (with the new figures of the type: new ones and top-ups).</summary>
+    private bool CanRecruit(string archetypeId, int max) =>
         (_archetype is not { MaxWarriors: > 0 } || RosterCount < _archetype.MaxWarriors)
-        && (max <= 0 || WarriorRows.Where(r => r.Warrior.ArchetypeId == archetypeId).Sum(r => r.Figures - r.Dismissed) + drafted < max);
+        && (max <= 0 || WarriorRows.Where(r => r.Warrior.ArchetypeId == archetypeId).Sum(r => r.Figures - r.Dismissed)
+            + NewSlots.Where(s => s.Archetype.Id == archetypeId).Sum(Figures) + ExistingHenchmanTopUps.Where(t => t.Row.Warrior.ArchetypeId == archetypeId).Sum(t => t.AddCount) < max);
 
     private void Recount(WarriorRecruitRow row)
     {
@@ -160,7 +161,7 @@ public partial class EndOfGamePageViewModel
     [RelayCommand]
     private void IncrementRecruit(WarriorRecruitRow row)
     {
-        if (CanRecruit(row.Archetype.Id, row.Archetype.MaxCount, row.Count))
+        if (CanRecruit(row.Archetype.Id, row.Archetype.MaxCount))
             row.NameSlots.Add(new RecruitHeroSlot(row.Archetype));
         Recount(row);
     }
@@ -176,7 +177,7 @@ public partial class EndOfGamePageViewModel
     [RelayCommand]
     private void IncrementHenchmanGroup(WarriorRecruitRow row)
     {
-        if (!CanRecruit(row.Archetype.Id, row.Archetype.MaxCount, row.Count))
+        if (!CanRecruit(row.Archetype.Id, row.Archetype.MaxCount))
             return;
         if (row.HenchmanGroupDrafts.LastOrDefault() is { } group)
             group.Count++;
@@ -252,8 +253,7 @@ public partial class EndOfGamePageViewModel
     [RelayCommand]
     private void IncrementHenchmanTopUp(ExistingHenchmanTopUp topUp)
     {
-        var id = topUp.Row.Warrior.ArchetypeId;
-        if (CanRecruit(id, topUp.Row.Type?.MaxCount ?? 0, ExistingHenchmanTopUps.Where(t => t.Row.Warrior.ArchetypeId == id).Sum(t => t.AddCount)))
+        if (CanRecruit(topUp.Row.Warrior.ArchetypeId, topUp.Row.Type?.MaxCount ?? 0))
             topUp.AddCount++;
         Refresh();
     }

@@ -34,7 +34,7 @@ public partial class EndOfGamePageViewModel
         foreach (var warrior in warband.Warriors.Where(w => w.Status == WarriorStatus.Active))
         {
             if (warrior.Kind == WarriorKind.HiredSword)
-                HiredSwordUpkeepEntries.Add(new(warrior));
+                HiredSwordUpkeepEntries.Add(new(WarriorRows.First(r => r.Warrior == warrior)));
             else if (warrior.Kind != WarriorKind.DramatisPersona || DataStore.DramatisPersonae.ById(warrior.ArchetypeId) is not { } persona)
                 continue;
             else if (persona.Profiles.Count > 0)
@@ -114,7 +114,7 @@ public partial class EndOfGamePageViewModel
             Take(warband, null, line.Item.Id);
         foreach (var row in WarriorRows.Where(r => r.Dismissed > 0))
         {
-            foreach (var kit in Enumerable.Repeat(row.Warrior.Equipment, row.Dismissed).SelectMany(e => e).ToList())
+            foreach (var kit in Enumerable.Repeat(row.KeptKit, row.Dismissed).SelectMany(e => e).ToList())
                 AddToStash(warband, kit.Item);
             if (row.Dismissed == row.Figures)
                 leaving.Add(row.Warrior);
@@ -302,7 +302,7 @@ public partial class EndOfGamePageViewModel
     [RelayCommand]
     private void DecrementDismiss(WarriorOutcomeRow row) => row.DismissCount = Math.Max(0, row.DismissCount - 1);
 
-    public List<WarriorEquipment> RecoveredDismissedEquipmentChips => [.. WarriorRows.SelectMany(r => Enumerable.Repeat(r.Warrior.Equipment, r.Dismissed).SelectMany(e => e))];
+    public List<WarriorEquipment> RecoveredDismissedEquipmentChips => [.. WarriorRows.SelectMany(r => Enumerable.Repeat(r.KeptKit, r.Dismissed).SelectMany(e => e))];
     public IAsyncRelayCommand ShowDismissedEquipmentDetailCommand => ShowDetailCommand;
     public List<string> DismissedWarriorsRecapLines => [.. WarriorRows.Where(r => r.Dismissed > 0).Select(r => r.IsHero ? r.Name : $"{r.Name} ×{r.Dismissed}")];
     public bool HasDismissedWarriorsRecap => DismissedWarriorsRecapLines.Count > 0;

@@ -98,19 +98,22 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
         return Errors.All(e => e is null);
     }
 
-    /// <summary>Writes the roll's outcome on a hero: injuries kept, missed games, equipment robbed, ransom paid, hatred, the pits.</summary>
-    public void Apply(Warrior warrior, Warband warband)
+    /// <summary>
+    /// Writes the roll's outcome on a hero: injuries kept, missed games, the equipment it takes (of <paramref name="kit"/>, the kit
+    /// he came out of the game with, not what was moved to him since), ransom paid, hatred.
+    /// </summary>
+    public void Apply(Warrior warrior, Warband warband, List<WarriorEquipment> kit)
     {
         warrior.Injuries.AddRange(new[] { Result, Branch }.OfType<Injury>().Where(i => !T.NotKept.Contains(i.Id)).Select(i => new WarriorInjury { Item = DataStore.Copy(i) }));
         warrior.GamesToMiss += ShowDeepWoundSubRoll ? DeepWoundGames ?? 0 : 0;
-        if (Is(T.Robbed))
-            warrior.Equipment.Clear();
+        warrior.Equipment.RemoveAll(e => kit.Contains(e) && Takes(e));
         warband.Treasury += Gold;
         if (ShowHatredSection && HatredTargetName is { } hated)
             warrior.Hatreds.Add(hated);
-        if (ShowSoldToThePits && !PitFight.WonPitFight)
-            warrior.Equipment.RemoveAll(e => T.LostInThePits.Contains(e.Item.Category));
     }
+
+    /// <summary>Whether the roll takes an item of the hero's kit: all of it when robbed, weapons and armour after a lost pit fight.</summary>
+    public bool Takes(WarriorEquipment item) => Is(T.Robbed) || (ShowSoldToThePits && !PitFight.WonPitFight && T.LostInThePits.Contains(item.Item.Category));
 
     private static string? Describe(Injury? injury) => injury is null ? null : injury.Description is { Length: > 0 } d ? $"{injury.Name}: {d}" : injury.Name;
 

@@ -30,10 +30,11 @@ public class DramatisPersonaUpkeepEntry(Warrior warrior) : UpkeepEntry(warrior)
     public string UpkeepCostDisplay => EndOfGamePageViewModel.Gc(UpkeepCost);
 }
 
-public class HiredSwordUpkeepEntry(Warrior warrior) : UpkeepEntry(warrior)
+/// <summary>A hired sword at upkeep: one killed this game is neither paid nor let go (his row takes him off).</summary>
+public class HiredSwordUpkeepEntry(WarriorOutcomeRow row) : UpkeepEntry(row.Warrior)
 {
     public bool IsPrepaidFree => UpkeepCost == 0;
-    public override bool HasChoice => !IsPrepaidFree;
+    public override bool HasChoice => !IsPrepaidFree && !row.IsDead;
 }
 
 /// <summary>A hired sword the warband may hire, or none.</summary>

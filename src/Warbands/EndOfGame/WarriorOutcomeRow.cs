@@ -18,11 +18,14 @@ public partial class WarriorOutcomeRow : InjuryRoll
 {
     private readonly Warband _warband;
     private readonly ProfileItem? _archetype;
+    /// <summary>The kit he came out of the game with: what his rolls can take at Finish.</summary>
+    private readonly List<WarriorEquipment> _kit;
 
     public WarriorOutcomeRow(Warrior warrior, Warband warband) : base(warrior.Kind == WarriorKind.Henchman ? InjuryCategory.Henchman : InjuryCategory.Hero)
     {
         Warrior = warrior;
         _warband = warband;
+        _kit = [.. warrior.Equipment];
         _archetype = DataStore.WarriorArchetypes.ById(warrior.ArchetypeId) ?? (ProfileItem?)DataStore.HiredSwords.ById(warrior.ArchetypeId) ?? DataStore.DramatisPersonae.ById(warrior.ArchetypeId);
         SpecialRules = [.. (_archetype switch { WarriorArchetype a => a.SpecialRules, HiredSword h => h.SpecialRules, DramatisPersona d => d.SpecialRules, _ => [] })
             .Concat(warrior.Injuries.SelectMany(i => i.Item.SpecialRules)).DistinctBy(r => r.Id)];
@@ -33,6 +36,8 @@ public partial class WarriorOutcomeRow : InjuryRoll
     public string ArchetypeName => _archetype?.Name ?? "";
     public bool IsHero => Warrior.Kind != WarriorKind.Henchman;
     public bool HasEquipment => Warrior.Equipment.Count > 0;
+    /// <summary>His kit less what his rolls take (a hero robbed, or beaten in the pits): what the upkeep steps share out or recover.</summary>
+    public List<WarriorEquipment> KeptKit => [.. Warrior.Equipment.Where(e => !IsHero || !AllRolls.Any(r => r.Takes(e)))];
     public bool HasSkills => Warrior.Skills.Count > 0;
     public List<SpecialRule> SpecialRules { get; }
 
@@ -116,7 +121,7 @@ public partial class WarriorOutcomeRow : InjuryRoll
         Warrior.GamesToMiss = Math.Max(Warrior.GamesToMiss - 1, 0);
         if (IsHero)
             foreach (var roll in AllRolls)
-                roll.Apply(Warrior, warband);
+                roll.Apply(Warrior, warband, _kit);
         if (IsDead)
             Warrior.Status = WarriorStatus.Dead;
         else
