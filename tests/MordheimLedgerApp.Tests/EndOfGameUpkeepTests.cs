@@ -153,6 +153,7 @@ public class EndOfGameUpkeepTests : AppTest
         var warband = Finish(app);
         Assert.Equal(2, warband.Warriors[2].Count);
         Assert.Contains(warband.Inventory, l => l.Name == "Dagger");
+        Assert.DoesNotContain("×0", warband.History[0].Text);
     }
 
     [Fact]

@@ -129,8 +129,8 @@ public partial class EndOfGamePageViewModel
     }
 
     public List<string> EquipmentTradingPurchasedRecapLines => [.. PurchasedReserveItems.Select(p => $"+ {p.Name} ({Gc(p.Item.Cost)})")];
-    public List<string> EquipmentTradingSoldRecapLines => [.. PendingSales.Select(s => $"− {s.SoldLabel}")];
-    public bool HasEquipmentTradingRecap => PurchasedReserveItems.Count + PendingSales.Count > 0;
+    public List<string> EquipmentTradingSoldRecapLines => [.. PendingSales.Where(s => s.IsSelected).Select(s => $"− {s.SoldLabel}")];
+    public bool HasEquipmentTradingRecap => PurchasedReserveItems.Count + EquipmentTradingSoldRecapLines.Count > 0;
 
     // Recruitment: new heroes, new henchman groups, new figures for the groups there are
     public List<WarriorRecruitRow> HeroRecruitRows { get; } = [];
