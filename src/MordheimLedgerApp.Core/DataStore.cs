@@ -87,7 +87,7 @@ public static class DataStore
     /// Writes the user's library file: every entry that is new or differs from the shipped one,
     /// and the shipped entries that were removed. Used after any library edit.
     /// </summary>
-    public static void SaveArchetypesToFile()
+    public static void SaveLibrary()
     {
         var user = new UserLibrary { Kept = kept };
         foreach (var (live, off, mine) in Lists(lib).Zip(Lists(official), Lists(user)))
@@ -150,7 +150,7 @@ public static class DataStore
     private static void Settle(ContentConflict conflict)
     {
         Conflicts.Remove(conflict);
-        SaveArchetypesToFile();
+        SaveLibrary();
     }
 
     private static string OfficialJson()

@@ -46,7 +46,7 @@ public partial class WarbandDetailPage
 
             // Archetypes are written to their own file before the roster is saved. Both writes run
             // before the reloads, so the reloaded rows read the saved values.
-            DataStore.SaveArchetypesToFile();
+            DataStore.SaveLibrary();
 
             // Persist to roster JSON silently
             StorageService.Save();
@@ -320,11 +320,10 @@ public partial class WarbandDetailPage
             cauaraisVm.WarbandId = row.WarbandGuid;
             cauaraisVm.ViewMode = WarriorPopupViewMode.HireHenchmen;
 
-            // Archetype ids already present in Abc are excluded from the selector. If Abc is null
-            // the set is empty and nothing is excluded.
-            var abcIds = DataStore.Current.Abc
-                ?.Select(h => h.ArchetypeId)
-                .ToHashSet() ?? new HashSet<string>();
+            // Archetype ids already present in the warband are excluded from the selector.
+            var presentIds = DataStore.Current.Warriors
+                .Select(h => h.ArchetypeId)
+                .ToHashSet();
 
             // Only these three categories are offered. Dramatis personae sort last, because false
             // orders before true. Each group is then ordered by StartingGroup, and a missing
@@ -334,7 +333,7 @@ public partial class WarbandDetailPage
                     (a.Category == "Captains" ||
                      a.Category == "Heroes" ||
                      a.Category == "Hired Swords") &&
-                    !abcIds.Contains(a.Id))
+                    !presentIds.Contains(a.Id))
                 .OrderBy(h => h.IsDramatisPersonae)
                 .ThenBy(h => h.StartingGroup)
                 .Select(h => new WarriorVariantRow

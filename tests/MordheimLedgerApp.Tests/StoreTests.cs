@@ -23,7 +23,7 @@ public class StoreTests : AppTest
         Start();
         DataStore.Skills[0].Name = "Edited";
         DataStore.Skills.Add(new Skill { Name = "Mine" });
-        DataStore.SaveArchetypesToFile();
+        DataStore.SaveLibrary();
         DataStore.Current = new Warband { Name = "Reiklanders" };
         DataStore.Warbands.Add(DataStore.Current);
         StorageService.Save();
@@ -43,7 +43,7 @@ public class StoreTests : AppTest
         var official = DataStore.Skills[0].Name;
         DataStore.Skills[0].Name = "Mine 1";
         DataStore.Skills[1].Name = "Mine 2";
-        DataStore.SaveArchetypesToFile();
+        DataStore.SaveLibrary();
         // The shipped versions change after the user's edits.
         var path = Path.Combine(StorageService.DataFolder, "library.json");
         var file = JsonNode.Parse(File.ReadAllText(path))!;

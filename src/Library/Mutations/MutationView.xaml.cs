@@ -1,10 +1,6 @@
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using MordheimLedgerApp.Components;
-using MordheimLedgerApp.Core.Features.Library;
-using MordheimLedgerApp.Core.Features.Library.Mutations;
-using MordheimLedgerApp.Core.Features.Library.Mutations.Services;
-using MordheimLedgerApp.Core.Features.Library.WarriorArchetypes.CreateEdit;
 
 namespace MordheimLedgerApp.Features.Library.Mutations;
 

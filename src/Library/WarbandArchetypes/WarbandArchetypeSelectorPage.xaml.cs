@@ -3,7 +3,6 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using MordheimLedgerApp.Core.Models.Library;
 using Microsoft.Maui.Controls;
 using MordheimLedgerApp.Core;
-using MordheimLedgerApp.Core.Services.Abstraction;
 using System.Collections.ObjectModel;
 
 namespace MordheimLedgerApp.Features.Library.WarbandArchetypes;

@@ -20,9 +20,6 @@ public partial class Warband : ObservableObject
     public List<Warrior> Warriors { get; set; } = [];
     public List<WarbandEquipment> Inventory { get; set; } = [];
     public List<HistoryEntry> History { get; set; } = [];
-
-    /// <summary>The warriors, under the name the warband page's hire handler reads.</summary>
-    [System.Text.Json.Serialization.JsonIgnore] public IEnumerable<Warrior>? Abc => Warriors;
 }
 
 /// <summary>A stash entry: items the warband owns that no warrior carries. Sold at half their cost.</summary>

@@ -21,7 +21,7 @@ public static class LibraryEntries
         if (!await dialog(item, isNew).ShowAsync())
             return false;
         if (isNew) store.Add(item); else DataStore.Apply(item, entry);
-        DataStore.SaveArchetypesToFile();
+        DataStore.SaveLibrary();
         return true;
     }
 }

@@ -128,7 +128,7 @@ public abstract partial class LibraryListViewModel<TItem, TRow> : ObservableObje
 
     private async Task SaveAsync()
     {
-        DataStore.SaveArchetypesToFile();
+        DataStore.SaveLibrary();
         await InitializeAsync();
     }
 

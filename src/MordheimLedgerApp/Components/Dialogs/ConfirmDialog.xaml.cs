@@ -1,5 +1,4 @@
 using Microsoft.Maui.Controls.Xaml;
-using System.Diagnostics.CodeAnalysis;
 
 namespace MordheimLedgerApp.Components.Dialogs;
 

@@ -1,6 +1,5 @@
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
-using MordheimLedgerApp.Core.ViewModels;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
 
