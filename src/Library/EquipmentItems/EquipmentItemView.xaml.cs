@@ -1,5 +1,3 @@
-using MordheimLedgerApp.Resources.Icons;
-
 namespace MordheimLedgerApp.Features.Library.EquipmentItems;
 
 public partial class EquipmentItemView : ContentView

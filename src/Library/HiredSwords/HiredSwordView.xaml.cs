@@ -1,7 +1,3 @@
-using CommunityToolkit.Maui.Converters;
-using MordheimLedgerApp.Components;
-using MordheimLedgerApp.Resources.Icons;
-
 namespace MordheimLedgerApp.Features.Library.HiredSwords
 {
     public partial class HiredSwordView : ContentView

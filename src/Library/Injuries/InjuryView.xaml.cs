@@ -1,5 +1,3 @@
-using MordheimLedgerApp.Components;
-
 namespace MordheimLedgerApp.Features.Library.Injuries;
 
 public partial class InjuryView : ContentView

@@ -1,5 +1,3 @@
-using Microsoft.Maui.Controls;
-
 namespace MordheimLedgerApp.Features.Library.MagicSchools;
 
 public partial class MagicSchoolView : ContentView

@@ -1,7 +1,3 @@
-using CommunityToolkit.Mvvm.ComponentModel;
-using CommunityToolkit.Mvvm.Input;
-using MordheimLedgerApp.Components;
-
 namespace MordheimLedgerApp.Features.Library.Mutations;
 
 public partial class MutationView : ContentView

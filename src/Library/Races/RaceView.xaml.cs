@@ -1,5 +1,3 @@
-using Microsoft.Maui.Controls;
-
 namespace MordheimLedgerApp.Features.Library.Races;
 
 /// <summary>

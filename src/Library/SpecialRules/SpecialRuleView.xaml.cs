@@ -1,5 +1,3 @@
-using MordheimLedgerApp.Features.Library.SpecialRules;
-
 namespace MordheimLedgerApp.Features.Library.SpecialRules;
 
 public partial class SpecialRuleView : ContentView

@@ -1,8 +1,6 @@
 using MordheimLedgerApp.Components.Dialogs;
 using CommunityToolkit.Mvvm.ComponentModel;
 using MordheimLedgerApp.Core.Models.Library;
-using Microsoft.Maui.Controls;
-using MordheimLedgerApp.Core;
 using System.Collections.ObjectModel;
 
 namespace MordheimLedgerApp.Features.Library.WarbandArchetypes;

@@ -1,5 +1,3 @@
-using MordheimLedgerApp.Components;
-
 namespace MordheimLedgerApp.Features.Library.WarbandArchetypes;
 
 public partial class WarbandArchetypeView : ContentView

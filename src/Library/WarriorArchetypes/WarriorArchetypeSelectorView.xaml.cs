@@ -1,11 +1,3 @@
-using CommunityToolkit.Mvvm.ComponentModel;
-using CommunityToolkit.Mvvm.Input;
-using MordheimLedgerApp.Components;
-using MordheimLedgerApp.Core.Extensions;
-using Microsoft.Maui.Controls;
-using MordheimLedgerApp.Extensions;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
-
 namespace MordheimLedgerApp.Features.Library.WarriorArchetypes;
 
 public partial class WarriorArchetypeSelectorView : ContentView

@@ -1,4 +1,3 @@
-using Microsoft.Maui.Controls;
 using MordheimLedgerApp.Components.Dialogs;
 
 namespace MordheimLedgerApp.Features.Library.DramatisPersonae.CreateEdit;

@@ -1,5 +1,4 @@
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Core.Models.Library;
 
 namespace MordheimLedgerApp.Features.Library.DramatisPersonae.CreateEdit;
 

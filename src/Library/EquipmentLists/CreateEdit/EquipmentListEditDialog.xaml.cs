@@ -1,5 +1,3 @@
-using Microsoft.Maui.Controls;
-
 namespace MordheimLedgerApp.Features.Library.EquipmentLists.CreateEdit;
 
 public partial class EquipmentListEditDialog : Components.Dialogs.DialogContent<bool>

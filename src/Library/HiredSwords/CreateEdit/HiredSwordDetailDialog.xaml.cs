@@ -1,7 +1,4 @@
-using MordheimLedgerApp.Components;
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Converters;
-using MordheimLedgerApp.Core.Models.Library;
 
 namespace MordheimLedgerApp.Features.Library.HiredSwords.CreateEdit;
 

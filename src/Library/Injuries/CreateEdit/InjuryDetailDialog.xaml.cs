@@ -1,7 +1,6 @@
 namespace MordheimLedgerApp.Features.Library.Injuries.CreateEdit;
 
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Resources.Icons;
 
 /// <summary>
 /// Dialog for viewing an injury's full details.

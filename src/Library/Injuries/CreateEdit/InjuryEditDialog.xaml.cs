@@ -1,5 +1,4 @@
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
 
 namespace MordheimLedgerApp.Features.Library.Injuries.CreateEdit;
 

@@ -1,5 +1,4 @@
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Resources;
 
 namespace MordheimLedgerApp.Features.Library.Races.CreateEdit;
 

@@ -1,6 +1,4 @@
-using MordheimLedgerApp.Components;
 using MordheimLedgerApp.Components.Dialogs;
-using MordheimLedgerApp.Extensions;
 
 namespace MordheimLedgerApp.Features.Library.RacialProfiles.CreateEdit
 {

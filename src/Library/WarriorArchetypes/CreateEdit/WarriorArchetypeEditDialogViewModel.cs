@@ -1,15 +1,8 @@
 using System.Windows.Input;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
-using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
-using MordheimLedgerApp.Core.Interfaces;
 using WarriorArchetype = MordheimLedgerApp.Core.Models.Library.WarriorArchetype;
-using Injury = MordheimLedgerApp.Core.Models.Library.Injury;
-using MagicSchool = MordheimLedgerApp.Core.Models.Library.MagicSchool;
-using SkillCategory = MordheimLedgerApp.Core.Models.Library.SkillCategory;
-using Spell = MordheimLedgerApp.Core.Models.Library.Spell;
-using MordheimLedgerApp.Features.Library.Skills;
 using static MordheimLedgerApp.Features.Library.LibraryChoices;
 
 namespace MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;

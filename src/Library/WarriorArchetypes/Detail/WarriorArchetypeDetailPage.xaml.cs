@@ -1,12 +1,3 @@
-using MordheimLedgerApp.Core.Interfaces;
-using MordheimLedgerApp.Core.Models;
-using MordheimLedgerApp.Core.Models.Library;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes;
-using MordheimLedgerApp.Features.Library.WarriorArchetypes.Detail;
-using WarriorArchetype = MordheimLedgerApp.Core.Models.Library.WarriorArchetype;
-using MordheimLedgerApp.Features.Library.Skills;
-
 namespace MordheimLedgerApp.Features.Library.WarriorArchetypes.Detail;
 
 public partial class WarriorArchetypeDetailPage : ContentPage

@@ -1,5 +1,3 @@
-using MordheimLedgerApp.Core.Interfaces;
-
 namespace MordheimLedgerApp.Features.Library.WeaponItems.Library;
 
 public partial class WeaponItemLibraryPage : ContentPage
