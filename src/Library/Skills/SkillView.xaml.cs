@@ -1,6 +1,6 @@
 namespace MordheimLedgerApp.Features.Library.Skills;
 
-public partial class SkillView : Microsoft.Maui.Controls.ContentView
+public partial class SkillView : ContentView
 {
 	public SkillView()
 	{
@@ -11,7 +11,7 @@ public partial class SkillView : Microsoft.Maui.Controls.ContentView
 	/// Defaults to true, so the add, rename and delete bar shows unless a host sets false to get
 	/// confirm and cancel instead.
 	/// </summary>
-	public static readonly global::Microsoft.Maui.Controls.BindableProperty IsCrudProperty = global::Microsoft.Maui.Controls.BindableProperty.Create("IsCrud", typeof(bool), typeof(SkillView), defaultValue: true);
+	public static readonly BindableProperty IsCrudProperty = BindableProperty.Create(nameof(IsCrud), typeof(bool), typeof(SkillView), defaultValue: true);
 	
 	public bool IsCrud
 	{
