@@ -1,7 +1,6 @@
 using MordheimLedgerApp.Components.Dialogs;
 using CommunityToolkit.Mvvm.ComponentModel;
 using MordheimLedgerApp.Core.Models.Library;
-using System.Collections.ObjectModel;
 
 namespace MordheimLedgerApp.Features.Library.WarbandArchetypes;
 
@@ -18,19 +17,6 @@ public partial class WarbandArchetypeRow : ObservableObject, ILibraryRow<Warband
     public WarbandArchetypeRow(WarbandArchetype item)
     {
         Item = item;
-    }
-}
-
-/// <summary>
-/// Name is the group header shown by the grouped list.
-/// </summary>
-public class WarbandArchetypeGroup : ObservableCollection<WarbandArchetypeRow>
-{
-    public string Name { get; }
-
-    public WarbandArchetypeGroup(string name)
-    {
-        Name = name;
     }
 }
 
