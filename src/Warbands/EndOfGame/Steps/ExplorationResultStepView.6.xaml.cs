@@ -1,5 +1,0 @@
-namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
-
-public partial class ExplorationResultStepView : ContentView
-{
-}
