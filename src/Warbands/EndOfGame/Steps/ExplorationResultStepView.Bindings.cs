@@ -2,6 +2,8 @@ namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
 using global::System.Windows.Input;
 using global::Microsoft.Maui.Controls.Internals;
 using global::Microsoft.Maui.Controls.Xaml.Diagnostics;
+#nullable disable
+#pragma warning disable CS8632 // the object? of the handlers
 
 /// <summary>
 /// ExplorationResultStepView
