@@ -130,18 +130,6 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
         return binding;
     }
     #nullable  disable
-    internal static global::Microsoft.Maui.Controls.BindingBase ExplorationGoldAmountBinding2(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
-    {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.String>(
-            getter: static source => (source.ExplorationGoldAmount, true),
-            setter: static (source, value) => source.ExplorationGoldAmount = value,
-            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
-                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ExplorationGoldAmount"),
-            }
-        );
-        return binding;
-    }
-    #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
         global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
@@ -161,18 +149,6 @@ public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls
             setter: null,
             handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
                 new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "AutoRollExplorationGoldCommand"),
-            }
-        );
-        return binding;
-    }
-    #nullable  disable
-    internal static global::Microsoft.Maui.Controls.BindingBase ShowExplorationGoldRollBinding2(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
-    {
-        global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, global::System.Boolean>(
-            getter: static source => (source.ShowExplorationGoldRoll, true),
-            setter: null,
-            handlers: new global::System.Tuple<global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object>, string>[] {
-                new((global::System.Func<global::MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGamePageViewModel, object?>)((source) => (object?)source), "ShowExplorationGoldRoll"),
             }
         );
         return binding;

@@ -76,7 +76,7 @@ public partial class ExplorationResultStepView : ContentView
 
 		var gold = (Layout)Row("EndOfGameGoldFoundPh", "ResolvedExplorationOutcome.Gold", IsExplorationGoldBinding(plain), ExplorationGoldAmountBinding(plain), AutoRollExplorationGoldCommandBinding(plain), ShowExplorationGoldRollBinding(plain));
 		var fixedGold = new Label();
-		fixedGold.SetBinding(Label.TextProperty, ExplorationGoldAmountBinding2(plain));
+		fixedGold.SetBinding(Label.TextProperty, ExplorationGoldAmountBinding(plain));
 		fixedGold.SetBinding(IsVisibleProperty, ShowExplorationGoldRollConvertedBinding(new Ext { Converter = new InvertedBoolConverter() }));
 		gold.Add(fixedGold);
 		var artefact = (Layout)Row("EndOfGameArtefactPh", nameof(EndOfGamePageViewModel.BonusStatTestRollPlaceholder), ShowArtefactRollBinding(plain), ArtefactRollBinding(plain), AutoRollArtefactCommandBinding(plain));
