@@ -8,7 +8,6 @@ using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Localization;
 using MordheimLedgerApp.Shared.Foundation;
 using MordheimLedgerApp.Shared.Tables;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -27,14 +26,14 @@ public partial class AdvanceRollEntry : ObservableObject
 
     public AdvanceRollEntry(Warrior warrior, int threshold, bool hero, bool canPromote, string? label = null, bool rest = false)
     {
-        (_warrior, Threshold, _table, CanPromote, _rest) = (warrior, threshold, hero ? T.HeroAdvances : T.HenchmanAdvances, canPromote, rest);
+        (_warrior, Threshold, _table, CanPromote, _rest) = (warrior, threshold, hero ? EndOfGameTables.HeroAdvances : EndOfGameTables.HenchmanAdvances, canPromote, rest);
         Label = label ?? string.Format(Strings.Get("EndOfGameAdvanceLabel"), threshold);
-        AutoRollCommand = new RelayCommand(() => Roll = T.Roll(T.AdvanceDice).ToString());
+        AutoRollCommand = new RelayCommand(() => Roll = EndOfGameTables.Roll(EndOfGameTables.AdvanceDice).ToString());
     }
 
     public int Threshold { get; }
     public string Label { get; }
-    public string RollPlaceholder => T.AdvanceDice;
+    public string RollPlaceholder => EndOfGameTables.AdvanceDice;
     public IRelayCommand AutoRollCommand { get; }
     [ObservableProperty] public partial string? Roll { get; set; }
     [ObservableProperty] public partial string? SubRoll { get; set; }
@@ -56,7 +55,7 @@ public partial class AdvanceRollEntry : ObservableObject
             base.OnPropertyChanged(new PropertyChangedEventArgs(string.Empty));
     }
 
-    public Advance? Result => T.Parse(T.AdvanceDice, Roll) is { } n ? _table.FirstOrDefault(a => Dice.InRange(a.Range, n)) : null;
+    public Advance? Result => EndOfGameTables.Parse(EndOfGameTables.AdvanceDice, Roll) is { } n ? _table.FirstOrDefault(a => Dice.InRange(a.Range, n)) : null;
     public bool IsPromotionResult => Result?.Gains[0] == "Promotion";
     private bool IsSkill => Result?.Gains[0] == "Skill";
     public bool HasSubRoll => Result is { Gains.Length: 2, Choose: false };
@@ -65,7 +64,7 @@ public partial class AdvanceRollEntry : ObservableObject
     /// <summary>What the advance gives: a stat, a skill's name, "Promotion"; null while unsettled.</summary>
     private string? Gain => Result is not { } r ? null
         : HasChoice ? SelectedChoice
-        : HasSubRoll ? T.Parse("D6", SubRoll) is { } n ? r.Gains[n <= 3 ? 0 : 1] : null
+        : HasSubRoll ? EndOfGameTables.Parse("D6", SubRoll) is { } n ? r.Gains[n <= 3 ? 0 : 1] : null
         : r.Gains[0];
 
     public string? ResultText => Result is not { } r ? null
@@ -76,7 +75,7 @@ public partial class AdvanceRollEntry : ObservableObject
     public string? GainText => Gain is not { } g ? null : IsPromotionResult ? $"{ResultText}: {PromotedWarriorName}" : IsSkill ? g : "+1 " + g;
 
     public string? Error =>
-        Result is null ? (_checked || !string.IsNullOrEmpty(Roll) ? string.Format(Strings.Get("EndOfGameRollError"), T.AdvanceDice) : null)
+        Result is null ? (_checked || !string.IsNullOrEmpty(Roll) ? string.Format(Strings.Get("EndOfGameRollError"), EndOfGameTables.AdvanceDice) : null)
         : IsPromotionResult && (!CanPromote || _rest) ? Strings.Get("EndOfGameRollAgain")
         : IsPromotionResult ? (_checked && (string.IsNullOrWhiteSpace(PromotedWarriorName) || SelectedPromotionCategoryLabel1 is null || SelectedPromotionCategoryLabel2 is null)
             ? Strings.Get("EndOfGamePromotionRequired") : null)

@@ -8,9 +8,8 @@ using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Warriors.Create;
 using MordheimLedgerApp.Localization;
+using MordheimLedgerApp.Shared.Tables;
 using K = MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGameStepKind;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
-using X = MordheimLedgerApp.Shared.Tables.ExplorationTables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -40,7 +39,7 @@ public partial class EndOfGamePageViewModel
         switch (kind)
         {
             case K.ExplorationRoll:
-                var dice = _warband.Warriors.Count(w => w.Kind == WarriorKind.Hero && w.Status == WarriorStatus.Active) + (IsVictory ? X.VictoryDice : 0);
+                var dice = _warband.Warriors.Count(w => w.Kind == WarriorKind.Hero && w.Status == WarriorStatus.Active) + (IsVictory ? ExplorationTables.VictoryDice : 0);
                 while (ExplorationDice.Count > dice)
                     ExplorationDice.RemoveAt(ExplorationDice.Count - 1);
                 while (ExplorationDice.Count < dice)
@@ -90,7 +89,7 @@ public partial class EndOfGamePageViewModel
     }
 
     partial void ExplorationRating(ref int rating) =>
-        rating += T.RatingPerWarrior * ((ResolvedFreeHenchman is null ? 0 : 1) + (EquippedGroup is null ? 0 : 1)) + (EquippedGroup?.ExperienceAfterGame ?? 0) + FreeHiredSwordChipItems.Sum(s => s.BaseRating);
+        rating += EndOfGameTables.RatingPerWarrior * ((ResolvedFreeHenchman is null ? 0 : 1) + (EquippedGroup is null ? 0 : 1)) + (EquippedGroup?.ExperienceAfterGame ?? 0) + FreeHiredSwordChipItems.Sum(s => s.BaseRating);
 
     partial void ExplorationGold(ref int gold) => gold += ExplorationGoldChange;
 
@@ -119,7 +118,7 @@ public partial class EndOfGamePageViewModel
     /// <summary>Updates the errors kept as values and tells the page that every value may have changed (but the step shown).</summary>
     private void RefreshExploration()
     {
-        ArtefactRollError = ShowArtefactRoll ? RollError(ArtefactRoll, X.Die) : null;
+        ArtefactRollError = ShowArtefactRoll ? RollError(ArtefactRoll, ExplorationTables.Die) : null;
         DistributedExperienceError = !HasDistributedHeroExperienceGrant ? null : RollError(DistributedExperienceTotal, Outcome!.Experience!)
             ?? (DistributedExperienceRemaining < 0 || DistributedExperienceRemaining > 0 && _resultChecked
                 ? string.Format(Strings.Get("EndOfGameExperienceShareError"), ExperiencePool) : null);
@@ -129,7 +128,7 @@ public partial class EndOfGamePageViewModel
 
     /// <summary>The error of a roll of the result step: empty ones count once Next was tried there.</summary>
     private string? RollError(string? text, string dice) => ExplorationEntry.Error(dice, text, _resultChecked);
-    private static string Rolled(string dice) => X.Roll(dice).ToString();
+    private static string Rolled(string dice) => ExplorationTables.Roll(dice).ToString();
     private static string TreasuryLeft(int gold) => string.Format(Strings.Get("WarbandsTreasuryLeft"), gold);
 
     // Exploration dice: one left empty is not rolled (its hero was out of action)
@@ -138,7 +137,7 @@ public partial class EndOfGamePageViewModel
     public bool ShowPendingExplorationBonusDieReminder => IsVictory && ExplorationDice.LastOrDefault()?.Roll is null;
     public bool ShowCatacombRerollReminder => _warband.ExplorationReroll;
     private List<int> ExplorationRolls => [.. ExplorationDice.Select(d => d.Roll).OfType<int>()];
-    private int BaselineShards => X.Shards(ExplorationRolls.Sum());
+    private int BaselineShards => ExplorationTables.Shards(ExplorationRolls.Sum());
     public string BaselineWyrdstoneShardsFoundDisplay => string.Format(Strings.Get("EndOfGameShardsFound"), BaselineShards);
     /// <summary>The outcome of the most matching dice, the highest of equal counts.</summary>
     public ExplorationOutcome? TriggeredExplorationResult => DataStore.ExplorationOutcomes
@@ -166,25 +165,25 @@ public partial class EndOfGamePageViewModel
     private static string? Fixed(string? dice) => dice?.Contains('D') == false ? dice : null;
 
     /// <summary>Shards, gold and the item are found once the test is passed and the double rolled, where the result asks for them.</summary>
-    private bool FindsMade => (!HasBonusStatTest || X.Parse(X.Die, BonusStatTestRoll) <= LeaderStat) && (!ShowDoubleRollCheck || DoubleRolled);
+    private bool FindsMade => (!HasBonusStatTest || ExplorationTables.Parse(ExplorationTables.Die, BonusStatTestRoll) <= LeaderStat) && (!ShowDoubleRollCheck || DoubleRolled);
 
     public bool HasBonusStatTest => Outcome?.Test is not null;
     public string? BonusStatTestRoll { get; set => Explore(ref field, value); }
-    public string BonusStatTestRollPlaceholder => X.Die;
-    public ICommand AutoRollBonusStatTestCommand => field ??= new RelayCommand(() => BonusStatTestRoll = Rolled(X.Die));
+    public string BonusStatTestRollPlaceholder => ExplorationTables.Die;
+    public ICommand AutoRollBonusStatTestCommand => field ??= new RelayCommand(() => BonusStatTestRoll = Rolled(ExplorationTables.Die));
     public WarriorOutcomeRow? BonusStatTestLeader => WarriorRows.FirstOrDefault(r => DataStore.WarriorArchetypes.ById(r.Warrior.ArchetypeId)?.Category == WarriorArchetype.Captains);
     public string? BonusStatTestFieldLabel => Outcome?.Test;
     private int? LeaderStat => BonusStatTestLeader?.Warrior.Stats is { } stats && Outcome?.Test is { } stat ? (int?)typeof(WarriorStats).GetProperty(stat)?.GetValue(stats) : null;
     public string? BonusStatTestStatValue => LeaderStat?.ToString();
-    public string? BonusStatTestError => HasBonusStatTest ? RollError(BonusStatTestRoll, X.Die) : null;
+    public string? BonusStatTestError => HasBonusStatTest ? RollError(BonusStatTestRoll, ExplorationTables.Die) : null;
 
     public bool ShowDoubleRollCheck => Outcome?.Double == true;
     public string? ExplorationDoubleDie1 { get; set => Explore(ref field, value); }
     public string? ExplorationDoubleDie2 { get; set => Explore(ref field, value); }
-    public ICommand AutoRollExplorationDoubleDie1Command => field ??= new RelayCommand(() => ExplorationDoubleDie1 = Rolled(X.Die));
-    public ICommand AutoRollExplorationDoubleDie2Command => field ??= new RelayCommand(() => ExplorationDoubleDie2 = Rolled(X.Die));
-    private bool DoubleRolled => X.Parse(X.Die, ExplorationDoubleDie1) is { } die && die == X.Parse(X.Die, ExplorationDoubleDie2);
-    public string? ExplorationDoubleRollError => ShowDoubleRollCheck ? RollError(ExplorationDoubleDie1, X.Die) ?? RollError(ExplorationDoubleDie2, X.Die) : null;
+    public ICommand AutoRollExplorationDoubleDie1Command => field ??= new RelayCommand(() => ExplorationDoubleDie1 = Rolled(ExplorationTables.Die));
+    public ICommand AutoRollExplorationDoubleDie2Command => field ??= new RelayCommand(() => ExplorationDoubleDie2 = Rolled(ExplorationTables.Die));
+    private bool DoubleRolled => ExplorationTables.Parse(ExplorationTables.Die, ExplorationDoubleDie1) is { } die && die == ExplorationTables.Parse(ExplorationTables.Die, ExplorationDoubleDie2);
+    public string? ExplorationDoubleRollError => ShowDoubleRollCheck ? RollError(ExplorationDoubleDie1, ExplorationTables.Die) ?? RollError(ExplorationDoubleDie2, ExplorationTables.Die) : null;
 
     public List<IndependentOutcomeEntry> IndependentOutcomeEntries { get; private set; } = [];
     public bool IsIndependentThresholdResult => IndependentOutcomeEntries.Count > 0;
@@ -194,22 +193,22 @@ public partial class EndOfGamePageViewModel
     public bool ShowExplorationItemQuantityRoll => Fixed(Outcome?.Quantity) is null && Outcome?.Quantity is not null;
     public string? ExplorationItemQuantity { get; set => Explore(ref field, value); }
     public ICommand AutoRollExplorationItemQuantityCommand => field ??= new RelayCommand(() => ExplorationItemQuantity = Rolled(Outcome!.Quantity!));
-    private int? ItemQuantity => X.Parse(Outcome?.Quantity ?? "1", ExplorationItemQuantity);
+    private int? ItemQuantity => ExplorationTables.Parse(Outcome?.Quantity ?? "1", ExplorationItemQuantity);
 
     public bool IsExplorationGold => Outcome?.Gold is not null;
     public bool ShowExplorationGoldRoll => IsExplorationGold && Fixed(Outcome!.Gold) is null;
     public string? ExplorationGoldAmount { get; set => Explore(ref field, value); }
     public ICommand AutoRollExplorationGoldCommand => field ??= new RelayCommand(() => ExplorationGoldAmount = Rolled(Outcome!.Gold!));
-    private int GoldFound => FindsMade && Outcome?.Gold is { } gold ? X.Parse(gold, ExplorationGoldAmount) ?? 0 : 0;
+    private int GoldFound => FindsMade && Outcome?.Gold is { } gold ? ExplorationTables.Parse(gold, ExplorationGoldAmount) ?? 0 : 0;
     /// <summary>The error of the gold or item quantity roll, once the finds are made.</summary>
     public string? ExplorationFindsError => !FindsMade ? null
         : (IsExplorationGold ? RollError(ExplorationGoldAmount, Outcome!.Gold!) : null) ?? (HasExplorationItem ? RollError(ExplorationItemQuantity, Outcome!.Quantity ?? "1") : null);
 
     public bool ShowArtefactRoll => Outcome?.Artefacts.Count > 0;
     public string? ArtefactRoll { get; set => Explore(ref field, value); }
-    public ICommand AutoRollArtefactCommand => field ??= new RelayCommand(() => ArtefactRoll = Rolled(X.Die));
+    public ICommand AutoRollArtefactCommand => field ??= new RelayCommand(() => ArtefactRoll = Rolled(ExplorationTables.Die));
     public string? ArtefactRollError { get; set; }
-    public WarbandEquipment? ResolvedArtefactItem => ShowArtefactRoll && X.Parse(X.Die, ArtefactRoll) is { } n ? new() { Item = Outcome!.Artefacts[Math.Min(n, Outcome.Artefacts.Count) - 1] } : null;
+    public WarbandEquipment? ResolvedArtefactItem => ShowArtefactRoll && ExplorationTables.Parse(ExplorationTables.Die, ArtefactRoll) is { } n ? new() { Item = Outcome!.Artefacts[Math.Min(n, Outcome.Artefacts.Count) - 1] } : null;
 
     public WarriorArchetype? ResolvedFreeHenchman => Outcome?.Henchman == true
         ? DataStore.WarbandArchetypes.ById(_warband.ArchetypeId)?.Warriors.Where(a => a.Category == WarriorArchetype.Henchmen).MinBy(a => a.Cost) : null;
@@ -221,7 +220,7 @@ public partial class EndOfGamePageViewModel
     public ICommand AutoRollDistributedExperienceCommand => field ??= new RelayCommand(() => DistributedExperienceTotal = Rolled(Outcome!.Experience!));
     public List<WarriorOutcomeRow> DistributedExperienceEligibleHeroes => HasDistributedHeroExperienceGrant
         ? field ??= [.. WarriorRows.Where(r => r.Warrior.Kind == WarriorKind.Hero && r.Warrior.GainsExperience)] : [];
-    private int? ExperiencePool => Outcome?.Experience is { } experience ? X.Parse(experience, DistributedExperienceTotal) : null;
+    private int? ExperiencePool => Outcome?.Experience is { } experience ? ExplorationTables.Parse(experience, DistributedExperienceTotal) : null;
     public int? DistributedExperienceRemaining => ExperiencePool - WarriorRows.Sum(r => r.DistributedExplorationExperience);
     public string? DistributedExperienceError { get; set; }
 
@@ -280,13 +279,13 @@ public partial class EndOfGamePageViewModel
     public bool HasFoundThisGameWyrdstone => FoundShards > 0;
     public string ExistingWyrdstoneStockDisplay => string.Format(Strings.Get("EndOfGameShardsInStock"), _warband.WyrdstoneShards);
     public bool HasExistingWyrdstoneStock => _warband.WyrdstoneShards > 0;
-    public int MaxShardsToSell => Math.Min(FoundShards + _warband.WyrdstoneShards, X.SaleChart.Length);
+    public int MaxShardsToSell => Math.Min(FoundShards + _warband.WyrdstoneShards, ExplorationTables.SaleChart.Length);
     public int ShardsToSell { get => Math.Min(field, MaxShardsToSell); set => Explore(ref field, value); }
-    private int SaleValue => ShardsToSell > 0 ? X.SaleChart[ShardsToSell - 1][X.SizeColumn(_explorationSize)] : 0;
+    private int SaleValue => ShardsToSell > 0 ? ExplorationTables.SaleChart[ShardsToSell - 1][ExplorationTables.SizeColumn(_explorationSize)] : 0;
     public string WyrdstoneSaleValueDisplay => string.Format(Strings.Get("EndOfGameWyrdstoneSaleValue"), ShardsToSell, SaleValue);
     public bool HasWyrdstoneSaleRecap => ShardsToSell > 0;
     public List<WyrdstoneSaleTableRow> WyrdstoneSaleTableRows =>
-        [.. X.SaleChart.Select((prices, i) => new WyrdstoneSaleTableRow(i + 1, prices, i + 1 == ShardsToSell ? X.SizeColumn(_explorationSize) + 1 : 0))];
+        [.. ExplorationTables.SaleChart.Select((prices, i) => new WyrdstoneSaleTableRow(i + 1, prices, i + 1 == ShardsToSell ? ExplorationTables.SizeColumn(_explorationSize) + 1 : 0))];
 
     [RelayCommand]
     private void DecrementShardsToSell() => ShardsToSell = Math.Max(0, ShardsToSell - 1);
@@ -296,12 +295,12 @@ public partial class EndOfGamePageViewModel
 
     // Veterans: none looked for while the roll is empty
     public string? VeteranExperienceRoll { get; set => Explore(ref field, value); }
-    public string? VeteranExperienceRollError => ExplorationEntry.Error(X.VeteranDice, VeteranExperienceRoll, false);
-    public string AvailableVeteransRecapDisplay => X.Parse(X.VeteranDice, VeteranExperienceRoll) is { } experience
+    public string? VeteranExperienceRollError => ExplorationEntry.Error(ExplorationTables.VeteranDice, VeteranExperienceRoll, false);
+    public string AvailableVeteransRecapDisplay => ExplorationTables.Parse(ExplorationTables.VeteranDice, VeteranExperienceRoll) is { } experience
         ? string.Format(Strings.Get("EndOfGameVeteransDisplay"), experience) : Strings.Get("EndOfGameNone");
 
     [RelayCommand]
-    private void AutoRollVeteranExperience() => VeteranExperienceRoll = Rolled(X.VeteranDice);
+    private void AutoRollVeteranExperience() => VeteranExperienceRoll = Rolled(ExplorationTables.VeteranDice);
 
     // Rare items
     public List<RareItemSearchEntry> RareItemSearchEntries { get; private set; } = [];

@@ -10,7 +10,7 @@ using MordheimLedgerApp.Features.Library.EquipmentItems;
 using MordheimLedgerApp.Features.Library.WeaponItems.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -144,7 +144,7 @@ public partial class EndOfGamePageViewModel
     private int RosterCount => WarriorRows.Sum(r => Math.Max(r.Figures - r.Dismissed, 0)) - HiredSwordUpkeepEntries.Count(e => e.Leaves)
         + (SelectedNewHiredSword is null ? 0 : 1) + NewSlots.Sum(Figures) + ExistingHenchmanTopUps.Sum(t => t.AddCount);
     public string RecruitmentRosterCountDisplay => string.Format(Strings.Get("WarbandsRosterCount"), RosterCount, _archetype?.MaxWarriors);
-    public string RecruitHenchmenExistingHintDisplay => string.Format(Strings.Get("EndOfGameTopUpHint"), T.TopUpSurchargePerExperience);
+    public string RecruitHenchmenExistingHintDisplay => string.Format(Strings.Get("EndOfGameTopUpHint"), EndOfGameTables.TopUpSurchargePerExperience);
 
     /// <summary>A figure more of this type fits the roster and the type's limit (with the new figures of the type: new ones and top-ups).</summary>
     private bool CanRecruit(string archetypeId, int max) =>

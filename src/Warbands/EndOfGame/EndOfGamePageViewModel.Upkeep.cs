@@ -6,8 +6,8 @@ using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
+using MordheimLedgerApp.Shared.Tables;
 using K = MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGameStepKind;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -94,7 +94,7 @@ public partial class EndOfGamePageViewModel
     partial void UpkeepRating(ref int rating) =>
         rating += (SelectedNewHiredSword?.BaseRating ?? 0) - HiredSwordUpkeepEntries.Where(e => e.Leaves).Sum(e => DataStore.HiredSwords.ById(e.Warrior.ArchetypeId)?.BaseRating ?? 0)
             - WarriorRows.Sum(r => r.Dismissed * r.RatingPerFigure) + ExistingHenchmanTopUps.Sum(t => t.AddCount * t.Row.RatingPerFigure)
-            + NewSlots.Sum(s => Figures(s) * (T.RatingPerWarrior + s.Archetype.StartingExperience));
+            + NewSlots.Sum(s => Figures(s) * (EndOfGameTables.RatingPerWarrior + s.Archetype.StartingExperience));
 
     /// <summary>Runs before the rows write their outcome, on the roster as the steps saw it.</summary>
     partial void UpkeepFinish(Warband warband)

@@ -9,8 +9,8 @@ using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
+using MordheimLedgerApp.Shared.Tables;
 using K = MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGameStepKind;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -220,19 +220,19 @@ public partial class EndOfGamePageViewModel : ObservableObject
     public PitFightOutcome? CurrentPitFightOutcome => Current is { Kind: K.PitFight, Item: InjuryRoll roll } ? roll.PitFight : null;
 
     [RelayCommand]
-    private void AutoRoll(InjuryRoll roll) => roll.ManualRoll = T.Roll(roll.RollPlaceholder).ToString();
+    private void AutoRoll(InjuryRoll roll) => roll.ManualRoll = EndOfGameTables.Roll(roll.RollPlaceholder).ToString();
 
     [RelayCommand]
-    private void AutoRollMultipleInjuryCount(WarriorOutcomeRow row) => row.MultipleInjuryCountRoll = T.Roll(T.MultipleInjuriesDice).ToString();
+    private void AutoRollMultipleInjuryCount(WarriorOutcomeRow row) => row.MultipleInjuryCountRoll = EndOfGameTables.Roll(EndOfGameTables.MultipleInjuriesDice).ToString();
 
     [RelayCommand]
-    private void AutoRollDeepWound(InjuryRoll roll) => roll.DeepWoundSubRoll = T.Roll(T.DeepWoundDice).ToString();
+    private void AutoRollDeepWound(InjuryRoll roll) => roll.DeepWoundSubRoll = EndOfGameTables.Roll(EndOfGameTables.DeepWoundDice).ToString();
 
     [RelayCommand]
-    private void AutoRollHatred(InjuryRoll roll) => roll.HatredSubRoll = T.Roll(T.HatredDice).ToString();
+    private void AutoRollHatred(InjuryRoll roll) => roll.HatredSubRoll = EndOfGameTables.Roll(EndOfGameTables.HatredDice).ToString();
 
     [RelayCommand]
-    private void AutoRollInjuryBranch(InjuryRoll roll) => roll.InjuryBranchSubRoll = T.Roll(T.BranchDice).ToString();
+    private void AutoRollInjuryBranch(InjuryRoll roll) => roll.InjuryBranchSubRoll = EndOfGameTables.Roll(EndOfGameTables.BranchDice).ToString();
 
     [RelayCommand]
     private async Task PickHatredWarbandArchetype(InjuryRoll roll)

@@ -5,7 +5,7 @@ using CommunityToolkit.Mvvm.Input;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Localization;
-using X = MordheimLedgerApp.Shared.Tables.ExplorationTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -19,11 +19,11 @@ public abstract partial class ExplorationEntry(string dice, Action changed) : Ob
     public string Dice => dice;
     public bool Checked { get; set { field = value; OnPropertyChanged(string.Empty); } }
     [ObservableProperty] public partial string? ManualRoll { get; set; }
-    public int? Roll => X.Parse(dice, ManualRoll);
+    public int? Roll => ExplorationTables.Parse(dice, ManualRoll);
     public virtual string? RollError => Error(dice, ManualRoll, Checked);
 
     [RelayCommand]
-    private void AutoRoll() => ManualRoll = X.Roll(dice).ToString();
+    private void AutoRoll() => ManualRoll = ExplorationTables.Roll(dice).ToString();
 
     protected override void OnPropertyChanged(PropertyChangedEventArgs e)
     {
@@ -35,14 +35,14 @@ public abstract partial class ExplorationEntry(string dice, Action changed) : Ob
     }
 
     internal static string? Error(string dice, string? text, bool shown) =>
-        X.Parse(dice, text) is null && (shown || !string.IsNullOrEmpty(text)) ? string.Format(Strings.Get("EndOfGameRollError"), dice) : null;
+        ExplorationTables.Parse(dice, text) is null && (shown || !string.IsNullOrEmpty(text)) ? string.Format(Strings.Get("EndOfGameRollError"), dice) : null;
 }
 
 /// <summary>One exploration die.</summary>
-public partial class ExplorationDieEntry(Action changed) : ExplorationEntry(X.Die, changed);
+public partial class ExplorationDieEntry(Action changed) : ExplorationEntry(ExplorationTables.Die, changed);
 
 /// <summary>A find of the exploration result checked on its own D6, with the item it gives when found.</summary>
-public partial class IndependentOutcomeEntry(ExplorationCheck check, Action changed) : ExplorationEntry(X.Die, changed)
+public partial class IndependentOutcomeEntry(ExplorationCheck check, Action changed) : ExplorationEntry(ExplorationTables.Die, changed)
 {
     public string Label => check.Name;
     public string ThresholdLabel => string.Format(Strings.Get("EndOfGameCheckThreshold"), check.Threshold);
@@ -79,7 +79,7 @@ public partial class IndependentOutcomeEntry(ExplorationCheck check, Action chan
 }
 
 /// <summary>A hero's search for a rare item: the item sought and the 2D6 roll; found at its rarity or more. Bought on the next step.</summary>
-public partial class RareItemSearchEntry(WarriorOutcomeRow row, Action changed) : ExplorationEntry(X.RareItemDice, changed)
+public partial class RareItemSearchEntry(WarriorOutcomeRow row, Action changed) : ExplorationEntry(ExplorationTables.RareItemDice, changed)
 {
     public WarriorOutcomeRow Row => row;
     public string Name => row.Name;

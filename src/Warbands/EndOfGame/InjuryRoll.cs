@@ -4,7 +4,7 @@ using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Localization;
 using MordheimLedgerApp.Shared.Foundation;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -38,24 +38,24 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
             base.OnPropertyChanged(new PropertyChangedEventArgs(string.Empty));
     }
 
-    public string RollPlaceholder => table == InjuryCategory.Hero ? T.HeroInjuryDice : T.HenchmanInjuryDice;
-    public Injury? Result => T.Parse(RollPlaceholder, ManualRoll) is { } n && n <= MaxRoll ? Find(table, null, n) : null;
+    public string RollPlaceholder => table == InjuryCategory.Hero ? EndOfGameTables.HeroInjuryDice : EndOfGameTables.HenchmanInjuryDice;
+    public Injury? Result => EndOfGameTables.Parse(RollPlaceholder, ManualRoll) is { } n && n <= MaxRoll ? Find(table, null, n) : null;
     public string? RollError => Error(Result is not null, ManualRoll, RollPlaceholder);
     public string? InjuryResultText => Describe(Result);
 
-    public bool ShowDeepWoundSubRoll => Is(T.DeepWound);
-    private int? DeepWoundGames => T.Parse(T.DeepWoundDice, DeepWoundSubRoll);
-    public string? DeepWoundRollError => ShowDeepWoundSubRoll ? Error(DeepWoundGames is not null, DeepWoundSubRoll, T.DeepWoundDice) : null;
+    public bool ShowDeepWoundSubRoll => Is(EndOfGameTables.DeepWound);
+    private int? DeepWoundGames => EndOfGameTables.Parse(EndOfGameTables.DeepWoundDice, DeepWoundSubRoll);
+    public string? DeepWoundRollError => ShowDeepWoundSubRoll ? Error(DeepWoundGames is not null, DeepWoundSubRoll, EndOfGameTables.DeepWoundDice) : null;
     public string? DeepWoundConfirmationText => DeepWoundGames is { } n ? string.Format(Strings.Get("EndOfGameDeepWoundText"), n) : null;
 
-    public bool ShowCapturedChoice => Is(T.Captured);
+    public bool ShowCapturedChoice => Is(EndOfGameTables.Captured);
     private int? Ransom => int.TryParse(RansomAmount, out var n) && n >= 0 ? n : null;
     public string? CapturedChoiceError => ShowCapturedChoice && IsRansomed && Ransom is null && (Checked || !string.IsNullOrEmpty(RansomAmount))
         ? Strings.Get("EndOfGameNumberError") : null;
 
-    public bool ShowHatredSection => AllFollowUps && Result?.SpecialRules.Any(r => r.Id == T.Hatred) == true;
+    public bool ShowHatredSection => AllFollowUps && Result?.SpecialRules.Any(r => r.Id == EndOfGameTables.Hatred) == true;
     private (string Range, string? Prompt)? HatredTarget =>
-        T.Parse(T.HatredDice, HatredSubRoll) is { } n ? T.HatredTargets.First(t => Dice.InRange(t.Range, n)) : null;
+        EndOfGameTables.Parse(EndOfGameTables.HatredDice, HatredSubRoll) is { } n ? EndOfGameTables.HatredTargets.First(t => Dice.InRange(t.Range, n)) : null;
     public bool ShowHatredFreeTextEntry => HatredTarget is { Prompt: not null };
     public bool ShowHatredArchetypePicker => HatredTarget is { Prompt: null };
     public string? HatredFreeTextPlaceholder => HatredTarget?.Prompt is { } key ? Strings.Get(key) : null;
@@ -64,26 +64,26 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
         : HatredTargetWarbandArchetype?.Name;
     public string? HatredTargetDisplayName => HatredTargetName is { } name ? string.Format(Strings.Get("EndOfGameHatredTarget"), name) : null;
     public string? HatredRollError => !ShowHatredSection ? null
-        : HatredTarget is null ? Error(false, HatredSubRoll, T.HatredDice)
+        : HatredTarget is null ? Error(false, HatredSubRoll, EndOfGameTables.HatredDice)
         : HatredTargetName is null && Checked ? Strings.Get("EndOfGameChoiceError") : null;
 
     public bool ShowInjuryBranchSubRoll => AllFollowUps && Result is { } r && DataStore.Injuries.Any(i => i.Parent == r);
-    public Injury? Branch => ShowInjuryBranchSubRoll && T.Parse(T.BranchDice, InjuryBranchSubRoll) is { } n ? Find(InjuryCategory.Branch, Result, n) : null;
-    public string? InjuryBranchRollError => ShowInjuryBranchSubRoll ? Error(Branch is not null, InjuryBranchSubRoll, T.BranchDice) : null;
+    public Injury? Branch => ShowInjuryBranchSubRoll && EndOfGameTables.Parse(EndOfGameTables.BranchDice, InjuryBranchSubRoll) is { } n ? Find(InjuryCategory.Branch, Result, n) : null;
+    public string? InjuryBranchRollError => ShowInjuryBranchSubRoll ? Error(Branch is not null, InjuryBranchSubRoll, EndOfGameTables.BranchDice) : null;
     public string? InjuryBranchResultText => Describe(Branch);
     public List<SpecialRule> InjuryBranchSpecialRules => Branch?.SpecialRules ?? [];
     public bool HasInjuryBranchSpecialRules => InjuryBranchSpecialRules.Count > 0;
 
-    public bool ShowSoldToThePits => Is(T.SoldToThePits);
+    public bool ShowSoldToThePits => Is(EndOfGameTables.SoldToThePits);
     public PitFightOutcome PitFight => _pitFight ??= new(this is InjurySubRollEntry s ? s.Row : (WarriorOutcomeRow)this);
 
     /// <summary>Dead, or captured and not ransomed: the warrior is lost.</summary>
-    public bool IsDeath => Is(T.Dead) || Is(T.HenchmanDead) || (ShowCapturedChoice && !IsRansomed);
+    public bool IsDeath => Is(EndOfGameTables.Dead) || Is(EndOfGameTables.HenchmanDead) || (ShowCapturedChoice && !IsRansomed);
 
     /// <summary>Gold the roll brings the treasury: a won pit fight's, less a ransom paid.</summary>
-    public int Gold => (ShowSoldToThePits && PitFight.WonPitFight ? T.PitFightGold : 0) - (ShowCapturedChoice && IsRansomed ? Ransom ?? 0 : 0);
+    public int Gold => (ShowSoldToThePits && PitFight.WonPitFight ? EndOfGameTables.PitFightGold : 0) - (ShowCapturedChoice && IsRansomed ? Ransom ?? 0 : 0);
     /// <summary>Experience the roll brings: a won pit fight's, or surviving against the odds.</summary>
-    public int Experience => (ShowSoldToThePits && PitFight.WonPitFight ? T.PitFightExperience : 0) + (Is(T.SurvivesAgainstTheOdds) ? T.SurvivorExperience : 0);
+    public int Experience => (ShowSoldToThePits && PitFight.WonPitFight ? EndOfGameTables.PitFightExperience : 0) + (Is(EndOfGameTables.SurvivesAgainstTheOdds) ? EndOfGameTables.SurvivorExperience : 0);
 
     /// <summary>This roll and, after a lost pit fight, the roll that followed.</summary>
     public IEnumerable<InjuryRoll> WithPitReroll => ShowSoldToThePits && !PitFight.WonPitFight ? [this, PitFight.Reroll] : [this];
@@ -104,7 +104,7 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
     /// </summary>
     public void Apply(Warrior warrior, Warband warband, List<WarriorEquipment> kit)
     {
-        warrior.Injuries.AddRange(new[] { Result, Branch }.OfType<Injury>().Where(i => !T.NotKept.Contains(i.Id)).Select(i => new WarriorInjury { Item = DataStore.Copy(i) }));
+        warrior.Injuries.AddRange(new[] { Result, Branch }.OfType<Injury>().Where(i => !EndOfGameTables.NotKept.Contains(i.Id)).Select(i => new WarriorInjury { Item = DataStore.Copy(i) }));
         warrior.GamesToMiss += ShowDeepWoundSubRoll ? DeepWoundGames ?? 0 : 0;
         warrior.Equipment.RemoveAll(e => kit.Contains(e) && Takes(e));
         warband.Treasury += Gold;
@@ -113,7 +113,7 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
     }
 
     /// <summary>Whether the roll takes an item of the hero's kit: all of it when robbed, weapons and armour after a lost pit fight.</summary>
-    public bool Takes(WarriorEquipment item) => Is(T.Robbed) || (ShowSoldToThePits && !PitFight.WonPitFight && T.LostInThePits.Contains(item.Item.Category));
+    public bool Takes(WarriorEquipment item) => Is(EndOfGameTables.Robbed) || (ShowSoldToThePits && !PitFight.WonPitFight && EndOfGameTables.LostInThePits.Contains(item.Item.Category));
 
     private static string? Describe(Injury? injury) => injury is null ? null : injury.Description is { Length: > 0 } d ? $"{injury.Name}: {d}" : injury.Name;
 
@@ -135,7 +135,7 @@ public partial class InjurySubRollEntry : InjuryRoll
         Label = label;
         PropertyChanged += (_, _) => row.SubRollChanged();
         if (afterPitFight)
-            (MaxRoll, AllFollowUps) = (T.PitRerollMax, false);
+            (MaxRoll, AllFollowUps) = (EndOfGameTables.PitRerollMax, false);
     }
 
     public WarriorOutcomeRow Row { get; }

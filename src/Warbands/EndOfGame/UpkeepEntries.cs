@@ -4,7 +4,7 @@ using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -108,7 +108,7 @@ public partial class ExistingHenchmanTopUp(WarriorOutcomeRow row) : ObservableOb
             used.AddRange(taken);
             return new HenchmanEquipmentCostLine($"{g.First().Name} ×{needed}", (needed - taken.Count) * g.First().Item.Cost);
         });
-        Breakdown = new(AddCount * (row.Type?.EffectiveCost ?? 0), [.. lines], AddCount * T.TopUpSurchargePerExperience * row.ExperienceAfterGame, used);
+        Breakdown = new(AddCount * (row.Type?.EffectiveCost ?? 0), [.. lines], AddCount * EndOfGameTables.TopUpSurchargePerExperience * row.ExperienceAfterGame, used);
     }
 }
 
@@ -132,7 +132,7 @@ public partial class WarriorOutcomeRow
     public WarriorArchetype? Type => _archetype as WarriorArchetype;
     public bool IsLeader => Type?.Category == WarriorArchetype.Captains;
     public int ExperienceAfterGame => Warrior.Experience + ExperienceGain;
-    public int RatingPerFigure => T.RatingPerWarrior + ExperienceAfterGame;
+    public int RatingPerFigure => EndOfGameTables.RatingPerWarrior + ExperienceAfterGame;
 
     partial void OnIsDismissedChanged(bool value) => DismissCount = value ? 1 : 0;
 }

@@ -5,7 +5,7 @@ using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Localization;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -53,9 +53,9 @@ public partial class WarriorOutcomeRow : InjuryRoll
     }
 
     [ObservableProperty] public partial string? MultipleInjuryCountRoll { get; set; }
-    public bool ShowMultipleInjuriesSection => Result?.Id == T.MultipleInjuries;
-    private int? MultipleInjuryCount => T.Parse(T.MultipleInjuriesDice, MultipleInjuryCountRoll);
-    public string? MultipleInjuryCountError => ShowMultipleInjuriesSection ? Error(MultipleInjuryCount is not null, MultipleInjuryCountRoll, T.MultipleInjuriesDice) : null;
+    public bool ShowMultipleInjuriesSection => Result?.Id == EndOfGameTables.MultipleInjuries;
+    private int? MultipleInjuryCount => EndOfGameTables.Parse(EndOfGameTables.MultipleInjuriesDice, MultipleInjuryCountRoll);
+    public string? MultipleInjuryCountError => ShowMultipleInjuriesSection ? Error(MultipleInjuryCount is not null, MultipleInjuryCountRoll, EndOfGameTables.MultipleInjuriesDice) : null;
     public ObservableCollection<InjurySubRollEntry> MultipleInjuryRolls { get; } = [];
 
     partial void OnMultipleInjuryCountRollChanged(string? value) =>
@@ -73,7 +73,7 @@ public partial class WarriorOutcomeRow : InjuryRoll
     internal void SubRollChanged() => OnPropertyChanged(nameof(Deaths));
     /// <summary>Gold the hero's rolls bring the treasury (ransom, pits), written at Finish.</summary>
     public int InjuryGold => IsHero ? AllRolls.Sum(r => r.Gold) : 0;
-    public DramatisPersona PitFighterProfile { get; } = T.PitFighter();
+    public DramatisPersona PitFighterProfile { get; } = EndOfGameTables.PitFighter();
     public bool HasPitFighterEquipment => PitFighterEquipment.Count > 0;
     public List<EquipmentItem> PitFighterEquipment => PitFighterProfile.StartingEquipment;
 
@@ -91,17 +91,17 @@ public partial class WarriorOutcomeRow : InjuryRoll
     /// <summary>One advance roll per threshold the new experience reaches.</summary>
     public void UpdateAdvances()
     {
-        var reached = (IsHero ? T.HeroThresholds : T.HenchmanThresholds).Where(t => t > Warrior.Experience && t <= Warrior.Experience + ExperienceGain).ToList();
+        var reached = (IsHero ? EndOfGameTables.HeroThresholds : EndOfGameTables.HenchmanThresholds).Where(t => t > Warrior.Experience && t <= Warrior.Experience + ExperienceGain).ToList();
         foreach (var gone in Advances.Where(a => !reached.Contains(a.Threshold)).ToList())
             Advances.Remove(gone);
         foreach (var t in reached.Where(t => Advances.All(a => a.Threshold != t)))
-            Advances.Add(new(Warrior, t, IsHero, _warband.Warriors.Count(w => w.Kind == WarriorKind.Hero && w.Status == WarriorStatus.Active) < T.MaxHeroes));
+            Advances.Add(new(Warrior, t, IsHero, _warband.Warriors.Count(w => w.Kind == WarriorKind.Hero && w.Status == WarriorStatus.Active) < EndOfGameTables.MaxHeroes));
     }
 
     public bool ValidateExperience() => ValidationError is null & Advances.Aggregate(true, (ok, a) => a.Validate() & ok);
 
     /// <summary>Change of the warband rating: experience of the figures left, minus the figures lost.</summary>
-    public int RatingChange => ExperienceGain * (Warrior.Count - Deaths) - Deaths * (T.RatingPerWarrior + Warrior.Experience);
+    public int RatingChange => ExperienceGain * (Warrior.Count - Deaths) - Deaths * (EndOfGameTables.RatingPerWarrior + Warrior.Experience);
 
     public string SummaryText
     {
