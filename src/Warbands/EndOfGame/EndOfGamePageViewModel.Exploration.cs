@@ -9,7 +9,6 @@ using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Warriors.Create;
 using MordheimLedgerApp.Localization;
 using MordheimLedgerApp.Shared.Tables;
-using K = MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGameStepKind;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -34,56 +33,56 @@ public partial class EndOfGamePageViewModel
             row.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(WarriorOutcomeRow.DistributedExplorationExperience)) RefreshExploration(); };
     }
 
-    partial void ExplorationSteps(K kind, ref IEnumerable<object?>? items)
+    partial void ExplorationSteps(EndOfGameStepKind kind, ref IEnumerable<object?>? items)
     {
         switch (kind)
         {
-            case K.ExplorationRoll:
+            case EndOfGameStepKind.ExplorationRoll:
                 var dice = _warband.Warriors.Count(w => w.Kind == WarriorKind.Hero && w.Status == WarriorStatus.Active) + (IsVictory ? ExplorationTables.VictoryDice : 0);
                 while (ExplorationDice.Count > dice)
                     ExplorationDice.RemoveAt(ExplorationDice.Count - 1);
                 while (ExplorationDice.Count < dice)
                     ExplorationDice.Add(new(RefreshExploration));
                 break;
-            case K.ExplorationResult when ResolvedExplorationOutcome != TriggeredExplorationResult:
+            case EndOfGameStepKind.ExplorationResult when ResolvedExplorationOutcome != TriggeredExplorationResult:
                 ResolvedExplorationOutcome = TriggeredExplorationResult;
                 break;
-            case K.RareItems:
+            case EndOfGameStepKind.RareItems:
                 RareItemSearchEntries = [.. WarriorRows.Where(r => r.Warrior.Kind == WarriorKind.Hero && !r.IsOutOfAction)
                     .Select(r => RareItemSearchEntries.FirstOrDefault(e => e.Row == r) ?? new(r, RefreshExploration))];
                 break;
-            case K.RareItemPurchase:
+            case EndOfGameStepKind.RareItemPurchase:
                 RareItemsWithResults = [.. RareItemSearchEntries.Where(e => e.Found)];
                 break;
         }
         if (kind switch
         {
-            K.ExplorationRoll => ExplorationDice.Count > 0,
-            K.ExplorationResult => HasExplorationResult,
-            K.WyrdstoneSale => MaxShardsToSell > 0,
-            K.AvailableVeterans => true,
-            K.RareItems => RareItemSearchEntries.Count > 0,
-            K.RareItemPurchase => RareItemsWithResults.Count > 0,
+            EndOfGameStepKind.ExplorationRoll => ExplorationDice.Count > 0,
+            EndOfGameStepKind.ExplorationResult => HasExplorationResult,
+            EndOfGameStepKind.WyrdstoneSale => MaxShardsToSell > 0,
+            EndOfGameStepKind.AvailableVeterans => true,
+            EndOfGameStepKind.RareItems => RareItemSearchEntries.Count > 0,
+            EndOfGameStepKind.RareItemPurchase => RareItemsWithResults.Count > 0,
             _ => false,
         })
             items = Once;
     }
 
-    partial void ExplorationCanLeave(K kind, object? item, ref bool canLeave)
+    partial void ExplorationCanLeave(EndOfGameStepKind kind, object? item, ref bool canLeave)
     {
-        _resultChecked |= kind == K.ExplorationResult;
-        IEnumerable<ExplorationEntry> entries = kind switch { K.ExplorationResult => IndependentOutcomeEntries, K.RareItems => RareItemSearchEntries, _ => [] };
+        _resultChecked |= kind == EndOfGameStepKind.ExplorationResult;
+        IEnumerable<ExplorationEntry> entries = kind switch { EndOfGameStepKind.ExplorationResult => IndependentOutcomeEntries, EndOfGameStepKind.RareItems => RareItemSearchEntries, _ => [] };
         foreach (var entry in entries)
             entry.Checked = true;
         RefreshExploration();
         canLeave &= kind switch
         {
-            K.ExplorationRoll => ExplorationDice.All(d => d.RollError is null),
-            K.ExplorationResult => IndependentOutcomeEntries.All(e => e.CheckRollError is null) && new[]
+            EndOfGameStepKind.ExplorationRoll => ExplorationDice.All(d => d.RollError is null),
+            EndOfGameStepKind.ExplorationResult => IndependentOutcomeEntries.All(e => e.CheckRollError is null) && new[]
                 { BonusStatTestError, ExplorationDoubleRollError, ExplorationFindsError, ArtefactRollError, DistributedExperienceError, EquippedHenchmanError, FreeHiredSwordError }.All(e => e is null),
-            K.AvailableVeterans => VeteranExperienceRollError is null,
-            K.RareItems => RareItemSearchEntries.All(e => e.RollError is null),
-            K.RareItemPurchase => !IsRareItemPurchaseBlocked && !IsRareItemPurchaseWyrdstoneBlocked,
+            EndOfGameStepKind.AvailableVeterans => VeteranExperienceRollError is null,
+            EndOfGameStepKind.RareItems => RareItemSearchEntries.All(e => e.RollError is null),
+            EndOfGameStepKind.RareItemPurchase => !IsRareItemPurchaseBlocked && !IsRareItemPurchaseWyrdstoneBlocked,
             _ => true,
         };
     }

@@ -7,7 +7,6 @@ using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
 using MordheimLedgerApp.Shared.Tables;
-using K = MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGameStepKind;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -52,41 +51,41 @@ public partial class EndOfGamePageViewModel
             row.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(WarriorOutcomeRow.DismissCount)) Refresh(); };
     }
 
-    partial void UpkeepSteps(K kind, ref IEnumerable<object?>? items)
+    partial void UpkeepSteps(EndOfGameStepKind kind, ref IEnumerable<object?>? items)
     {
-        if (kind == K.RecruitHeroDetail)
+        if (kind == EndOfGameStepKind.RecruitHeroDetail)
             items = [.. HeroRecruitRows.SelectMany(r => r.NameSlots)];
         else if (kind switch
         {
-            K.DramatisPersonae => DramatisPersonaUpkeepEntries.Count > 0,
-            K.PairEngagement => _pair is not null,
-            K.PairDuel => WantsDuel,
-            K.HiredSwords => HasHiredSwordUpkeep || HasHiredSwordsToRecruit,
-            K.DismissWarriors => DismissibleWarriorRows.Count > 0,
-            K.EquipmentReallocation => ReallocationCarriers.Any(c => c.Items.Count > 0),
-            K.EquipmentTrading => true,
-            K.RecruitHeroesCount => HeroRecruitRows.Count > 0,
-            K.RecruitHenchmenCount => HenchmanRecruitRows.Count > 0,
-            K.RecruitHenchmenEquipment or K.RecruitHenchmenNames => RecruitedHenchmanRows.Count > 0,
-            K.RecruitVeteranTopUp => ExistingHenchmanTopUps.Count > 0,
+            EndOfGameStepKind.DramatisPersonae => DramatisPersonaUpkeepEntries.Count > 0,
+            EndOfGameStepKind.PairEngagement => _pair is not null,
+            EndOfGameStepKind.PairDuel => WantsDuel,
+            EndOfGameStepKind.HiredSwords => HasHiredSwordUpkeep || HasHiredSwordsToRecruit,
+            EndOfGameStepKind.DismissWarriors => DismissibleWarriorRows.Count > 0,
+            EndOfGameStepKind.EquipmentReallocation => ReallocationCarriers.Any(c => c.Items.Count > 0),
+            EndOfGameStepKind.EquipmentTrading => true,
+            EndOfGameStepKind.RecruitHeroesCount => HeroRecruitRows.Count > 0,
+            EndOfGameStepKind.RecruitHenchmenCount => HenchmanRecruitRows.Count > 0,
+            EndOfGameStepKind.RecruitHenchmenEquipment or EndOfGameStepKind.RecruitHenchmenNames => RecruitedHenchmanRows.Count > 0,
+            EndOfGameStepKind.RecruitVeteranTopUp => ExistingHenchmanTopUps.Count > 0,
             _ => false,
         })
             items = Once;
     }
 
-    partial void UpkeepCanLeave(K kind, object? item, ref bool canLeave)
+    partial void UpkeepCanLeave(EndOfGameStepKind kind, object? item, ref bool canLeave)
     {
         var required = Strings.Get("WarbandsNamesRequired");
         canLeave &= kind switch
         {
-            K.DramatisPersonae => DramatisPersonaUpkeepEntries.Aggregate(true, (ok, e) => e.Validate() & ok),
-            K.PairEngagement => PairValid(),
-            K.HiredSwords => HiredSwordUpkeepEntries.Aggregate(true, (ok, e) => e.Validate() & ok)
+            EndOfGameStepKind.DramatisPersonae => DramatisPersonaUpkeepEntries.Aggregate(true, (ok, e) => e.Validate() & ok),
+            EndOfGameStepKind.PairEngagement => PairValid(),
+            EndOfGameStepKind.HiredSwords => HiredSwordUpkeepEntries.Aggregate(true, (ok, e) => e.Validate() & ok)
                 & (NewHiredSwordNameError = SelectedNewHiredSword is not null && string.IsNullOrWhiteSpace(NewHiredSwordName) ? required : null) is null
                 && NewHiredSwordAffordError is null,
-            K.RecruitHeroDetail => (RecruitHeroDetailError = string.IsNullOrWhiteSpace(((RecruitSlot)item!).Name) ? required : null) is null && !IsTreasuryBlocked,
-            K.RecruitHenchmenNames => (RecruitHenchmenNamesError = RecruitedHenchmanRows.SelectMany(r => r.HenchmanGroupDrafts).Any(g => string.IsNullOrWhiteSpace(g.Name)) ? required : null) is null,
-            K.EquipmentTrading or K.RecruitHenchmenEquipment or K.RecruitVeteranTopUp => !IsTreasuryBlocked,
+            EndOfGameStepKind.RecruitHeroDetail => (RecruitHeroDetailError = string.IsNullOrWhiteSpace(((RecruitSlot)item!).Name) ? required : null) is null && !IsTreasuryBlocked,
+            EndOfGameStepKind.RecruitHenchmenNames => (RecruitHenchmenNamesError = RecruitedHenchmanRows.SelectMany(r => r.HenchmanGroupDrafts).Any(g => string.IsNullOrWhiteSpace(g.Name)) ? required : null) is null,
+            EndOfGameStepKind.EquipmentTrading or EndOfGameStepKind.RecruitHenchmenEquipment or EndOfGameStepKind.RecruitVeteranTopUp => !IsTreasuryBlocked,
             _ => true,
         };
     }

@@ -10,7 +10,6 @@ using MordheimLedgerApp.Features.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
 using MordheimLedgerApp.Shared.Tables;
-using K = MordheimLedgerApp.Features.Warbands.EndOfGame.EndOfGameStepKind;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -28,18 +27,18 @@ public partial class EndOfGamePageViewModel : ObservableObject
     private static EndOfGamePageViewModel? _kept;
     private static readonly object?[] Once = [null];
     private readonly Warband _warband;
-    private List<(K Kind, object? Item)> _steps;
+    private List<(EndOfGameStepKind Kind, object? Item)> _steps;
     private int _index;
 
     /// <summary>Once, when the wizard opens on the warband: the part sets up its state.</summary>
     partial void ExplorationStart(Warband warband);
     partial void UpkeepStart(Warband warband);
     /// <summary>For every step kind: a part sets <paramref name="items"/> for its kinds, one step per item ([null]: shown once); left null, the step is skipped.</summary>
-    partial void ExplorationSteps(K kind, ref IEnumerable<object?>? items);
-    partial void UpkeepSteps(K kind, ref IEnumerable<object?>? items);
+    partial void ExplorationSteps(EndOfGameStepKind kind, ref IEnumerable<object?>? items);
+    partial void UpkeepSteps(EndOfGameStepKind kind, ref IEnumerable<object?>? items);
     /// <summary>On Next: a part clears <paramref name="canLeave"/> while its step (kind, item) has errors, which it shows.</summary>
-    partial void ExplorationCanLeave(K kind, object? item, ref bool canLeave);
-    partial void UpkeepCanLeave(K kind, object? item, ref bool canLeave);
+    partial void ExplorationCanLeave(EndOfGameStepKind kind, object? item, ref bool canLeave);
+    partial void UpkeepCanLeave(EndOfGameStepKind kind, object? item, ref bool canLeave);
     /// <summary>The part's change to the warband rating (recap, and written at Finish).</summary>
     partial void ExplorationRating(ref int rating);
     partial void UpkeepRating(ref int rating);
@@ -60,23 +59,23 @@ public partial class EndOfGamePageViewModel : ObservableObject
     public static EndOfGamePageViewModel ForCurrent() => _kept is { } kept && kept._warband == DataStore.Current ? kept : _kept = new(DataStore.Current!);
 
     public LoadingState Loading { get; } = new();
-    private (K Kind, object? Item) Current => _steps[_index];
-    public K CurrentStepKind => Current.Kind;
+    private (EndOfGameStepKind Kind, object? Item) Current => _steps[_index];
+    public EndOfGameStepKind CurrentStepKind => Current.Kind;
     public bool CanGoBack => _index > 0;
-    public bool IsLastStep => Current.Kind == K.Recap;
+    public bool IsLastStep => Current.Kind == EndOfGameStepKind.Recap;
 
-    private IEnumerable<(K, object?)> Steps() =>
-        from kind in Enum.GetValues<K>()
+    private IEnumerable<(EndOfGameStepKind, object?)> Steps() =>
+        from kind in Enum.GetValues<EndOfGameStepKind>()
         from item in Occurrences(kind)
         select (kind, item);
 
-    private IEnumerable<object?> Occurrences(K kind)
+    private IEnumerable<object?> Occurrences(EndOfGameStepKind kind)
     {
         IEnumerable<object?>? items = kind switch
         {
-            K.Result or K.Captives or K.OutOfAction or K.Experience or K.ScenarioRewards or K.Recap => Once,
-            K.Injury => InjuredRows,
-            K.PitFight => InjuredRows.SelectMany(r => r.Rolls).Where(r => r.ShowSoldToThePits),
+            EndOfGameStepKind.Result or EndOfGameStepKind.Captives or EndOfGameStepKind.OutOfAction or EndOfGameStepKind.Experience or EndOfGameStepKind.ScenarioRewards or EndOfGameStepKind.Recap => Once,
+            EndOfGameStepKind.Injury => InjuredRows,
+            EndOfGameStepKind.PitFight => InjuredRows.SelectMany(r => r.Rolls).Where(r => r.ShowSoldToThePits),
             _ => null,
         };
         ExplorationSteps(kind, ref items);
@@ -93,9 +92,9 @@ public partial class EndOfGamePageViewModel : ObservableObject
         var (kind, item) = Current;
         var ok = kind switch
         {
-            K.Injury => ((WarriorOutcomeRow)item!).Rolls.Aggregate(true, (all, r) => r.Validate() & all),
-            K.PitFight => ((InjuryRoll)item!).PitFight is var pit && (pit.WonPitFight || pit.Reroll.Validate()),
-            K.Experience => WarriorRows.Where(r => r.ShowsInExperienceStep).Aggregate(true, (all, r) => r.ValidateExperience() & all),
+            EndOfGameStepKind.Injury => ((WarriorOutcomeRow)item!).Rolls.Aggregate(true, (all, r) => r.Validate() & all),
+            EndOfGameStepKind.PitFight => ((InjuryRoll)item!).PitFight is var pit && (pit.WonPitFight || pit.Reroll.Validate()),
+            EndOfGameStepKind.Experience => WarriorRows.Where(r => r.ShowsInExperienceStep).Aggregate(true, (all, r) => r.ValidateExperience() & all),
             _ => true,
         };
         ExplorationCanLeave(kind, item, ref ok);
@@ -110,7 +109,7 @@ public partial class EndOfGamePageViewModel : ObservableObject
         var current = Current;
         _steps = [.. Steps()];
         _index = Math.Clamp(_steps.IndexOf(current) + by, 0, _steps.Count - 1);
-        if (CurrentStepKind == K.Experience)
+        if (CurrentStepKind == EndOfGameStepKind.Experience)
             foreach (var row in WarriorRows)
                 row.UpdateAdvances();
         OnPropertyChanged(string.Empty);
@@ -213,11 +212,11 @@ public partial class EndOfGamePageViewModel : ObservableObject
     [RelayCommand]
     private void IncrementOutOfAction(WarriorOutcomeRow row) => row.OutOfActionCount = Math.Min(row.Warrior.Count, row.OutOfActionCount + 1);
 
-    public WarriorOutcomeRow? CurrentInjuryWarrior => Current is { Kind: K.Injury or K.PitFight, Item: InjuryRoll roll } ? roll as WarriorOutcomeRow ?? ((InjurySubRollEntry)roll).Row : null;
+    public WarriorOutcomeRow? CurrentInjuryWarrior => Current is { Kind: EndOfGameStepKind.Injury or EndOfGameStepKind.PitFight, Item: InjuryRoll roll } ? roll as WarriorOutcomeRow ?? ((InjurySubRollEntry)roll).Row : null;
     public string? InjuryProgressLabel => CurrentInjuryWarrior is { } row ? $"{row.Name} ({InjuredRows.ToList().IndexOf(row) + 1}/{InjuredRows.Count()})" : null;
     public bool IsPitFightMainOccurrence => Current.Item is WarriorOutcomeRow;
     public InjurySubRollEntry? CurrentPitFightSubRoll => Current.Item as InjurySubRollEntry;
-    public PitFightOutcome? CurrentPitFightOutcome => Current is { Kind: K.PitFight, Item: InjuryRoll roll } ? roll.PitFight : null;
+    public PitFightOutcome? CurrentPitFightOutcome => Current is { Kind: EndOfGameStepKind.PitFight, Item: InjuryRoll roll } ? roll.PitFight : null;
 
     [RelayCommand]
     private void AutoRoll(InjuryRoll roll) => roll.ManualRoll = EndOfGameTables.Roll(roll.RollPlaceholder).ToString();
