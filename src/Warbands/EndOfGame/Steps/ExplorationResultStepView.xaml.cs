@@ -1,7 +1,7 @@
 using MordheimLedgerApp.Core.Models.Warbands;
 using CommunityToolkit.Maui.Converters;
 using MordheimLedgerApp.Localization;
-using Ext = Microsoft.Maui.Controls.Xaml.BindingExtension;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
 
@@ -51,14 +51,14 @@ public partial class ExplorationResultStepView : ContentView
 		var description = new Label();
 		description.SetBinding(Label.TextProperty, "Description");
 		var outcome = new VerticalStackLayout { Children = { name, description } };
-		outcome.SetBinding(BindingContextProperty, ResolvedExplorationOutcomeBinding(new Ext()));
+		outcome.SetBinding(BindingContextProperty, ResolvedExplorationOutcomeBinding(new BindingExtension()));
 		return outcome;
 	}
 
 	/// <summary>The amounts of the result, typed or rolled: its gold, its artefact, the experience it shares out.</summary>
 	private static View BuildAmounts()
 	{
-		var plain = new Ext();
+		var plain = new BindingExtension();
 		View Row(string key, string dice, BindingBase visible, BindingBase text, BindingBase roll, BindingBase? rollVisible = null)
 		{
 			var entry = new Entry();
@@ -77,12 +77,12 @@ public partial class ExplorationResultStepView : ContentView
 		var gold = (Layout)Row("EndOfGameGoldFoundPh", "ResolvedExplorationOutcome.Gold", IsExplorationGoldBinding(plain), ExplorationGoldAmountBinding(plain), AutoRollExplorationGoldCommandBinding(plain), ShowExplorationGoldRollBinding(plain));
 		var fixedGold = new Label();
 		fixedGold.SetBinding(Label.TextProperty, ExplorationGoldAmountBinding(plain));
-		fixedGold.SetBinding(IsVisibleProperty, ShowExplorationGoldRollConvertedBinding(new Ext { Converter = new InvertedBoolConverter() }));
+		fixedGold.SetBinding(IsVisibleProperty, ShowExplorationGoldRollConvertedBinding(new BindingExtension { Converter = new InvertedBoolConverter() }));
 		gold.Add(fixedGold);
 		var artefact = (Layout)Row("EndOfGameArtefactPh", nameof(EndOfGamePageViewModel.BonusStatTestRollPlaceholder), ShowArtefactRollBinding(plain), ArtefactRollBinding(plain), AutoRollArtefactCommandBinding(plain));
 		var artefactError = new Label { TextColor = Colors.Red };
 		artefactError.SetBinding(Label.TextProperty, ArtefactRollErrorBinding(plain));
-		artefactError.SetBinding(IsVisibleProperty, ArtefactRollErrorConvertedBinding(new Ext { Converter = new IsStringNotNullOrEmptyConverter() }));
+		artefactError.SetBinding(IsVisibleProperty, ArtefactRollErrorConvertedBinding(new BindingExtension { Converter = new IsStringNotNullOrEmptyConverter() }));
 		artefact.Add(artefactError);
 		var findsError = new Label { TextColor = Colors.Red };
 		findsError.SetBinding(Label.TextProperty, static (EndOfGamePageViewModel vm) => vm.ExplorationFindsError);
