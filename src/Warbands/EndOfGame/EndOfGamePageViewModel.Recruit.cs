@@ -128,7 +128,7 @@ public partial class EndOfGamePageViewModel
         }
     }
 
-    public List<string> EquipmentTradingPurchasedRecapLines => [.. PurchasedReserveItems.Select(p => $"+ {p.Name} ({Gc(p.Item.Cost)})")];
+    public List<string> EquipmentTradingPurchasedRecapLines => [.. PurchasedReserveItems.Select(p => $"+ {p.Name} ({LibraryChoices.Gold(p.Item.Cost)})")];
     public List<string> EquipmentTradingSoldRecapLines => [.. PendingSales.Where(s => s.IsSelected).Select(s => $"− {s.SoldLabel}")];
     public bool HasEquipmentTradingRecap => PurchasedReserveItems.Count + EquipmentTradingSoldRecapLines.Count > 0;
 
@@ -265,8 +265,8 @@ public partial class EndOfGamePageViewModel
         Refresh();
     }
 
-    public List<string> RecruitedHeroesRecapLines => [.. HeroRecruitRows.SelectMany(r => r.NameSlots).Select(s => $"{s.Name} ({s.Archetype.Name}, {Gc(s.Cost)})")];
-    public List<string> RecruitedHenchmenRecapLines => [.. HenchmanRecruitRows.SelectMany(r => r.HenchmanGroupDrafts).Select(g => $"{g.Name} ×{g.Count} ({g.Archetype.Name}, {Gc(g.Count * g.Cost)})")];
-    public List<string> VeteranTopUpsRecapLines => [.. ExistingHenchmanTopUps.Where(t => t.HasAddCount).Select(t => $"{t.Name} +{t.AddCount} ({Gc(t.Breakdown.Total)})")];
+    public List<string> RecruitedHeroesRecapLines => [.. HeroRecruitRows.SelectMany(r => r.NameSlots).Select(s => $"{s.Name} ({s.Archetype.Name}, {LibraryChoices.Gold(s.Cost)})")];
+    public List<string> RecruitedHenchmenRecapLines => [.. HenchmanRecruitRows.SelectMany(r => r.HenchmanGroupDrafts).Select(g => $"{g.Name} ×{g.Count} ({g.Archetype.Name}, {LibraryChoices.Gold(g.Count * g.Cost)})")];
+    public List<string> VeteranTopUpsRecapLines => [.. ExistingHenchmanTopUps.Where(t => t.HasAddCount).Select(t => $"{t.Name} +{t.AddCount} ({LibraryChoices.Gold(t.Breakdown.Total)})")];
     public bool HasRecruitmentRecap => RecruitedHeroesRecapLines.Count + RecruitedHenchmenRecapLines.Count + VeteranTopUpsRecapLines.Count > 0;
 }

@@ -25,8 +25,6 @@ public partial class EndOfGamePageViewModel
     /// <summary>The gold the exploration steps add to the treasury (wyrdstone sold, less rare items bought).</summary>
     partial void ExplorationGold(ref int gold);
 
-    internal static string Gc(int gold) => $"{gold} {Strings.Get("LibGoldCrownsAbbr")}";
-
     partial void UpkeepStart(Warband warband)
     {
         _archetype = DataStore.WarbandArchetypes.ById(warband.ArchetypeId);

@@ -2,6 +2,7 @@ using CommunityToolkit.Mvvm.ComponentModel;
 using MordheimLedgerApp.Components;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Models.Library;
+using MordheimLedgerApp.Features.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
 using MordheimLedgerApp.Shared.Tables;
@@ -27,7 +28,7 @@ public partial class UpkeepEntry(Warrior warrior) : ObservableObject
 
 public class DramatisPersonaUpkeepEntry(Warrior warrior) : UpkeepEntry(warrior)
 {
-    public string UpkeepCostDisplay => EndOfGamePageViewModel.Gc(UpkeepCost);
+    public string UpkeepCostDisplay => LibraryChoices.Gold(UpkeepCost);
 }
 
 /// <summary>A hired sword at upkeep: one killed this game is neither paid nor let go (his row takes him off).</summary>
@@ -40,7 +41,7 @@ public class HiredSwordUpkeepEntry(WarriorOutcomeRow row) : UpkeepEntry(row.Warr
 /// <summary>A hired sword the warband may hire, or none.</summary>
 public record HiredSwordOption(HiredSword? HiredSword)
 {
-    public string DisplayName => HiredSword is { } h ? $"{h.Name} ({EndOfGamePageViewModel.Gc(h.HireCost)})" : Strings.Get("EndOfGameNoHire");
+    public string DisplayName => HiredSword is { } h ? $"{h.Name} ({LibraryChoices.Gold(h.HireCost)})" : Strings.Get("EndOfGameNoHire");
 }
 
 /// <summary>A stash item the pair seizes.</summary>
@@ -60,7 +61,7 @@ public partial class SellableEquipmentCandidate(WarbandEquipment line) : Observa
 {
     public EquipmentItem Item => line.Item;
     public string Name => line.Name;
-    public string UnitSellPriceDisplay => EndOfGamePageViewModel.Gc(line.SellValue);
+    public string UnitSellPriceDisplay => LibraryChoices.Gold(line.SellValue);
     [ObservableProperty, NotifyPropertyChangedFor(nameof(CountDisplay), nameof(CanDecrement), nameof(CanIncrement), nameof(IsSelected))]
     public partial int Count { get; set; }
     public string CountDisplay => $"{Count}/{line.Quantity}";
@@ -68,7 +69,7 @@ public partial class SellableEquipmentCandidate(WarbandEquipment line) : Observa
     public bool CanIncrement => Count < line.Quantity;
     public bool IsSelected => Count > 0;
     public int Total => Count * line.SellValue;
-    public string SoldLabel => $"{Name} ×{Count} ({EndOfGamePageViewModel.Gc(Total)})";
+    public string SoldLabel => $"{Name} ×{Count} ({LibraryChoices.Gold(Total)})";
 }
 
 public class SellableEquipmentGroup(string name, IEnumerable<SellableEquipmentCandidate> items) : List<SellableEquipmentCandidate>(items)
