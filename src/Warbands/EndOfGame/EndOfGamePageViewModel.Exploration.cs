@@ -105,7 +105,7 @@ public partial class EndOfGamePageViewModel
             group.Warrior.Count++;
         if (BlessedWeapon is { } weapon && DataStore.SpecialRules.ById("blessed") is { } blessed)
             weapon.Item.SpecialRules.Add(blessed);
-        warband.ExplorationReroll = FindsMade && Outcome?.Reroll == true;
+        warband.ExplorationReroll = FindsMade && ResolvedExplorationOutcome?.Reroll == true;
     }
 
     private void Explore<TValue>(ref TValue field, TValue value)
@@ -118,7 +118,7 @@ public partial class EndOfGamePageViewModel
     private void RefreshExploration()
     {
         ArtefactRollError = ShowArtefactRoll ? RollError(ArtefactRoll, ExplorationTables.Die) : null;
-        DistributedExperienceError = !HasDistributedHeroExperienceGrant ? null : RollError(DistributedExperienceTotal, Outcome!.Experience!)
+        DistributedExperienceError = !HasDistributedHeroExperienceGrant ? null : RollError(DistributedExperienceTotal, ResolvedExplorationOutcome!.Experience!)
             ?? (DistributedExperienceRemaining < 0 || DistributedExperienceRemaining > 0 && _resultChecked
                 ? string.Format(Strings.Get("EndOfGameExperienceShareError"), ExperiencePool) : null);
         foreach (var name in ExplorationRefreshed)
@@ -146,7 +146,6 @@ public partial class EndOfGamePageViewModel
 
     // Exploration result
     [ObservableProperty] public partial ExplorationOutcome? ResolvedExplorationOutcome { get; set; }
-    private ExplorationOutcome? Outcome => ResolvedExplorationOutcome;
 
     /// <summary>Another result starts from empty rolls and choices.</summary>
     partial void OnResolvedExplorationOutcomeChanged(ExplorationOutcome? value)
@@ -166,17 +165,17 @@ public partial class EndOfGamePageViewModel
     /// <summary>Shards, gold and the item are found once the test is passed and the double rolled, where the result asks for them.</summary>
     private bool FindsMade => (!HasBonusStatTest || ExplorationTables.Parse(ExplorationTables.Die, BonusStatTestRoll) <= LeaderStat) && (!ShowDoubleRollCheck || DoubleRolled);
 
-    public bool HasBonusStatTest => Outcome?.Test is not null;
+    public bool HasBonusStatTest => ResolvedExplorationOutcome?.Test is not null;
     public string? BonusStatTestRoll { get; set => Explore(ref field, value); }
     public string BonusStatTestRollPlaceholder => ExplorationTables.Die;
     public ICommand AutoRollBonusStatTestCommand => field ??= new RelayCommand(() => BonusStatTestRoll = Rolled(ExplorationTables.Die));
     public WarriorOutcomeRow? BonusStatTestLeader => WarriorRows.FirstOrDefault(r => DataStore.WarriorArchetypes.ById(r.Warrior.ArchetypeId)?.Category == WarriorArchetype.Captains);
-    public string? BonusStatTestFieldLabel => Outcome?.Test;
-    private int? LeaderStat => BonusStatTestLeader?.Warrior.Stats is { } stats && Outcome?.Test is { } stat ? (int?)typeof(WarriorStats).GetProperty(stat)?.GetValue(stats) : null;
+    public string? BonusStatTestFieldLabel => ResolvedExplorationOutcome?.Test;
+    private int? LeaderStat => BonusStatTestLeader?.Warrior.Stats is { } stats && ResolvedExplorationOutcome?.Test is { } stat ? (int?)typeof(WarriorStats).GetProperty(stat)?.GetValue(stats) : null;
     public string? BonusStatTestStatValue => LeaderStat?.ToString();
     public string? BonusStatTestError => HasBonusStatTest ? RollError(BonusStatTestRoll, ExplorationTables.Die) : null;
 
-    public bool ShowDoubleRollCheck => Outcome?.Double == true;
+    public bool ShowDoubleRollCheck => ResolvedExplorationOutcome?.Double == true;
     public string? ExplorationDoubleDie1 { get; set => Explore(ref field, value); }
     public string? ExplorationDoubleDie2 { get; set => Explore(ref field, value); }
     public ICommand AutoRollExplorationDoubleDie1Command => field ??= new RelayCommand(() => ExplorationDoubleDie1 = Rolled(ExplorationTables.Die));
@@ -187,39 +186,39 @@ public partial class EndOfGamePageViewModel
     public List<IndependentOutcomeEntry> IndependentOutcomeEntries { get; private set; } = [];
     public bool IsIndependentThresholdResult => IndependentOutcomeEntries.Count > 0;
 
-    public bool HasExplorationItem => Outcome?.Item is not null;
-    public WarbandEquipment? BonusStatTestItem => FindsMade && Outcome?.Item is { } item ? new() { Item = item, Quantity = ItemQuantity ?? 0 } : null;
-    public bool ShowExplorationItemQuantityRoll => Fixed(Outcome?.Quantity) is null && Outcome?.Quantity is not null;
+    public bool HasExplorationItem => ResolvedExplorationOutcome?.Item is not null;
+    public WarbandEquipment? BonusStatTestItem => FindsMade && ResolvedExplorationOutcome?.Item is { } item ? new() { Item = item, Quantity = ItemQuantity ?? 0 } : null;
+    public bool ShowExplorationItemQuantityRoll => Fixed(ResolvedExplorationOutcome?.Quantity) is null && ResolvedExplorationOutcome?.Quantity is not null;
     public string? ExplorationItemQuantity { get; set => Explore(ref field, value); }
-    public ICommand AutoRollExplorationItemQuantityCommand => field ??= new RelayCommand(() => ExplorationItemQuantity = Rolled(Outcome!.Quantity!));
-    private int? ItemQuantity => ExplorationTables.Parse(Outcome?.Quantity ?? "1", ExplorationItemQuantity);
+    public ICommand AutoRollExplorationItemQuantityCommand => field ??= new RelayCommand(() => ExplorationItemQuantity = Rolled(ResolvedExplorationOutcome!.Quantity!));
+    private int? ItemQuantity => ExplorationTables.Parse(ResolvedExplorationOutcome?.Quantity ?? "1", ExplorationItemQuantity);
 
-    public bool IsExplorationGold => Outcome?.Gold is not null;
-    public bool ShowExplorationGoldRoll => IsExplorationGold && Fixed(Outcome!.Gold) is null;
+    public bool IsExplorationGold => ResolvedExplorationOutcome?.Gold is not null;
+    public bool ShowExplorationGoldRoll => IsExplorationGold && Fixed(ResolvedExplorationOutcome!.Gold) is null;
     public string? ExplorationGoldAmount { get; set => Explore(ref field, value); }
-    public ICommand AutoRollExplorationGoldCommand => field ??= new RelayCommand(() => ExplorationGoldAmount = Rolled(Outcome!.Gold!));
-    private int GoldFound => FindsMade && Outcome?.Gold is { } gold ? ExplorationTables.Parse(gold, ExplorationGoldAmount) ?? 0 : 0;
+    public ICommand AutoRollExplorationGoldCommand => field ??= new RelayCommand(() => ExplorationGoldAmount = Rolled(ResolvedExplorationOutcome!.Gold!));
+    private int GoldFound => FindsMade && ResolvedExplorationOutcome?.Gold is { } gold ? ExplorationTables.Parse(gold, ExplorationGoldAmount) ?? 0 : 0;
     /// <summary>The error of the gold or item quantity roll, once the finds are made.</summary>
     public string? ExplorationFindsError => !FindsMade ? null
-        : (IsExplorationGold ? RollError(ExplorationGoldAmount, Outcome!.Gold!) : null) ?? (HasExplorationItem ? RollError(ExplorationItemQuantity, Outcome!.Quantity ?? "1") : null);
+        : (IsExplorationGold ? RollError(ExplorationGoldAmount, ResolvedExplorationOutcome!.Gold!) : null) ?? (HasExplorationItem ? RollError(ExplorationItemQuantity, ResolvedExplorationOutcome!.Quantity ?? "1") : null);
 
-    public bool ShowArtefactRoll => Outcome?.Artefacts.Count > 0;
+    public bool ShowArtefactRoll => ResolvedExplorationOutcome?.Artefacts.Count > 0;
     public string? ArtefactRoll { get; set => Explore(ref field, value); }
     public ICommand AutoRollArtefactCommand => field ??= new RelayCommand(() => ArtefactRoll = Rolled(ExplorationTables.Die));
     public string? ArtefactRollError { get; set; }
-    public WarbandEquipment? ResolvedArtefactItem => ShowArtefactRoll && ExplorationTables.Parse(ExplorationTables.Die, ArtefactRoll) is { } n ? new() { Item = Outcome!.Artefacts[Math.Min(n, Outcome.Artefacts.Count) - 1] } : null;
+    public WarbandEquipment? ResolvedArtefactItem => ShowArtefactRoll && ExplorationTables.Parse(ExplorationTables.Die, ArtefactRoll) is { } n ? new() { Item = ResolvedExplorationOutcome!.Artefacts[Math.Min(n, ResolvedExplorationOutcome.Artefacts.Count) - 1] } : null;
 
-    public WarriorArchetype? ResolvedFreeHenchman => Outcome?.Henchman == true
+    public WarriorArchetype? ResolvedFreeHenchman => ResolvedExplorationOutcome?.Henchman == true
         ? DataStore.WarbandArchetypes.ById(_warband.ArchetypeId)?.Warriors.Where(a => a.Category == WarriorArchetype.Henchmen).MinBy(a => a.Cost) : null;
     public IAsyncRelayCommand ShowFreeHenchmanDetailCommand => ShowDetailCommand;
     public IAsyncRelayCommand ShowExplorationItemDetailCommand => ShowDetailCommand;
 
-    public bool HasDistributedHeroExperienceGrant => Outcome?.Experience is not null;
+    public bool HasDistributedHeroExperienceGrant => ResolvedExplorationOutcome?.Experience is not null;
     public string? DistributedExperienceTotal { get; set => Explore(ref field, value); }
-    public ICommand AutoRollDistributedExperienceCommand => field ??= new RelayCommand(() => DistributedExperienceTotal = Rolled(Outcome!.Experience!));
+    public ICommand AutoRollDistributedExperienceCommand => field ??= new RelayCommand(() => DistributedExperienceTotal = Rolled(ResolvedExplorationOutcome!.Experience!));
     public List<WarriorOutcomeRow> DistributedExperienceEligibleHeroes => HasDistributedHeroExperienceGrant
         ? field ??= [.. WarriorRows.Where(r => r.Warrior.Kind == WarriorKind.Hero && r.Warrior.GainsExperience)] : [];
-    private int? ExperiencePool => Outcome?.Experience is { } experience ? ExplorationTables.Parse(experience, DistributedExperienceTotal) : null;
+    private int? ExperiencePool => ResolvedExplorationOutcome?.Experience is { } experience ? ExplorationTables.Parse(experience, DistributedExperienceTotal) : null;
     public int? DistributedExperienceRemaining => ExperiencePool - WarriorRows.Sum(r => r.DistributedExplorationExperience);
     public string? DistributedExperienceError { get; set; }
 
@@ -233,7 +232,7 @@ public partial class EndOfGamePageViewModel
             row.DistributedExplorationExperience++;
     }
 
-    public bool HasOptionalEquippedHenchmanGrant => Outcome?.EquippedHenchman == true;
+    public bool HasOptionalEquippedHenchmanGrant => ResolvedExplorationOutcome?.EquippedHenchman == true;
     public List<string> EquippedHenchmanGroupOptions => field ??= [Strings.Get("EndOfGameNone"), .. WarriorRows.Where(r => r.Warrior.Kind == WarriorKind.Henchman).Select(r => r.Name)];
     /// <summary>The group a figure joins; the null its picker writes when taken down is ignored.</summary>
     public string? SelectedEquippedHenchmanGroupOption { get => _equippedGroup; set { if (value is not null) Explore(ref _equippedGroup, value); } }
@@ -243,7 +242,7 @@ public partial class EndOfGamePageViewModel
     public string EquippedHenchmanTreasuryAfter => TreasuryLeft(_warband.Treasury + GoldFound - EquippedCost);
     public string? EquippedHenchmanError => _warband.Treasury + GoldFound < EquippedCost ? Strings.Get("EndOfGameTreasuryBlockedMessage") : null;
 
-    public bool HasFreeHiredSwordGrant => Outcome?.HiredSwords > 0;
+    public bool HasFreeHiredSwordGrant => ResolvedExplorationOutcome?.HiredSwords > 0;
     public ObservableCollection<HiredSword> FreeHiredSwordChipItems { get; } = [];
     public ICommand ShowFreeHiredSwordDetailCommand => ShowDetailCommand;
     public ICommand RemoveFreeHiredSwordCommand => field ??= new RelayCommand<HiredSword>(sword => { FreeHiredSwordChipItems.Remove(sword!); RefreshExploration(); });
@@ -253,9 +252,9 @@ public partial class EndOfGamePageViewModel
             FreeHiredSwordChipItems.Add(sword);
         RefreshExploration();
     });
-    public string? FreeHiredSwordError => FreeHiredSwordChipItems.Count > Outcome?.HiredSwords ? string.Format(Strings.Get("EndOfGameFreeHiredSwordsError"), Outcome.HiredSwords) : null;
+    public string? FreeHiredSwordError => FreeHiredSwordChipItems.Count > ResolvedExplorationOutcome?.HiredSwords ? string.Format(Strings.Get("EndOfGameFreeHiredSwordsError"), ResolvedExplorationOutcome.HiredSwords) : null;
 
-    public bool HasWeaponBlessingGrant => Outcome?.Blessing == true;
+    public bool HasWeaponBlessingGrant => ResolvedExplorationOutcome?.Blessing == true;
     private List<(string Label, WarriorEquipment Weapon)> Weapons => field ??= [.. WarriorRows.SelectMany(r => r.Warrior.Equipment
         .Where(e => e.Item.Category is EquipmentCategory.CloseCombat or EquipmentCategory.Missile or EquipmentCategory.Blackpowder).Select(e => ($"{r.Name}: {e.Name}", e)))];
     public List<string> WeaponBlessingOptions => field ??= [.. Weapons.Select(w => w.Label)];
@@ -266,14 +265,14 @@ public partial class EndOfGamePageViewModel
 
     private IEnumerable<EquipmentItem> FoundItems =>
     [
-        .. FindsMade && Outcome?.Item is { } item ? Enumerable.Repeat(item, ItemQuantity ?? 0) : [],
+        .. FindsMade && ResolvedExplorationOutcome?.Item is { } item ? Enumerable.Repeat(item, ItemQuantity ?? 0) : [],
         .. ResolvedArtefactItem is { } artefact ? [artefact.Item] : Array.Empty<EquipmentItem>(),
         .. IndependentOutcomeEntries.Select(e => e.Item).OfType<EquipmentItem>(),
         .. Bought.Select(e => e.SoughtItem!),
     ];
 
     // Wyrdstone sale, priced by the warband's size when the game ended
-    private int FoundShards => BaselineShards + (FindsMade ? Outcome?.Shards ?? 0 : 0);
+    private int FoundShards => BaselineShards + (FindsMade ? ResolvedExplorationOutcome?.Shards ?? 0 : 0);
     public string FoundThisGameWyrdstoneDisplay => string.Format(Strings.Get("EndOfGameShardsFoundThisGame"), FoundShards);
     public bool HasFoundThisGameWyrdstone => FoundShards > 0;
     public string ExistingWyrdstoneStockDisplay => string.Format(Strings.Get("EndOfGameShardsInStock"), _warband.WyrdstoneShards);
