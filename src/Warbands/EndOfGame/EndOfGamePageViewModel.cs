@@ -122,19 +122,18 @@ public partial class EndOfGamePageViewModel : ObservableObject
     private async Task Finish()
     {
         Loading.IsLoading = true;
-        var warband = _warband;
-        warband.Rating = ProjectedRating;
-        UpkeepFinish(warband);
-        warband.Treasury += Number(ScenarioGoldText);
-        warband.WyrdstoneShards += Number(ScenarioWyrdstoneText);
+        _warband.Rating = ProjectedRating;
+        UpkeepFinish(_warband);
+        _warband.Treasury += Number(ScenarioGoldText);
+        _warband.WyrdstoneShards += Number(ScenarioWyrdstoneText);
         foreach (var pick in ScenarioRewardItems)
-            AddToStash(warband, pick.Item);
+            AddToStash(_warband, pick.Item);
         foreach (var row in WarriorRows)
-            row.Finish(warband);
+            row.Finish(_warband);
         if (string.Join(". ", new[] { SelectedResult is null ? null : $"{Strings.Get("EndOfGameResultPh")}: {SelectedResult}", HasCapturedEnemies ? SummaryCapturedEnemiesText : null }.OfType<string>()) is { Length: > 0 } note)
-            warband.History.Add(new() { Text = note });
-        ExplorationFinish(warband);
-        warband.GameInProgress = false;
+            _warband.History.Add(new() { Text = note });
+        ExplorationFinish(_warband);
+        _warband.GameInProgress = false;
         StorageService.Save();
         _kept = null;
         Loading.IsLoading = false;
