@@ -23,12 +23,12 @@ public partial class EndOfGamePageViewModel
 {
     private static readonly string[] ExplorationRefreshed = [.. typeof(EndOfGamePageViewModel).GetProperties().Select(p => p.Name).Where(n => n != nameof(CurrentStepKind))];
     private bool _resultChecked;
-    private int _explorationSize;
+    private int _warbandSize;
     private string? _equippedGroup, _blessedWeapon;
 
     partial void ExplorationStart(Warband warband)
     {
-        _explorationSize = warband.Warriors.Where(w => w.Status == WarriorStatus.Active).Sum(w => w.Count);
+        _warbandSize = warband.Warriors.Where(w => w.Status == WarriorStatus.Active).Sum(w => w.Count);
         foreach (var row in WarriorRows)
             row.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(WarriorOutcomeRow.DistributedExplorationExperience)) RefreshExploration(); };
     }
@@ -279,11 +279,11 @@ public partial class EndOfGamePageViewModel
     public bool HasExistingWyrdstoneStock => _warband.WyrdstoneShards > 0;
     public int MaxShardsToSell => Math.Min(FoundShards + _warband.WyrdstoneShards, ExplorationTables.SaleChart.Length);
     public int ShardsToSell { get => Math.Min(field, MaxShardsToSell); set => Explore(ref field, value); }
-    private int SaleValue => ShardsToSell > 0 ? ExplorationTables.SaleChart[ShardsToSell - 1][ExplorationTables.SizeColumn(_explorationSize)] : 0;
+    private int SaleValue => ShardsToSell > 0 ? ExplorationTables.SaleChart[ShardsToSell - 1][ExplorationTables.SizeColumn(_warbandSize)] : 0;
     public string WyrdstoneSaleValueDisplay => string.Format(Strings.Get("EndOfGameWyrdstoneSaleValue"), ShardsToSell, SaleValue);
     public bool HasWyrdstoneSaleRecap => ShardsToSell > 0;
     public List<WyrdstoneSaleTableRow> WyrdstoneSaleTableRows =>
-        [.. ExplorationTables.SaleChart.Select((prices, i) => new WyrdstoneSaleTableRow(i + 1, prices, i + 1 == ShardsToSell ? ExplorationTables.SizeColumn(_explorationSize) + 1 : 0))];
+        [.. ExplorationTables.SaleChart.Select((prices, i) => new WyrdstoneSaleTableRow(i + 1, prices, i + 1 == ShardsToSell ? ExplorationTables.SizeColumn(_warbandSize) + 1 : 0))];
 
     [RelayCommand]
     private void DecrementShardsToSell() => ShardsToSell = Math.Max(0, ShardsToSell - 1);
