@@ -4,7 +4,7 @@ using MordheimLedgerApp.Core.Extensions.Library;
 using MordheimLedgerApp.Core.Models;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Warbands.EndOfGame;
-using X = MordheimLedgerApp.Shared.Tables.ExplorationTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Tests;
 
@@ -145,9 +145,9 @@ public class EndOfGameExplorationTests : AppTest
     [Fact]
     public void Dice_text_and_shard_totals_follow_the_tables()
     {
-        Assert.Equal([0, 1, 2, 2, 7], new[] { 0, 5, 6, 11, 36 }.Select(X.Shards));
-        Assert.Equal([30, null, null, 3, null, 2], new[] { ("D6*10", "30"), ("D6*10", "35"), ("D6*10", "70"), ("D3", "3"), ("D3", "4"), ("2", "2") }.Select(t => X.Parse(t.Item1, t.Item2)));
-        Assert.All(Enumerable.Range(0, 50).Select(_ => X.Roll("2D6*5")), n => Assert.True(n is >= 10 and <= 60 && n % 5 == 0));
+        Assert.Equal([0, 1, 2, 2, 7], new[] { 0, 5, 6, 11, 36 }.Select(ExplorationTables.Shards));
+        Assert.Equal([30, null, null, 3, null, 2], new[] { ("D6*10", "30"), ("D6*10", "35"), ("D6*10", "70"), ("D3", "3"), ("D3", "4"), ("2", "2") }.Select(t => ExplorationTables.Parse(t.Item1, t.Item2)));
+        Assert.All(Enumerable.Range(0, 50).Select(_ => ExplorationTables.Roll("2D6*5")), n => Assert.True(n is >= 10 and <= 60 && n % 5 == 0));
     }
 
     [Fact]
