@@ -2,13 +2,13 @@ namespace MordheimLedgerApp.Features.Warbands.EndOfGame.Steps;
 using global::System.Windows.Input;
 using global::Microsoft.Maui.Controls.Internals;
 using global::Microsoft.Maui.Controls.Xaml.Diagnostics;
-#nullable disable
 #pragma warning disable CS8632 // the object? of the handlers
 
 /// <summary>
 /// ExplorationResultStepView
 /// </summary>
 public partial class ExplorationResultStepView : global::Microsoft.Maui.Controls.ContentView {
+    #nullable  disable
     internal static global::Microsoft.Maui.Controls.BindingBase EntryArtefactRollErrorBinding(global::Microsoft.Maui.Controls.Xaml.BindingExtension extension)
     {
         global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::System.String> binding = new global::Microsoft.Maui.Controls.Internals.TypedBinding<global::MordheimLedgerApp.Features.Warbands.EndOfGame.IndependentOutcomeEntry, global::System.String>(
