@@ -10,7 +10,7 @@ using MordheimLedgerApp.Features.Library.EquipmentItems;
 using MordheimLedgerApp.Features.Library.WeaponItems.Library;
 using MordheimLedgerApp.Features.Warbands.CreateEdit;
 using MordheimLedgerApp.Localization;
-using T = MordheimLedgerApp.Shared.Tables.EndOfGameTables;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.EndOfGame;
 
@@ -128,7 +128,7 @@ public partial class EndOfGamePageViewModel
         }
     }
 
-    public List<string> EquipmentTradingPurchasedRecapLines => [.. PurchasedReserveItems.Select(p => $"+ {p.Name} ({Gc(p.Item.Cost)})")];
+    public List<string> EquipmentTradingPurchasedRecapLines => [.. PurchasedReserveItems.Select(p => $"+ {p.Name} ({LibraryChoices.Gold(p.Item.Cost)})")];
     public List<string> EquipmentTradingSoldRecapLines => [.. PendingSales.Where(s => s.IsSelected).Select(s => $"− {s.SoldLabel}")];
     public bool HasEquipmentTradingRecap => PurchasedReserveItems.Count + EquipmentTradingSoldRecapLines.Count > 0;
 
@@ -144,7 +144,7 @@ public partial class EndOfGamePageViewModel
     private int RosterCount => WarriorRows.Sum(r => Math.Max(r.Figures - r.Dismissed, 0)) - HiredSwordUpkeepEntries.Count(e => e.Leaves)
         + (SelectedNewHiredSword is null ? 0 : 1) + NewSlots.Sum(Figures) + ExistingHenchmanTopUps.Sum(t => t.AddCount);
     public string RecruitmentRosterCountDisplay => string.Format(Strings.Get("WarbandsRosterCount"), RosterCount, _archetype?.MaxWarriors);
-    public string RecruitHenchmenExistingHintDisplay => string.Format(Strings.Get("EndOfGameTopUpHint"), T.TopUpSurchargePerExperience);
+    public string RecruitHenchmenExistingHintDisplay => string.Format(Strings.Get("EndOfGameTopUpHint"), EndOfGameTables.TopUpSurchargePerExperience);
 
     /// <summary>A figure more of this type fits the roster and the type's limit (with the new figures of the type: new ones and top-ups).</summary>
     private bool CanRecruit(string archetypeId, int max) =>
@@ -265,8 +265,8 @@ public partial class EndOfGamePageViewModel
         Refresh();
     }
 
-    public List<string> RecruitedHeroesRecapLines => [.. HeroRecruitRows.SelectMany(r => r.NameSlots).Select(s => $"{s.Name} ({s.Archetype.Name}, {Gc(s.Cost)})")];
-    public List<string> RecruitedHenchmenRecapLines => [.. HenchmanRecruitRows.SelectMany(r => r.HenchmanGroupDrafts).Select(g => $"{g.Name} ×{g.Count} ({g.Archetype.Name}, {Gc(g.Count * g.Cost)})")];
-    public List<string> VeteranTopUpsRecapLines => [.. ExistingHenchmanTopUps.Where(t => t.HasAddCount).Select(t => $"{t.Name} +{t.AddCount} ({Gc(t.Breakdown.Total)})")];
+    public List<string> RecruitedHeroesRecapLines => [.. HeroRecruitRows.SelectMany(r => r.NameSlots).Select(s => $"{s.Name} ({s.Archetype.Name}, {LibraryChoices.Gold(s.Cost)})")];
+    public List<string> RecruitedHenchmenRecapLines => [.. HenchmanRecruitRows.SelectMany(r => r.HenchmanGroupDrafts).Select(g => $"{g.Name} ×{g.Count} ({g.Archetype.Name}, {LibraryChoices.Gold(g.Count * g.Cost)})")];
+    public List<string> VeteranTopUpsRecapLines => [.. ExistingHenchmanTopUps.Where(t => t.HasAddCount).Select(t => $"{t.Name} +{t.AddCount} ({LibraryChoices.Gold(t.Breakdown.Total)})")];
     public bool HasRecruitmentRecap => RecruitedHeroesRecapLines.Count + RecruitedHenchmenRecapLines.Count + VeteranTopUpsRecapLines.Count > 0;
 }
