@@ -136,10 +136,10 @@ public partial class WarbandDetailPage
                 {
                     row.CreateNewWarband += OnCreateNewWarbandRequested;
                     row.HireRequested += OnHireRequested;
-                    row.HireCauraisRequested += OnHireCauraisRequested;
+                    row.HireAnyHeroRequested += OnHireAnyHeroRequested;
                     row.HireHenchmenRequested += OnHireHenchmenRequested;
                     row.DismissRequested += OnDismissRequested;
-                    row.DismissCauraisRequested += OnDismissCauraisRequested;
+                    row.DismissAnyHeroRequested += OnDismissAnyHeroRequested;
                     row.EditRequested += OnEditRequested;
                     row.HireSwordRequested += OnHireSwordRequested;
                     row.HirePersonaRequested += OnHirePersonaRequested;
@@ -188,8 +188,8 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
-            row.HireCauraisRequested -= OnHireCauraisRequested;
-            row.HireCauraisRequested += OnHireCauraisRequested;
+            row.HireAnyHeroRequested -= OnHireAnyHeroRequested;
+            row.HireAnyHeroRequested += OnHireAnyHeroRequested;
         }
 
         // Henchmen hiring is attached to every row, with no capability check.
@@ -218,8 +218,8 @@ public partial class WarbandDetailPage
                      .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
-            row.DismissCauraisRequested -= OnDismissCauraisRequested;
-            row.DismissCauraisRequested += OnDismissCauraisRequested;
+            row.DismissAnyHeroRequested -= OnDismissAnyHeroRequested;
+            row.DismissAnyHeroRequested += OnDismissAnyHeroRequested;
         }
 
         foreach (var row in vm.Henchmen
@@ -305,20 +305,20 @@ public partial class WarbandDetailPage
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
     }
 
-    // hire from hero cauri
-    private async void OnHireCauraisRequested(object? sender, EventArgs e)
+    // hire any hero
+    private async void OnHireAnyHeroRequested(object? sender, EventArgs e)
     {
         if (sender is not WarriorRow row ||
             BindingContext is not WarbandDetailViewModel parent)
             return;
 
-        var sourceVm = new HeroHirePreFillFreeBugfixFreeVm(row.Id!, row.WarbandGuid);
+        var sourceVm = new AnyHeroHireViewModel(row.Id!, row.WarbandGuid);
         var popup = new HeroHirePage(sourceVm);
 
-        async Task OnCauaraisSelectorRequested(WarbandStoragePopupViewModel cauaraisVm)
+        async Task OnAnyHeroSelectorRequested(WarbandStoragePopupViewModel anyHeroVm)
         {
-            cauaraisVm.WarbandId = row.WarbandGuid;
-            cauaraisVm.ViewMode = WarriorPopupViewMode.HireHenchmen;
+            anyHeroVm.WarbandId = row.WarbandGuid;
+            anyHeroVm.ViewMode = WarriorPopupViewMode.HireHenchmen;
 
             // Archetype ids already present in the warband are excluded from the selector.
             var presentIds = DataStore.Current.Warriors
@@ -328,7 +328,7 @@ public partial class WarbandDetailPage
             // Only these three categories are offered. Dramatis personae sort last, because false
             // orders before true. Each group is then ordered by StartingGroup, and a missing
             // EffectiveCost shows as 0.
-            var cauaraisHeroes = DataStore.HeroArchetypes
+            var anyHeroes = DataStore.HeroArchetypes
                 .Where(a =>
                     (a.Category == "Captains" ||
                      a.Category == "Heroes" ||
@@ -344,11 +344,11 @@ public partial class WarbandDetailPage
                 })
                 .ToList();
 
-            cauaraisVm.CurrentList = new ObservableCollection<WarriorVariantRow>(cauaraisHeroes);
+            anyHeroVm.CurrentList = new ObservableCollection<WarriorVariantRow>(anyHeroes);
 
             // This close pops the hero hire popup itself, not the selector. That is why it runs
             // after the lists are reloaded, on the main thread.
-            cauaraisVm.HireCompleted += () =>
+            anyHeroVm.HireCompleted += () =>
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
@@ -362,7 +362,7 @@ public partial class WarbandDetailPage
             };
         }
 
-        sourceVm.CauaraisHeroSelectorRequested += OnCauaraisSelectorRequested;
+        sourceVm.AnyHeroSelectorRequested += OnAnyHeroSelectorRequested;
         sourceVm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
 
         sourceVm.HireCompleted += () =>
@@ -520,7 +520,7 @@ public partial class WarbandDetailPage
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
     }
 
-    private async void OnDismissCauraisRequested(object? sender, EventArgs e)
+    private async void OnDismissAnyHeroRequested(object? sender, EventArgs e)
     {
         // Only rows marked DismissCauraisHero open this popup. Any other row does nothing.
         if (sender is not WarriorRow row ||
@@ -528,8 +528,8 @@ public partial class WarbandDetailPage
             BindingContext is not WarbandDetailViewModel parent)
             return;
 
-        var vm = new DismissCauraisHeroViewModel(row.Id!, row.WarbandGuid);
-        var popup = new DismissCauraisHeroPopup(vm);
+        var vm = new DismissAnyHeroViewModel(row.Id!, row.WarbandGuid);
+        var popup = new DismissAnyHeroPopup(vm);
 
         vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
 
@@ -630,10 +630,10 @@ public partial class WarbandDetailPage
         if (BindingContext is not WarbandDetailViewModel parent || row == null)
             return;
 
-        // Cauarais hero and henchmen rows open their own edit popup and skip the generic editor.
+        // Any hero and henchmen rows open their own edit popup and skip the generic editor.
         if (row.Choices is WarriorOp.EditCauraisHero or WarriorOp.EditCauraisHenchmen)
         {
-            await PushCauaraisHeroEditPopup(
+            await PushAnyHeroEditPopup(
                 parent,
                 row.WarbandGuid,
                 row.Id!,
@@ -661,18 +661,18 @@ public partial class WarbandDetailPage
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
     }
 
-    private async Task PushCauaraisHeroEditPopup(
+    private async Task PushAnyHeroEditPopup(
         WarbandDetailViewModel parent,
         Guid warbandId,
         string heroId,
         string heroName)
     {
-        var vm = new CauaraisHeroEditPopupViewModel(
+        var vm = new AnyHeroEditPopupViewModel(
             warbandId,
             heroId,
             heroName);
 
-        var popup = new CauaraisHeroEditPopup(vm);
+        var popup = new AnyHeroEditPopup(vm);
 
         vm.DismissCompleted += () =>
         {
@@ -703,8 +703,8 @@ public partial class WarbandDetailPage
             return;
 
         // Empty id and name put the shared edit popup in add mode for this warband.
-        var vm = new CauaraisHeroEditPopupViewModel(parent.WarbandId, "", "");
-        var popup = new CauaraisHeroEditPopup(vm);
+        var vm = new AnyHeroEditPopupViewModel(parent.WarbandId, "", "");
+        var popup = new AnyHeroEditPopup(vm);
 
         await Shell.Current.ShowPopupAsync(popup);
     }

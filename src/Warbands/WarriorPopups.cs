@@ -46,17 +46,17 @@ namespace MordheimLedgerApp.Features.Warriors.Create
     }
 
     /// <summary>Hires any hero the page lists for it (heroes, captains and hired swords the warband lacks).</summary>
-    public class HeroHirePreFillFreeBugfixFreeVm(string id, Guid warbandGuid) : HeroHireViewModel(id, warbandGuid)
+    public class AnyHeroHireViewModel(string id, Guid warbandGuid) : HeroHireViewModel(id, warbandGuid)
     {
         private readonly WarbandStoragePopupViewModel _storage = new();
 
-        public event Func<WarbandStoragePopupViewModel, Task>? CauaraisHeroSelectorRequested;
+        public event Func<WarbandStoragePopupViewModel, Task>? AnyHeroSelectorRequested;
 
         protected override IEnumerable<WarriorArchetype> Offered
         {
             get
             {
-                CauaraisHeroSelectorRequested?.Invoke(_storage);
+                AnyHeroSelectorRequested?.Invoke(_storage);
                 return _storage.CurrentList.Select(r => r.Archetype);
             }
         }
@@ -167,21 +167,21 @@ namespace MordheimLedgerApp.Features.Warriors.Edit
 
     public class DismissHeroPopup(DismissWarriorViewModel vm) : DialogPopup<bool>(new ConfirmDialog(vm));
 
-    public class DismissCauraisHeroViewModel(string id, Guid warbandGuid) : DismissWarriorViewModel(id, warbandGuid);
+    public class DismissAnyHeroViewModel(string id, Guid warbandGuid) : DismissWarriorViewModel(id, warbandGuid);
 
-    public class DismissCauraisHeroPopup(DismissCauraisHeroViewModel vm) : DismissHeroPopup(vm);
+    public class DismissAnyHeroPopup(DismissAnyHeroViewModel vm) : DismissHeroPopup(vm);
 
     /// <summary>The warrior editor on a hero of the warband, or on a new hero (empty id) that joins it when saved.</summary>
-    public class CauaraisHeroEditPopupViewModel : WarriorEditDialogViewModel
+    public class AnyHeroEditPopupViewModel : WarriorEditDialogViewModel
     {
         public event Action? DismissCompleted;
 
-        public CauaraisHeroEditPopupViewModel(Guid warbandId, string heroId, string heroName)
+        public AnyHeroEditPopupViewModel(Guid warbandId, string heroId, string heroName)
             : this(Roster.Find(warbandId), heroId == "" ? null : heroId, heroName)
         {
         }
 
-        private CauaraisHeroEditPopupViewModel(Warband warband, string? heroId, string heroName) : base(warband, Hero(warband, heroId, heroName)) =>
+        private AnyHeroEditPopupViewModel(Warband warband, string? heroId, string heroName) : base(warband, Hero(warband, heroId, heroName)) =>
             Result.Then(saved =>
             {
                 if (saved)
@@ -200,5 +200,5 @@ namespace MordheimLedgerApp.Features.Warriors.Edit
         }
     }
 
-    public class CauaraisHeroEditPopup(CauaraisHeroEditPopupViewModel vm) : DialogPopup<bool>(new WarriorEditDialog(vm));
+    public class AnyHeroEditPopup(AnyHeroEditPopupViewModel vm) : DialogPopup<bool>(new WarriorEditDialog(vm));
 }

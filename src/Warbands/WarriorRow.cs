@@ -14,8 +14,8 @@ namespace MordheimLedgerApp.Features.Warbands;
 /// </summary>
 public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : ObservableObject
 {
-    public event EventHandler? CreateNewWarband, HireRequested, HireCauraisRequested, HireHenchmenRequested, DismissRequested,
-        DismissCauraisRequested, DismissHenchmenRequested, EditRequested, HireSwordRequested, HirePersonaRequested;
+    public event EventHandler? CreateNewWarband, HireRequested, HireAnyHeroRequested, HireHenchmenRequested, DismissRequested,
+        DismissAnyHeroRequested, DismissHenchmenRequested, EditRequested, HireSwordRequested, HirePersonaRequested;
 
     public Warrior Warrior { get; private set; } = warrior;
     public string? Id => Warrior.Id.ToString();
@@ -99,7 +99,7 @@ public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : 
         if (CanHire)
         {
             yield return ("WarriorActionHireHero", default, () => Raise(HireRequested));
-            yield return ("WarriorActionHireAnyHero", default, () => Raise(HireCauraisRequested));
+            yield return ("WarriorActionHireAnyHero", default, () => Raise(HireAnyHeroRequested));
             yield return ("WarriorActionHireHenchmen", default, () => Raise(HireHenchmenRequested));
             yield return ("WarriorActionHireHiredSword", default, () => Raise(HireSwordRequested));
             yield return ("WarriorActionHireDramatisPersona", default, () => Raise(HirePersonaRequested));
