@@ -3,7 +3,7 @@ namespace MordheimLedgerApp.Features.Warbands.Scroll
     public enum ScrollMonitorType { All }
 
     /// <summary>The warband page's scrolled content. The XAML sets its scroll tuning values; nothing here reads them.</summary>
-    public class MakeScrollDiffVSL : ContentView
+    public class ScrollMonitorView : ContentView
     {
         public bool DisableElastic { get; set; }
         public double MinDistanceToScroll { get; set; }
@@ -14,8 +14,8 @@ namespace MordheimLedgerApp.Features.Warbands.Scroll
     }
 }
 
-namespace MordheimLedgerApp.Features.Pacta.Busina
+namespace MordheimLedgerApp.Features.Warbands.Announcements
 {
     /// <summary>The warband page's announcements block; it has no content of its own.</summary>
-    public class ViewBusinas : ContentView;
+    public class AnnouncementsView : ContentView;
 }
