@@ -3,7 +3,7 @@ namespace MordheimLedgerApp.Features.Warbands;
 
 public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 {
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_10
+ internal static global::Microsoft.Maui.Controls.BindingBase SkillsBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -21,7 +21,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_11
+ internal static global::Microsoft.Maui.Controls.BindingBase SkillSelfBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -36,7 +36,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_12
+ internal static global::Microsoft.Maui.Controls.BindingBase SkillCategoryBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -61,7 +61,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_13
+ internal static global::Microsoft.Maui.Controls.BindingBase GainsExperienceBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -84,7 +84,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_14
+ internal static global::Microsoft.Maui.Controls.BindingBase ExperienceBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -107,7 +107,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_15
+ internal static global::Microsoft.Maui.Controls.BindingBase IsHeroBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -130,7 +130,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_16
+ internal static global::Microsoft.Maui.Controls.BindingBase WarbandNameBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -162,7 +162,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_17
+ internal static global::Microsoft.Maui.Controls.BindingBase BackCommandBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -179,7 +179,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_18
+ internal static global::Microsoft.Maui.Controls.BindingBase ValuesEnabledBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -200,7 +200,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_19
+ internal static global::Microsoft.Maui.Controls.BindingBase HasInventoryBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -216,7 +216,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
  , "HasInventory")});
 
  }
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_1
+ internal static global::Microsoft.Maui.Controls.BindingBase ShowInventoryCommandBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -232,7 +232,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
  , "ShowInventoryCommand")});
 
  }
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_2
+ internal static global::Microsoft.Maui.Controls.BindingBase StartGameVisibleBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -250,7 +250,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
  return binding_42;
 
  }
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_3
+ internal static global::Microsoft.Maui.Controls.BindingBase StartGameCommandBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -266,7 +266,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
  , "StartGameCommand")});
 
  }
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_4
+ internal static global::Microsoft.Maui.Controls.BindingBase EndOfGameVisibleBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -282,7 +282,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
  , "HasGameInProgress")});
 
  }
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_5
+ internal static global::Microsoft.Maui.Controls.BindingBase EndOfGameCommandBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -298,7 +298,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
  , "EndOfGameCommand")});
 
  }
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_6
+ internal static global::Microsoft.Maui.Controls.BindingBase InventoryEnabledBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -319,7 +319,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_7
+ internal static global::Microsoft.Maui.Controls.BindingBase TreasuryBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -349,7 +349,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_8
+ internal static global::Microsoft.Maui.Controls.BindingBase WyrdstoneShardsBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -379,7 +379,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_9
+ internal static global::Microsoft.Maui.Controls.BindingBase RatingBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -402,7 +402,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_57
+ internal static global::Microsoft.Maui.Controls.BindingBase HasNextGameNoteBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -419,7 +419,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_58
+ internal static global::Microsoft.Maui.Controls.BindingBase NextGameNoteBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -447,7 +447,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_59
+ internal static global::Microsoft.Maui.Controls.BindingBase ShowRosterCommandBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -464,7 +464,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_60
+ internal static global::Microsoft.Maui.Controls.BindingBase ShowHistoryBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
@@ -487,7 +487,7 @@ public partial class WarbandDetailPage : Microsoft.Maui.Controls.ContentPage
 
  }
  
- internal static global::Microsoft.Maui.Controls.BindingBase __BindingLiteral_61
+ internal static global::Microsoft.Maui.Controls.BindingBase ShowHistoryTabCommandBinding
  (global::Microsoft.Maui.Controls.Xaml.BindingExtension extension
  )
  {
