@@ -71,7 +71,7 @@ public partial class WarbandDetailViewModel : ObservableObject
     [ObservableProperty] public partial bool DeadExpanded { get; set; } = true;
     [ObservableProperty] public partial bool RetiredExpanded { get; set; } = true;
 
-    // Written out: the page's code-built sections bind these (see PLAN.md, CS9144).
+    // Written out: the page's code-built sections bind these (CS9144).
     public ICommand ToggleDramatisPersonaeCommand => field ??= new RelayCommand(() => DramatisPersonaeExpanded ^= true);
     public ICommand ToggleDeadCommand => field ??= new RelayCommand(() => DeadExpanded ^= true);
     public ICommand ToggleRetiredCommand => field ??= new RelayCommand(() => RetiredExpanded ^= true);
