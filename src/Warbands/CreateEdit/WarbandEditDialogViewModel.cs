@@ -10,6 +10,7 @@ using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Core.Warriors;
 using MordheimLedgerApp.Features.Library;
 using MordheimLedgerApp.Localization;
+using MordheimLedgerApp.Shared.Tables;
 
 namespace MordheimLedgerApp.Features.Warbands.CreateEdit;
 
@@ -121,7 +122,7 @@ public partial class WarbandEditDialogViewModel : RecruitKitViewModel
 
     private IEnumerable<RecruitSlot> AllSlots => RecruitedRows.SelectMany(r => r.Slots);
     private int Cost => AllSlots.Sum(s => Figures(s) * s.Cost) + RecruitedHiredSwordRows.Sum(h => h.HiredSword.HireCost);
-    private int Rating => AllSlots.Sum(s => Figures(s) * (5 + (s.Source?.Experience ?? s.Archetype.StartingExperience))) + RecruitedHiredSwordRows.Sum(h => h.HiredSword.BaseRating);
+    private int Rating => AllSlots.Sum(s => Figures(s) * (EndOfGameTables.RatingPerWarrior + (s.Source?.Experience ?? s.Archetype.StartingExperience))) + RecruitedHiredSwordRows.Sum(h => h.HiredSword.BaseRating);
 
     private static int Figures(RecruitSlot slot) => slot is HenchmanGroupDraft group ? group.Count : 1;
 
