@@ -121,7 +121,6 @@ public partial class WarbandDetailPage
         // Snapshot of the hero rows present now. The CollectionChanged handler below uses it to
         // tell newly added rows, or rows put in place of others, from rows it has already wired.
         var previousRows = vm.Heroes
-            .OfType<WarriorRow>()
             .ToHashSet();
 
         // Runs on every change to Heroes. Rows that were not in the last snapshot get the handlers
@@ -130,7 +129,7 @@ public partial class WarbandDetailPage
         vm.Heroes.CollectionChanged -= _heroesChanged;
         vm.Heroes.CollectionChanged += _heroesChanged = (_, __) =>
         {
-            foreach (var row in vm.Heroes.OfType<WarriorRow>())
+            foreach (var row in vm.Heroes)
             {
                 if (!previousRows.Contains(row))
                 {
@@ -147,7 +146,6 @@ public partial class WarbandDetailPage
             }
 
             previousRows = vm.Heroes
-                .OfType<WarriorRow>()
                 .ToHashSet();
         };
 
@@ -169,7 +167,6 @@ public partial class WarbandDetailPage
         // CanHire, CanDismiss or CanEdit check. A row that fails a check never raises that request
         // to this page.
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanRename))
         {
             row.CreateNewWarband -= OnCreateNewWarbandRequested;
@@ -177,7 +174,6 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
             row.HireRequested -= OnHireRequested;
@@ -185,7 +181,6 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
             row.HireAnyHeroRequested -= OnHireAnyHeroRequested;
@@ -193,15 +188,13 @@ public partial class WarbandDetailPage
         }
 
         // Henchmen hiring is attached to every row, with no capability check.
-        foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>())
+        foreach (var row in vm.Heroes)
         {
             row.HireHenchmenRequested -= OnHireHenchmenRequested;
             row.HireHenchmenRequested += OnHireHenchmenRequested;
         }
 
         foreach (var row in vm.Heroes
-                .OfType<WarriorRow>()
                 .Where(h => h.CanDismiss))
         {
             row.DismissRequested -= OnDismissRequested;
@@ -215,7 +208,6 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
             row.DismissAnyHeroRequested -= OnDismissAnyHeroRequested;
@@ -223,7 +215,6 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Henchmen
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
             row.DismissHenchmenRequested -= OnDismissHenchmenRequested;
@@ -231,14 +222,13 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanEdit))
         {
             row.EditRequested -= OnEditRequested;
             row.EditRequested += OnEditRequested;
         }
 
-        foreach (var row in vm.Heroes.OfType<WarriorRow>()
+        foreach (var row in vm.Heroes
                      .Where(h => h.CanHire))
         {
             row.HireSwordRequested -= OnHireSwordRequested;
