@@ -77,16 +77,6 @@ public partial class WarbandDetailViewModel : ObservableObject
     public ICommand ToggleRetiredCommand => field ??= new RelayCommand(() => RetiredExpanded ^= true);
     public ICommand AddNoteCommand => field ??= new AsyncRelayCommand(AddNote);
 
-    public ICommand ShowSpecialRuleDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowInjuryDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowHatredDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowMagicSchoolDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowSpellDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowMutationDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowAnimalDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowEquipmentDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowSkillDetailCommand => ShowChipDetailCommand;
-
     /// <summary>Each reload refreshes every list from the current warband, keeping the rows of warriors still listed.</summary>
     public void ReloadHeroesInPlace() => Reload();
     public void ReloadHenchmenInPlace() => Reload();
