@@ -133,7 +133,7 @@ public partial class WarbandDetailPage
             {
                 if (!previousRows.Contains(row))
                 {
-                    row.CreateNewWarband += OnCreateNewWarbandRequested;
+                    row.CreateNewWarbandRequested += OnCreateNewWarbandRequested;
                     row.HireRequested += OnHireRequested;
                     row.HireAnyHeroRequested += OnHireAnyHeroRequested;
                     row.HireHenchmenRequested += OnHireHenchmenRequested;
@@ -169,8 +169,8 @@ public partial class WarbandDetailPage
         foreach (var row in vm.Heroes
                      .Where(h => h.CanRename))
         {
-            row.CreateNewWarband -= OnCreateNewWarbandRequested;
-            row.CreateNewWarband += OnCreateNewWarbandRequested;
+            row.CreateNewWarbandRequested -= OnCreateNewWarbandRequested;
+            row.CreateNewWarbandRequested += OnCreateNewWarbandRequested;
         }
 
         foreach (var row in vm.Heroes

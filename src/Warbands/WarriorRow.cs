@@ -14,7 +14,7 @@ namespace MordheimLedgerApp.Features.Warbands;
 /// </summary>
 public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : ObservableObject
 {
-    public event EventHandler? CreateNewWarband, HireRequested, HireAnyHeroRequested, HireHenchmenRequested, DismissRequested,
+    public event EventHandler? CreateNewWarbandRequested, HireRequested, HireAnyHeroRequested, HireHenchmenRequested, DismissRequested,
         DismissAnyHeroRequested, DismissHenchmenRequested, EditRequested, HireSwordRequested, HirePersonaRequested;
 
     public Warrior Warrior { get; private set; } = warrior;
