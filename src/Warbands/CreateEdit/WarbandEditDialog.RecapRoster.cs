@@ -1,6 +1,5 @@
 using MordheimLedgerApp.Components.Dialogs;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
-using MordheimLedgerApp.Features.Warbands;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Controls;
 

@@ -2,7 +2,6 @@ using CommunityToolkit.Maui.Converters;
 using MordheimLedgerApp.Core.Extensions.Library;
 using MordheimLedgerApp.Core.Models.Library;
 using MordheimLedgerApp.Features.Library.WarriorArchetypes.CreateEdit;
-using MordheimLedgerApp.Features.Warbands.CreateEdit;
 
 namespace MordheimLedgerApp.Features.Warbands.CreateEdit;
 
