@@ -27,8 +27,6 @@ public partial class SpellRollDialogViewModel(IEnumerable<MagicSchool> schools) 
 
     public bool HasResolvedSpell => ResolvedSpell is not null;
 
-    public IRelayCommand RerollCommand => AutoRollCommand;
-
     partial void OnSpellRollChanged(string? value)
     {
         ResolvedSpell = int.TryParse(value, out var roll) ? MagicSchools.SelectMany(s => s.Spells).FirstOrDefault(s => s.RollValue == roll) : null;
