@@ -71,21 +71,11 @@ public partial class WarbandDetailViewModel : ObservableObject
     [ObservableProperty] public partial bool DeadExpanded { get; set; } = true;
     [ObservableProperty] public partial bool RetiredExpanded { get; set; } = true;
 
-    // Written out: the page's code-built sections bind these (see PLAN.md, CS9144).
+    // Written out: the page's code-built sections bind these (CS9144).
     public ICommand ToggleDramatisPersonaeCommand => field ??= new RelayCommand(() => DramatisPersonaeExpanded ^= true);
     public ICommand ToggleDeadCommand => field ??= new RelayCommand(() => DeadExpanded ^= true);
     public ICommand ToggleRetiredCommand => field ??= new RelayCommand(() => RetiredExpanded ^= true);
     public ICommand AddNoteCommand => field ??= new AsyncRelayCommand(AddNote);
-
-    public ICommand ShowSpecialRuleDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowInjuryDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowHatredDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowMagicSchoolDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowSpellDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowMutationDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowAnimalDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowEquipmentDetailCommand => ShowChipDetailCommand;
-    public ICommand ShowSkillDetailCommand => ShowChipDetailCommand;
 
     /// <summary>Each reload refreshes every list from the current warband, keeping the rows of warriors still listed.</summary>
     public void ReloadHeroesInPlace() => Reload();

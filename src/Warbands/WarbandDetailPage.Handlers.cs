@@ -121,7 +121,6 @@ public partial class WarbandDetailPage
         // Snapshot of the hero rows present now. The CollectionChanged handler below uses it to
         // tell newly added rows, or rows put in place of others, from rows it has already wired.
         var previousRows = vm.Heroes
-            .OfType<WarriorRow>()
             .ToHashSet();
 
         // Runs on every change to Heroes. Rows that were not in the last snapshot get the handlers
@@ -130,16 +129,16 @@ public partial class WarbandDetailPage
         vm.Heroes.CollectionChanged -= _heroesChanged;
         vm.Heroes.CollectionChanged += _heroesChanged = (_, __) =>
         {
-            foreach (var row in vm.Heroes.OfType<WarriorRow>())
+            foreach (var row in vm.Heroes)
             {
                 if (!previousRows.Contains(row))
                 {
-                    row.CreateNewWarband += OnCreateNewWarbandRequested;
+                    row.CreateNewWarbandRequested += OnCreateNewWarbandRequested;
                     row.HireRequested += OnHireRequested;
-                    row.HireCauraisRequested += OnHireCauraisRequested;
+                    row.HireAnyHeroRequested += OnHireAnyHeroRequested;
                     row.HireHenchmenRequested += OnHireHenchmenRequested;
                     row.DismissRequested += OnDismissRequested;
-                    row.DismissCauraisRequested += OnDismissCauraisRequested;
+                    row.DismissAnyHeroRequested += OnDismissAnyHeroRequested;
                     row.EditRequested += OnEditRequested;
                     row.HireSwordRequested += OnHireSwordRequested;
                     row.HirePersonaRequested += OnHirePersonaRequested;
@@ -147,7 +146,6 @@ public partial class WarbandDetailPage
             }
 
             previousRows = vm.Heroes
-                .OfType<WarriorRow>()
                 .ToHashSet();
         };
 
@@ -169,15 +167,13 @@ public partial class WarbandDetailPage
         // CanHire, CanDismiss or CanEdit check. A row that fails a check never raises that request
         // to this page.
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanRename))
         {
-            row.CreateNewWarband -= OnCreateNewWarbandRequested;
-            row.CreateNewWarband += OnCreateNewWarbandRequested;
+            row.CreateNewWarbandRequested -= OnCreateNewWarbandRequested;
+            row.CreateNewWarbandRequested += OnCreateNewWarbandRequested;
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
             row.HireRequested -= OnHireRequested;
@@ -185,23 +181,20 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanHire))
         {
-            row.HireCauraisRequested -= OnHireCauraisRequested;
-            row.HireCauraisRequested += OnHireCauraisRequested;
+            row.HireAnyHeroRequested -= OnHireAnyHeroRequested;
+            row.HireAnyHeroRequested += OnHireAnyHeroRequested;
         }
 
         // Henchmen hiring is attached to every row, with no capability check.
-        foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>())
+        foreach (var row in vm.Heroes)
         {
             row.HireHenchmenRequested -= OnHireHenchmenRequested;
             row.HireHenchmenRequested += OnHireHenchmenRequested;
         }
 
         foreach (var row in vm.Heroes
-                .OfType<WarriorRow>()
                 .Where(h => h.CanDismiss))
         {
             row.DismissRequested -= OnDismissRequested;
@@ -215,15 +208,13 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
-            row.DismissCauraisRequested -= OnDismissCauraisRequested;
-            row.DismissCauraisRequested += OnDismissCauraisRequested;
+            row.DismissAnyHeroRequested -= OnDismissAnyHeroRequested;
+            row.DismissAnyHeroRequested += OnDismissAnyHeroRequested;
         }
 
         foreach (var row in vm.Henchmen
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanDismiss))
         {
             row.DismissHenchmenRequested -= OnDismissHenchmenRequested;
@@ -231,14 +222,13 @@ public partial class WarbandDetailPage
         }
 
         foreach (var row in vm.Heroes
-                     .OfType<WarriorRow>()
                      .Where(h => h.CanEdit))
         {
             row.EditRequested -= OnEditRequested;
             row.EditRequested += OnEditRequested;
         }
 
-        foreach (var row in vm.Heroes.OfType<WarriorRow>()
+        foreach (var row in vm.Heroes
                      .Where(h => h.CanHire))
         {
             row.HireSwordRequested -= OnHireSwordRequested;
@@ -305,20 +295,20 @@ public partial class WarbandDetailPage
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
     }
 
-    // hire from hero cauri
-    private async void OnHireCauraisRequested(object? sender, EventArgs e)
+    // hire any hero
+    private async void OnHireAnyHeroRequested(object? sender, EventArgs e)
     {
         if (sender is not WarriorRow row ||
             BindingContext is not WarbandDetailViewModel parent)
             return;
 
-        var sourceVm = new HeroHirePreFillFreeBugfixFreeVm(row.Id!, row.WarbandGuid);
+        var sourceVm = new AnyHeroHireViewModel(row.Id!, row.WarbandGuid);
         var popup = new HeroHirePage(sourceVm);
 
-        async Task OnCauaraisSelectorRequested(WarbandStoragePopupViewModel cauaraisVm)
+        async Task OnAnyHeroSelectorRequested(WarbandStoragePopupViewModel anyHeroVm)
         {
-            cauaraisVm.WarbandId = row.WarbandGuid;
-            cauaraisVm.ViewMode = WarriorPopupViewMode.HireHenchmen;
+            anyHeroVm.WarbandId = row.WarbandGuid;
+            anyHeroVm.ViewMode = WarriorPopupViewMode.HireHenchmen;
 
             // Archetype ids already present in the warband are excluded from the selector.
             var presentIds = DataStore.Current.Warriors
@@ -328,7 +318,7 @@ public partial class WarbandDetailPage
             // Only these three categories are offered. Dramatis personae sort last, because false
             // orders before true. Each group is then ordered by StartingGroup, and a missing
             // EffectiveCost shows as 0.
-            var cauaraisHeroes = DataStore.HeroArchetypes
+            var anyHeroes = DataStore.HeroArchetypes
                 .Where(a =>
                     (a.Category == "Captains" ||
                      a.Category == "Heroes" ||
@@ -344,11 +334,11 @@ public partial class WarbandDetailPage
                 })
                 .ToList();
 
-            cauaraisVm.CurrentList = new ObservableCollection<WarriorVariantRow>(cauaraisHeroes);
+            anyHeroVm.CurrentList = new ObservableCollection<WarriorVariantRow>(anyHeroes);
 
             // This close pops the hero hire popup itself, not the selector. That is why it runs
             // after the lists are reloaded, on the main thread.
-            cauaraisVm.HireCompleted += () =>
+            anyHeroVm.HireCompleted += () =>
             {
                 MainThread.BeginInvokeOnMainThread(async () =>
                 {
@@ -362,7 +352,7 @@ public partial class WarbandDetailPage
             };
         }
 
-        sourceVm.CauaraisHeroSelectorRequested += OnCauaraisSelectorRequested;
+        sourceVm.AnyHeroSelectorRequested += OnAnyHeroSelectorRequested;
         sourceVm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
 
         sourceVm.HireCompleted += () =>
@@ -520,7 +510,7 @@ public partial class WarbandDetailPage
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
     }
 
-    private async void OnDismissCauraisRequested(object? sender, EventArgs e)
+    private async void OnDismissAnyHeroRequested(object? sender, EventArgs e)
     {
         // Only rows marked DismissCauraisHero open this popup. Any other row does nothing.
         if (sender is not WarriorRow row ||
@@ -528,8 +518,8 @@ public partial class WarbandDetailPage
             BindingContext is not WarbandDetailViewModel parent)
             return;
 
-        var vm = new DismissCauraisHeroViewModel(row.Id!, row.WarbandGuid);
-        var popup = new DismissCauraisHeroPopup(vm);
+        var vm = new DismissAnyHeroViewModel(row.Id!, row.WarbandGuid);
+        var popup = new DismissAnyHeroPopup(vm);
 
         vm.RequestOpenEditDialog += OnOpenDialogRequestedAsync;
 
@@ -630,10 +620,10 @@ public partial class WarbandDetailPage
         if (BindingContext is not WarbandDetailViewModel parent || row == null)
             return;
 
-        // Cauarais hero and henchmen rows open their own edit popup and skip the generic editor.
+        // Any hero and henchmen rows open their own edit popup and skip the generic editor.
         if (row.Choices is WarriorOp.EditCauraisHero or WarriorOp.EditCauraisHenchmen)
         {
-            await PushCauaraisHeroEditPopup(
+            await PushAnyHeroEditPopup(
                 parent,
                 row.WarbandGuid,
                 row.Id!,
@@ -661,18 +651,18 @@ public partial class WarbandDetailPage
         await Shell.Current.ShowPopupAsync(popup, DefaultDialogSize);
     }
 
-    private async Task PushCauaraisHeroEditPopup(
+    private async Task PushAnyHeroEditPopup(
         WarbandDetailViewModel parent,
         Guid warbandId,
         string heroId,
         string heroName)
     {
-        var vm = new CauaraisHeroEditPopupViewModel(
+        var vm = new AnyHeroEditPopupViewModel(
             warbandId,
             heroId,
             heroName);
 
-        var popup = new CauaraisHeroEditPopup(vm);
+        var popup = new AnyHeroEditPopup(vm);
 
         vm.DismissCompleted += () =>
         {
@@ -703,8 +693,8 @@ public partial class WarbandDetailPage
             return;
 
         // Empty id and name put the shared edit popup in add mode for this warband.
-        var vm = new CauaraisHeroEditPopupViewModel(parent.WarbandId, "", "");
-        var popup = new CauaraisHeroEditPopup(vm);
+        var vm = new AnyHeroEditPopupViewModel(parent.WarbandId, "", "");
+        var popup = new AnyHeroEditPopup(vm);
 
         await Shell.Current.ShowPopupAsync(popup);
     }
