@@ -512,9 +512,9 @@ public partial class WarbandDetailPage
 
     private async void OnDismissAnyHeroRequested(object? sender, EventArgs e)
     {
-        // Only rows marked DismissCauraisHero open this popup. Any other row does nothing.
+        // Only rows marked DismissAnyHero open this popup. Any other row does nothing.
         if (sender is not WarriorRow row ||
-            row.Choices != WarriorOp.DismissCauraisHero ||
+            row.Choices != WarriorOp.DismissAnyHero ||
             BindingContext is not WarbandDetailViewModel parent)
             return;
 
@@ -621,7 +621,7 @@ public partial class WarbandDetailPage
             return;
 
         // Any hero and henchmen rows open their own edit popup and skip the generic editor.
-        if (row.Choices is WarriorOp.EditCauraisHero or WarriorOp.EditCauraisHenchmen)
+        if (row.Choices is WarriorOp.EditAnyHero or WarriorOp.EditAnyHenchmen)
         {
             await PushAnyHeroEditPopup(
                 parent,

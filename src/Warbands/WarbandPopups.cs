@@ -13,7 +13,7 @@ namespace MordheimLedgerApp.Features.Warbands;
 public record DialogRequest(string Id);
 
 /// <summary>An action chosen on a warrior's card.</summary>
-public enum WarriorOp { Edit, EditCauraisHero, EditCauraisHenchmen, DismissHiredSword, DismissCauraisHero }
+public enum WarriorOp { Edit, EditAnyHero, EditAnyHenchmen, DismissHiredSword, DismissAnyHero }
 
 public enum WarriorPopupViewMode { HireHenchmen, HiredSwords }
 
