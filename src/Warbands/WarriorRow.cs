@@ -63,13 +63,13 @@ public partial class WarriorRow(Warrior warrior, WarbandDetailViewModel page) : 
     };
 
     public List<Injury> InjuryChips => [.. Warrior.Injuries.Select(i => i.Item)];
-    public List<string> HatredChips => Warrior.Hatreds;
+    public List<string> HatredChips => [.. Warrior.Hatreds];
     public List<MagicSchool> MagicSchools => [.. Spells.Select(s => s.MagicSchool).OfType<MagicSchool>().Distinct()];
     public List<Spell> Spells => [.. Warrior.Spells.Select(s => s.Item)];
     public List<Mutation> Mutations => [.. Warrior.Mutations.Select(m => m.Item)];
     public EquipmentItem? Animal => Warrior.Animal;
     public bool HasEquipment => Warrior.Equipment.Count > 0;
-    public List<WarriorEquipment> Equipment => Warrior.Equipment;
+    public List<WarriorEquipment> Equipment => [.. Warrior.Equipment];
     public bool HasSkills => Skills.Count > 0;
     public System.Collections.ObjectModel.ObservableCollection<WarriorSkill> Skills => Warrior.Skills;
 

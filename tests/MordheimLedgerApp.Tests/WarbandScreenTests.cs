@@ -88,6 +88,7 @@ public class WarbandScreenTests : AppTest
         Tap(app, "[Karl]", below: Strings.Get("InventoryEquipTitle"));
         Tap(app, "[×]", below: "== dialog");
         Assert.DoesNotContain("[" + Strings.Get("WarbandInventory") + "]", app.Show());
+        Assert.Contains("[Sword]", app.Show());
 
         Start();
         Assert.Equal(105, DataStore.Current!.Treasury);
