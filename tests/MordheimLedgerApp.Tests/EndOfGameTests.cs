@@ -257,5 +257,7 @@ public class EndOfGameTests : AppTest
         Assert.Equal((WarriorStatus.Active, 0), (hero.Status, hero.Equipment.Count));
         new WarriorOutcomeRow(hero, warband).Finish(warband);
         Assert.Equal(1, hero.GamesToMiss);
+        new WarriorOutcomeRow(warband.Warriors[1], warband) { IsOutOfAction = true, ManualRoll = "23", InjuryBranchSubRoll = "4" }.Finish(warband);
+        Assert.Equal(1, warband.Warriors[1].GamesToMiss);
     }
 }

@@ -25,7 +25,7 @@ public partial class Warrior : ObservableObject, IHasStats
     [ObservableProperty] public partial int Experience { get; set; }
     [ObservableProperty] public partial bool GainsExperience { get; set; } = true;
     [ObservableProperty] public partial bool CanUseEquipment { get; set; } = true;
-    /// <summary>The next games the warrior misses (a deep wound); each finished game he missed counts one down.</summary>
+    /// <summary>The next games the warrior misses (a deep wound, or a wound that misses the next game); each finished game he missed counts one down.</summary>
     [ObservableProperty] public partial int GamesToMiss { get; set; }
     /// <summary>Misses the next game (a file that only says so: that one game).</summary>
     public bool IsSick { get => GamesToMiss > 0; set => GamesToMiss = value ? Math.Max(GamesToMiss, 1) : 0; }

@@ -105,7 +105,7 @@ public abstract partial class InjuryRoll(InjuryCategory table) : ObservableObjec
     public void Apply(Warrior warrior, Warband warband, List<WarriorEquipment> kit)
     {
         warrior.Injuries.AddRange(new[] { Result, Branch }.OfType<Injury>().Where(i => !EndOfGameTables.NotKept.Contains(i.Id)).Select(i => new WarriorInjury { Item = DataStore.Copy(i) }));
-        warrior.GamesToMiss += ShowDeepWoundSubRoll ? DeepWoundGames ?? 0 : 0;
+        warrior.GamesToMiss += (ShowDeepWoundSubRoll ? DeepWoundGames ?? 0 : 0) + (EndOfGameTables.MissesNextGame.Contains(Branch?.Id) ? 1 : 0);
         warrior.Equipment.RemoveAll(e => kit.Contains(e) && Takes(e));
         warband.Treasury += Gold;
         if (ShowHatredSection && HatredTargetName is { } hated)

@@ -19,6 +19,9 @@ public static class EndOfGameTables
     public const string Dead = "dead", HenchmanDead = "henchman-dead", MultipleInjuries = "multiple-injuries", DeepWound = "deep-wound",
         Captured = "captured", Hatred = "hatred", SoldToThePits = "sold-to-the-pits", Robbed = "robbed", SurvivesAgainstTheOdds = "survives-against-odds";
 
+    /// <summary>Branch results after which the hero misses the next game.</summary>
+    public static readonly string[] MissesNextGame = ["arm-light", "smashed-leg-rest"];
+
     /// <summary>Results that leave no lasting injury on the warrior's card.</summary>
     public static readonly string[] NotKept =
         [Dead, HenchmanDead, MultipleInjuries, DeepWound, Captured, SoldToThePits, Robbed, "full-recovery", SurvivesAgainstTheOdds, "henchman-survives"];
